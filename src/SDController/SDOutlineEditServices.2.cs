@@ -1,0 +1,731 @@
+#region NameSpaces
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows.Forms;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+
+using TelvaRo;
+using CyvoFen;
+using SELVORIO;
+#endregion
+
+namespace SDController
+{
+    /// <summary>
+    /// Edit Service for edit form.
+    /// </summary>
+    public class SDOutlineEditServices : SDService
+    {
+        #region Constructors
+
+        //constructor
+        public SDOutlineEditServices(SDMainController m_ObjController)
+            : base(m_ObjController)
+        {
+            this.m_Controller = m_ObjController;
+            this.m_Utility = m_ObjController.GetDataModel().GetUtilModel();
+            this.Initialize();
+
+            SDEditForm.SaveOutlineEvent += new SDEditForm.EditFormEventHandler(SDEditForm_SaveOutlineEvent);
+            SDEditForm.PrintEvent += new SDEditForm.EditFormEventHandler(SDEditForm_PrintEvent);
+            SDEditForm.BeamEvent += new SDEditForm.EditFormEventHandler(SDEditForm_BeamEvent);
+
+            SDEditForm.GetCategoryListEvent += new SDEditForm.CategoryListEventHandler(SDEditForm_GetCategoryListEvent);
+            
+
+
+        }
+        #endregion
+
+        List<string> SDEditForm_GetCategoryListEvent()
+        {
+            return m_Controller.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList();
+        }
+        #region Delegate Event Handlers
+        /// <summary>
+        /// Needs a selected outline; the file path comes from the focused item's second column plus
+        /// ".tmo".
+        /// </summary>
+        private bool SDEditForm_BeamEvent(PassValue e)
+        {
+
+            if (m_Controller.GetListForm().GetList().SelectedIndices.Count != 0)
+            {
+
+
+                String lvItemText = "";
+                SDBeamForm beamForm = new SDBeamForm();
+                beamForm.ShowDialog();
+                // The chosen target is matched by its literal list text, so these strings must
+                // match the beam form's items.
+                if (beamForm.DialogResult == DialogResult.OK)
+                {
+                    lvItemText = beamForm.LVItemText;
+                    String sFileName = m_Controller.GetListForm().GetList().FocusedItem.SubItems[1].Text;
+                    String fullPath = SDResources.IDS_WORKING_DIR + sFileName + ".tmo";
+                    switch (lvItemText)
+                    {
+                        case "Outlook Mail":
+                            {
+                                SDConnectivity.SDConnectionOutlook outlook = new SDConnectivity.SDConnectionOutlook();
+                                outlook.EmailComposeForm(fullPath);
+                                outlook = null;
+                                break;
+                            }
+                        case "SMS":
+                            {
+                                int iSMS_value;
+                                iSMS_value = m_Utility.MMSCompose(fullPath);
+                                // Any nonzero return from MMSCompose counts as failure.
+                                if (iSMS_value != 0)
+                                {
+                                    MessageBox.Show("Outline File could not be sent via SMS.Check whether the device supports sending attachments via SMS.");
+                                }
+                                break;
+                            }
+                        case "Infrared":
+                            {
+                                SendViaIr();
+                                break;
+                            }
+                        case "Bluetooth":
+                            {
+                                m_SDBluetoothEditForm = new SDBluetoothListForm();
+                                m_SDBluetoothEditForm.Show();
+                                break;
+                            }
+                        default: break;
+
+                    }
+                }
+            }
+            else
+               MessageBox.Show("Please Select an Outline", "Beam", MessageBoxButtons.OK,
+        MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+            GC.Collect();
+            return true;
+        }
+
+        /// <summary>
+        /// Sends the focused outline over IrDA with a hand-built OBEX CONNECT and a single PUT;
+        /// returns false only on connection failures.
+        /// </summary>
+        private bool SendViaIr()
+        {
+            Socket irSock;
+            try
+            {
+                irSock =
+                       new Socket(AddressFamily.Irda,
+                           SocketType.Stream, ProtocolType.IP);
+                // A socket with no local end point is treated as a device without IrDA.
+                if (irSock.LocalEndPoint == null)
+                {
+                    MessageBox.Show("Device Doesn't support IrDA beaming option.Use other beaming options to send file.", "Beam", MessageBoxButtons.OK,
+           MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                    return false;
+                }
+                irClient = new IrDAClient();
+
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Device Doesn't support IrDA beaming option.Use other beaming options to send file.", "Beam", MessageBoxButtons.OK,
+                                MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+            // Looks for at most one device; only the first found is used.
+            irDevices = irClient.DiscoverDevices(1);
+            int RetVal = 0;
+            int liD;
+
+            if (irDevices.Length == 0)
+            {
+                MessageBox.Show("No remote infrared devices found!", "Beam", MessageBoxButtons.OK,
+                               MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+
+            foreach (IrDADeviceInfo device in irDevices)
+            {
+                liD = BitConverter.ToInt32(device.DeviceID, 0);
+                string.Concat(liD.ToString(), " ", device.DeviceName, " ", device.CharacterSet, " ", device.Hints);
+            }
+            try
+            {
+                // Connects to the IrCOMM service of the first device found.
+                irEndP = new IrDAEndPoint(irDevices[0].DeviceID, "IrDA:IrCOMM");
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK,
+                                MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+            try
+            {
+                irClient.Connect(irEndP);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK,
+                               MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+            try
+            {
+                netstrm = irClient.GetStream();
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK,
+                               MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+
+            if (OBEXConnect() == true)
+            {
+
+                String sFileName = m_Controller.GetListForm().GetList().FocusedItem.SubItems[1].Text;
+                String srcFileName = SDResources.IDS_WORKING_DIR + sFileName + ".tmo";
+                // The whole file is read into memory, as the PUT is built as one packet.
+                fileStream = new FileStream(srcFileName, FileMode.Open);
+                String fType = "";
+                int fileSize = (int)fileStream.Length;
+                byte[] content = new byte[fileSize];
+                fileStream.Read(content, 0, fileSize);
+                fileStream.Close();
+                // The full path is passed, so the name header carries the working directory too.
+                RetVal = OBEXRequest("PUT", srcFileName, fType, content);
+            }
+            else
+            {
+                MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK,
+                               MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+            OBEXCloseStream();
+
+            // Success is 0xA0; every other code shows the same failure message.
+            switch (RetVal)
+            {
+                case 0xA0:
+                    MessageBox.Show("File Sent Successfully", "Beam", MessageBoxButtons.OK,
+                      MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    break;
+                case 0xC5:
+                    MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK,
+                                    MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    break;
+                case 0xC0:
+                    MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK,
+                                    MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    break;
+                default:
+                    MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK,
+                                   MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    break;
+            }
+            return true;
+
+        }
+        IrDAClient irClient;
+        IrDAEndPoint irEndP;
+        IrDADeviceInfo[] irDevices;
+        Stream fileStream;
+        NetworkStream netstrm;
+        TelvaRo.SDEditCategoryForm m_CategoryForm;
+
+        /// <summary>
+        /// Sends a 7-byte OBEX CONNECT and accepts only the success code 0xA0, then reads the rest
+        /// of the reply by its length field.
+        /// </summary>
+        private bool OBEXConnect()
+        {
+            byte[] packet = new byte[7];
+            int response = 0;
+            int responseleng = 0;
+
+            packet[0] = 0x80;
+            packet[1] = 0x00;
+            packet[2] = 0x07;
+            packet[3] = 0x10;
+            packet[4] = 0x00;
+            packet[5] = 0x20;
+            packet[6] = 0x00;
+
+            netstrm.Write(packet, 0, packet.Length);
+
+            byte[] Recpacket = new byte[3];
+            response = netstrm.Read(Recpacket, 0, 3);
+
+            if (Recpacket[0] == 0xA0)
+            {
+                // The length field is read with 255 rather than 256 as the high-byte weight; a
+                // reply shorter than 7 bytes makes the index reads below throw.
+                responseleng = (Int32)(255 * Recpacket[1] + Recpacket[2]);
+                byte[] ResponsePacket = new byte[(responseleng - 3)];
+                response = netstrm.Read(ResponsePacket, 0, (responseleng - 3));
+                byte response7 = ResponsePacket[0];
+                byte response8 = ResponsePacket[1];
+                byte response9 = ResponsePacket[2];
+                byte response10 = ResponsePacket[3];
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+
+        private void OBEXCloseStream()
+        {
+            irClient.Close();
+        }
+
+        /// <summary>
+        /// Builds one OBEX request: opcode, 2-byte length, Name header (0x01), optional Type header
+        /// (0x42) and Body header (0x49).
+        /// </summary>
+        private int OBEXRequest(string tReqType, string tName, string tType, byte[] tFileContent)
+        {
+            byte reqType = 0x82;
+            int i;
+            int Count;
+            int typeLen = 3;
+
+            int hdrSize = 3;
+            int ctypeLen;
+            int csize = 3;
+            int ctype = 0;
+
+            if ((tReqType == "GET")) { reqType = 0x83; }
+            if ((tReqType == "PUT")) { reqType = 0x82; }
+
+            hdrSize = 3;
+            int nameLen = tName.Length;
+            // The name header is 3 bytes plus two bytes per UTF-16 character plus a 2-byte
+            // terminator; "ab" gives 3 + 4 + 2 = 9.
+            int nameHdrLen = 3 + (nameLen * 2) + 2;
+            // The high byte is split out by dividing by 0xFF, not 256; for 0x0100 this gives 1,
+            // for 0x0200 gives 2, but sizes near 0xFF00 give one too many and overflow
+            // Convert.ToByte.
+            int selfNameLen = (nameHdrLen & 0xFF00) / 0xFF;
+            int allNameLen = nameHdrLen & 0xFF;
+            hdrSize = hdrSize + nameHdrLen;
+
+            if (tType != "")
+            {
+                typeLen = tType.Length;
+                ctypeLen = 3 + typeLen + 1;
+                ctype = (ctypeLen & 0xFF00) / 0xFF;
+                csize = ctypeLen & 0xFF;
+                hdrSize = hdrSize + ctypeLen;
+            }
+            int contentLen = tFileContent.Length;
+            // The whole file goes into a single body header, so a packet over 65535 bytes cannot
+            // be encoded in the 2-byte length.
+            int contentHdrLen = 3 + contentLen;
+            int selfcLen = (contentHdrLen & 0xFF00) / 0xFF;
+            int allcLen = contentHdrLen & 0xFF;
+            hdrSize = hdrSize + contentHdrLen;
+
+            int pLength = (hdrSize & 0xFF00) / 0xFF;
+            int cLength = hdrSize & 0xFF;
+
+            byte[] packet = new byte[hdrSize];
+
+            packet[0] = reqType;
+            packet[1] = Convert.ToByte(pLength);
+            packet[2] = Convert.ToByte(cLength);
+
+            int filePosition = 2;
+            packet[filePosition + 1] = 0x01;
+            packet[filePosition + 2] = Convert.ToByte(selfNameLen);
+            packet[filePosition + 3] = Convert.ToByte(allNameLen);
+            byte[] Res2 = System.Text.Encoding.BigEndianUnicode.GetBytes(tName);
+            Res2.CopyTo(packet, (filePosition + 4));
+
+            filePosition = filePosition + 3 + (nameLen * 2);
+            packet[filePosition + 1] = 0x00;
+            packet[filePosition + 2] = 0x00;
+            filePosition = filePosition + 2;
+
+            if (tType != "")
+            {
+                packet[filePosition + 1] = 0x42;
+                packet[filePosition + 2] = Convert.ToByte(ctype);
+                packet[filePosition + 3] = Convert.ToByte(csize);
+                for (i = 0; i <= (typeLen - 1); i++)
+                {
+                    char typeChar = Convert.ToChar(tType.Substring(i, 1));
+                    packet[filePosition + 4 + i] = Convert.ToByte(typeChar);
+                }
+                packet[filePosition + 3 + typeLen + 1] = 0x00;
+                filePosition = filePosition + 3 + typeLen + 1;
+            }
+
+            packet[filePosition + 1] = 0x49;
+            packet[filePosition + 2] = Convert.ToByte(selfcLen);
+            packet[filePosition + 3] = Convert.ToByte(allcLen);
+            for (i = 0; i <= (contentLen - 1); i++)
+            {
+                packet[filePosition + 4 + i] = tFileContent[i];
+            }
+            // This writes one byte past the body header; hdrSize leaves no room for it, so it
+            // lands out of range.
+            packet[filePosition + 4 + contentLen] = 0x00;
+            filePosition = filePosition + 3 + contentLen;
+
+
+            netstrm.Write(packet, 0, packet.Length);
+
+            int l1 = netstrm.DataAvailable ? 1 : 0;
+            byte[] recvPacket = new byte[3];
+            Count = netstrm.Read(recvPacket, 0, 3);
+            int l2 = netstrm.DataAvailable ? 1 : 0;
+
+            if (recvPacket[0] == 0xA0)
+            {
+                // Remaining reply length is the 16-bit length minus the 3 bytes already read.
+                int resLen = (recvPacket[1] * 256) + (recvPacket[2] - 3);
+                byte[] resPacket = new byte[resLen];
+                if (resLen > 0)
+                {
+                    Count = netstrm.Read(resPacket, 0, resLen);
+                    string tempStr = Convert.ToString(resPacket);
+                }
+
+                return 0xA0;
+            }
+
+            if (recvPacket[0] == 0xC5)
+            {
+                return 0xC5;
+            }
+
+            if (recvPacket[0] == 0xC0)
+            {
+                return 0xC0;
+            }
+
+            return 0;
+        }
+
+        private bool SDEditForm_PrintEvent(PassValue e)
+        {
+            try
+            {
+                if (m_Controller.GetEditForm() != null)
+                {
+                    uint ret = m_Controller.GetDataModel().GetUtilModel().PrintDlg(m_Controller.GetEditForm().Handle);
+                    // PrintDlg results 0 and 1 are accepted; any other value, or an exception, is
+                    // taken as no print library.
+                    if (ret != 0 && ret != 1)
+                    {
+                        MessageBox.Show("No supported print library is installed.Please refer to your documentation to install a supported print library.", "No Print Library", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                string excp = ex.Message;
+                MessageBox.Show("No supported print library is installed.Please refer to your documentation to install a supported print library.", "No Print Library", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+            }
+            return true;
+        }
+
+        private bool SDEditForm_SaveOutlineEvent(PassValue e)
+        {
+            // Strips a 4-character extension, so FileName must be at least 4 characters long.
+            m_OutlineTitle = e.FileName.Remove(e.FileName.Length - 4, 4);
+            return FileSave(e.FileName);
+
+        }
+        #endregion
+
+        #region Operations
+
+        private bool FileSave(String sFileName)
+        {
+            return OnSaveDocument(sFileName);
+        }
+
+        private bool OnSaveDocument(String sFileName)
+        {
+            String fullPath = SDResources.IDS_WORKING_DIR + sFileName;
+            String originalPath = "";
+
+            String cur_title;
+            // The stored title is read before it is overwritten, so a rename can be detected
+            // below.
+            GetOutlineMan().GetOutlineTitle(out cur_title);
+
+            //Always set the outline title!!!
+            GetOutlineMan().SetOutlineTitle(GetOutlineTitle());
+            //Always set the category!!
+            String category;
+            GetOutlineMan().getDbPtr().GetCategoryName(out category);
+            // An outline with no category is saved under "Unfiled".
+            if (category == "")
+                GetOutlineMan().getDbPtr().SetCategoryName("Unfiled");
+
+            // A new outline prompts before overwriting an existing file of the target name.
+            if (cur_title != m_OutlineTitle && GetOutlineMan().isNew())
+            {
+                String checkPath;
+                checkPath = SDResources.IDS_WORKING_DIR + m_OutlineTitle + ".tmo";
+                if (File.Exists(checkPath))
+                {
+                    Cursor.Current = Cursors.Default;
+                    if (MessageBox.Show("Outline already exists, do you want to replace?", "Outline Alert", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
+                        MessageBoxDefaultButton.Button1) == DialogResult.No)
+                    {
+                        return false;
+                    }
+                }
+                Cursor.Current = Cursors.WaitCursor;
+                GetOutlineMan().setNewFlag(true);
+            }
+            else if (cur_title == m_OutlineTitle && GetOutlineMan().isNew())
+            {
+                String checkPath = SDResources.IDS_WORKING_DIR + m_OutlineTitle + ".tmo";
+                if (File.Exists(checkPath))
+                {
+                    Cursor.Current = Cursors.Default;
+                    if (MessageBox.Show("Outline already exists, do you want to replace?", "Outline Alert", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
+                        MessageBoxDefaultButton.Button1) == DialogResult.No)
+                    {
+                        return false;
+                    }
+                }
+                Cursor.Current = Cursors.WaitCursor;
+                GetOutlineMan().setNewFlag(true);
+            }
+            else if (cur_title != m_OutlineTitle && !GetOutlineMan().isNew())
+            {
+                String sstrExtn = "";
+                String path = SDResources.IDS_WORKING_DIR + m_OutlineTitle + ".tmo";
+
+                if (File.Exists(path))
+                {
+                    Cursor.Current = Cursors.Default;
+                    if (MessageBox.Show("Outline already exists, do you want to replace?", "Outline Alert", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
+                        MessageBoxDefaultButton.Button1) == DialogResult.No)
+                    {
+                        return false;
+                    }
+                    else
+                    {
+                        // On overwrite, it saves straight onto the existing target file, so no
+                        // move follows.
+                        sstrExtn = sFileName.Substring((sFileName.Length - 4), 4);
+                        originalPath = SDResources.IDS_WORKING_DIR + m_OutlineTitle + sstrExtn;
+                    }
+                }
+                else
+                {
+                    sstrExtn = sFileName.Substring((sFileName.Length - 4), 4);
+                    // Otherwise it saves over the old file and then renames it to the new title.
+                    originalPath = SDResources.IDS_WORKING_DIR + cur_title + sstrExtn;
+                }
+                Cursor.Current = Cursors.WaitCursor;
+                if (GetOutlineMan().saveFile(originalPath))
+                {
+                    GetOutlineMan().setNewFlag(false);
+                    if (originalPath != "" && originalPath != fullPath)
+                    {
+                        // File.Move throws if the target already exists.
+                        File.Move(originalPath, fullPath);
+                    }
+
+                    if (sstrExtn == ".tmo")
+                    {
+                        SDRecord pRecord = new SDRecord();
+                        pRecord.Name = m_OutlineTitle;
+                        pRecord.Category = GetOutlineMan().getCategoryName();
+                        pRecord.IsPrivate = GetOutlineMan().GetPrivate();
+                        // Dates use the fourth format that GetDateTimeFormats returns for the
+                        // current culture.
+                        pRecord.CreationDate = (File.GetCreationTime(fullPath).GetDateTimeFormats())[3];
+                        pRecord.ModificationDate = File.GetLastWriteTime(fullPath).GetDateTimeFormats()[3];
+                        // The record under the old title is dropped and a new one added, keeping
+                        // the list in step with the rename.
+                        m_Controller.GetDataSet().GetSDOutlineDT().DeleteRecord(cur_title);
+                        m_Controller.GetDataSet().GetSDOutlineDT().AddRecord(pRecord);
+                    }
+                    return true;
+                }
+                else
+                {
+                    MessageBox.Show("Could not save Outline.", "Outline Alert", MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
+                                    MessageBoxDefaultButton.Button1);
+                    Cursor.Current = Cursors.Default;
+                    return false;
+                }
+            }
+
+            if (GetOutlineMan().saveFile(fullPath))
+            {
+                if (sFileName.Substring((sFileName.Length - 4), 4) == ".tmo")
+                {
+                    SDRecord pRecord = new SDRecord();
+                    pRecord.Name = m_OutlineTitle;
+                    pRecord.Category = GetOutlineMan().getCategoryName();
+                    pRecord.IsPrivate = GetOutlineMan().GetPrivate();
+                    pRecord.CreationDate = (File.GetCreationTime(fullPath).GetDateTimeFormats())[3];
+                    pRecord.ModificationDate = File.GetLastWriteTime(fullPath).GetDateTimeFormats()[3];
+                    // New outlines add a record; existing ones update the record of the same name.
+                    if (GetOutlineMan().isNew())
+                        m_Controller.GetDataSet().GetSDOutlineDT().AddRecord(pRecord);
+                    else
+                        m_Controller.GetDataSet().GetSDOutlineDT().UpdateRecord(pRecord);
+                }
+                GetOutlineMan().setNewFlag(false);
+                return true;
+            }
+            MessageBox.Show("Could not save Outline.", "Outline Alert", MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
+               MessageBoxDefaultButton.Button1);
+            Cursor.Current = Cursors.Default;
+            return false;
+        }
+
+        private bool IsFileNameChanging()
+        {
+            String sFileName = GetOutlineTitle();
+            // Only a new or unsynchronised outline can be changing its file name, and an existing
+            // one keeps its name if the title matches.
+            bool bFileNameChanging = GetOutlineMan().isNew() ||
+                                   !GetOutlineMan().GetSynchronized();
+            if (bFileNameChanging)
+            {
+                String cur_fname;
+                GetOutlineMan().GetOutlineTitle(out cur_fname);
+                if (!GetOutlineMan().isNew() &&
+                     cur_fname.CompareTo(sFileName) == 0)
+                    bFileNameChanging = false;
+            }
+            return bFileNameChanging;
+        }
+
+        private String GetOutlineTitle()
+        {
+            return m_OutlineTitle;
+        }
+
+        /// <summary>
+        /// Fetches OutlineMan from model
+        /// </summary>
+        /// <returns>Outline manager object</returns>
+        private SDOutlineMan GetOutlineMan()
+        {
+            return (m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan());
+        }
+
+        /// <summary>
+        /// Initializes event handlers for various Outline operations.
+        /// </summary>
+        public override void Initialize()
+        {
+            base.Initialize();
+            TelvaRo.SDEditForm.OptionsSettingsMenuItem_ClickEvent += new SDEditForm.EditFormMenuEventHandler(SDEditForm_OptionsSettingsMenuItem_ClickEvent);
+
+            TelvaRo.SDOutlineOptionForm.EditCategoryEvent += new TelvaRo.SDOutlineOptionForm.EditCategoryDelegate(SDOutlineOptionForm_EditCategoryEvent);
+            TelvaRo.SDOutlineOptionForm.OptionsDoneMenuEvent += new TelvaRo.SDOutlineOptionForm.NumberingDelegate(SDOutlineOptionForm_OptionsDoneMenuEvent);
+        }
+
+        /// <summary>
+        /// Applies the options form: category, privacy, then numbering, which needs an open edit
+        /// form.
+        /// </summary>
+        private void SDOutlineOptionForm_OptionsDoneMenuEvent(String text, byte NrScheme, bool Private, char m_div)
+        {
+            m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().m_pOutlineDB.SetCategoryName(text);
+            m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().SetPrivate(Private);
+            if (m_Controller.GetEditForm() != null)
+            {
+                // loadScheme fills this 10-byte buffer with the chosen scheme before it is applied
+                // to the form and model.
+                byte[] nm = new byte[10];
+                m_Controller.GetEditForm().m_lineNrScheme.loadScheme(
+                    (NumberingSelectionType)NrScheme, nm);
+                m_Controller.GetEditForm().m_lineNrScheme.setScheme(nm);
+                m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().setNumbering(nm);
+
+                m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().setNumberingDivider(m_div);
+                m_Controller.GetEditForm().m_lineNrScheme.setDivider(m_div);
+                m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().setModifiedFlag(true);
+                m_Controller.GetEditForm().UpdateNumbering();
+            }
+        }
+
+        private void SDOutlineOptionForm_EditCategoryEvent(String text, byte NrScheme, bool Private)
+        {
+            // Only the literal text "Edit Categories" opens the category form.
+            if (text.CompareTo("Edit Categories") == 0)
+            {
+                // The category form is created once and shared through the controller.
+                m_CategoryForm = m_Controller.GetCategoryForm();
+                if (m_CategoryForm == null)
+                {
+                    m_CategoryForm = new TelvaRo.SDEditCategoryForm(m_Controller,
+                                            m_OutlineOptionForm);
+                    
+                    m_Controller.SetCategoryForm(m_CategoryForm);
+                }
+
+                m_CategoryForm.ShowForm(m_OutlineOptionForm);
+            }
+        }
+
+        private void SDEditForm_OptionsSettingsMenuItem_ClickEvent(PassValue e)
+        {
+            String Catname;
+            m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().m_pOutlineDB.GetCategoryName(out Catname);
+            bool Private = m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().GetPrivate();
+            m_OutlineOptionForm = new TelvaRo.SDOutlineOptionForm(
+                                  m_Controller.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList(),
+                                  Catname, Private);
+
+            if (m_Controller.GetEditForm() != null)
+            {
+                m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().getNumbering(m_OutlineOptionForm.m_nm);
+
+                m_OutlineOptionForm.m_div = m_Controller.GetEditForm().m_lineNrScheme.getDivider();
+                m_OutlineOptionForm.SetNumbering();
+                // The divider shown in the form is taken from the edit form, then the edit form is
+                // reset to the model's divider.
+                m_Controller.GetEditForm().m_lineNrScheme.setDivider(
+                    m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().getNumberingDivider());
+            }
+            // Throws if no edit form exists, since this dereferences it without a check.
+            SetEditFormActive(false);
+
+            m_OutlineOptionForm.Show();
+        }
+        private void SetEditFormActive(bool bStatus)
+        {
+            m_Controller.GetEditForm().b_EditformActive = bStatus;
+        }
+
+
+
+        #endregion
+
+        #region Private Variables
+
+
+        private SDMainController m_Controller;
+        private String m_OutlineTitle;
+        private SDOutlineOptionForm m_OutlineOptionForm;
+        private SDBluetoothListForm m_SDBluetoothEditForm;
+
+        private SDUtilityModel m_Utility;
+
+        #endregion
+
+    }
+}

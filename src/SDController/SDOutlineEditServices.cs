@@ -1,0 +1,394 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.ComponentModel;
+using TelvaRo;
+using CyvoFen;
+using SELVORIO;
+using SDController;
+using System.Windows.Forms;
+
+
+namespace SDController
+{
+    /// <summary>
+    /// Handlers are hooked to static events on SDEditForm and SDOutlineOptionForm, so each instance
+    /// adds its own handlers and stays reachable through those events.
+    /// </summary>
+    public class SDOutlineEditServices : SDService
+    {
+        SDMainController m_Controller;
+        private String m_OutlineTitle = null;
+        private TelvaRo.SDOutlineOptionForm m_OutlineOptionForm;
+        private CyvoFen.SDUtilityModel m_Utility;
+        private TelvaRo.SDEditCategoryForm m_CategoryForm;
+
+        public SDOutlineEditServices(SDMainController m_ObjController) : base(m_ObjController)
+        {
+            m_Controller = m_ObjController;
+            m_Utility = m_ObjController.GetDataModel().GetUtilModel();
+            Initialize();
+
+            // These events are static, so building a second instance would make every save, print
+            // and beam run twice.
+            TelvaRo.SDEditForm.SaveOutlineEvent += new TelvaRo.SDEditForm.EditFormEventHandler(SDEditForm_SaveOutlineEvent);
+            TelvaRo.SDEditForm.PrintEvent += new TelvaRo.SDEditForm.EditFormEventHandler(SDEditForm_PrintEvent);
+            TelvaRo.SDEditForm.BeamEvent += new TelvaRo.SDEditForm.EditFormEventHandler(SDEditForm_BeamEvent);
+            TelvaRo.SDEditForm.GetCategoryListEvent += new TelvaRo.SDEditForm.CategoryListEventHandler(SDEditForm_GetCategoryListEvent);
+        }
+        private List<string> SDEditForm_GetCategoryListEvent()
+        {
+            return m_Controller.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList();
+        }
+
+        private void SDEditForm_BeamEvent(TelvaRo.PassValue e)
+        {
+            int iBlueTooth = 0;
+            if (m_Controller.GetListForm().GetList().SelectedIndices.Count != 0)
+            {
+                String selectedItem = "";
+
+                // Show the Menu for beam type selection
+                TelvaRo.SDBeamForm beamForm = new TelvaRo.SDBeamForm();
+                beamForm.ShowDialog();
+                if (beamForm.DialogResult == DialogResult.OK)
+                {
+                    selectedItem = beamForm.LVItemText;
+                    // The form is no longer needed. Dispose of it to 
+                    // free up the memory it was using
+                    beamForm.Dispose();
+                    beamForm = null;
+
+                    //Get the Outline Title
+                    String sTitle = m_Controller.GetListForm().GetList().FocusedItem.SubItems[1].Text;
+                    // The outline is sent from its saved file, e.g. title "Plan" gives
+                    // IDS_WORKING_DIR + "Plan.tmo", not from the editor contents.
+                    String sFilePath = SDResources.IDS_WORKING_DIR + sTitle + ".tmo";
+
+                    // The cases must match the beam form's item text exactly. Any other text sends
+                    // nothing.
+                    switch (selectedItem)
+                    {
+                        case "Outlook Mail":
+                            SDConnectivity.SDConnectionOutlook BeamUsingOUT = new SDConnectivity.SDConnectionOutlook();
+                            BeamUsingOUT.EmailComposeForm(sFilePath);
+                            BeamUsingOUT = null;
+                            break;
+                        case "SMS":
+                            // Any nonzero result is treated as a failed send.
+                            if (m_Utility.MMSCompose(sFilePath) != 0)
+                                MessageBox.Show("Could not send the outline via SMS.Please check whether the device supports attachments via SMS");
+                            break;
+                        case "Infrared":
+                            SDConnectivity.SDConnectionIrDA BeamUsingIrDA = new SDConnectivity.SDConnectionIrDA();
+                            BeamUsingIrDA.BeamFile(sFilePath);
+                            BeamUsingIrDA = null;
+                            break;
+                        case "Bluetooth":
+                            iBlueTooth = m_Utility.BluetoothStatus();
+                            // A status of 0 means Bluetooth is off, and nothing is sent.
+                            if (iBlueTooth == 0)
+                            {
+                                MessageBox.Show("Bluetooth is currently switched OFF.Please turn it ON and retry.");
+                            }
+                            else
+                            {
+                                SDConnectivity.SDConnectionBluetooth BeamUsingBlueTooth = new SDConnectivity.SDConnectionBluetooth();
+                                BeamUsingBlueTooth.BeamFile(sFilePath);
+                                BeamUsingBlueTooth = null;
+                            }
+                            break;
+                    }
+                }
+            }
+            else
+            {
+                MessageBox.Show("Please Select an Outline", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Warning,
+                                        MessageBoxDefaultButton.Button1);
+            }
+            // Collect memory from the dialog and connection objects at once on the device.
+            System.GC.Collect();
+        }
+
+        void SDEditForm_PrintEvent(TelvaRo.PassValue e)
+        {
+            if (m_Controller.GetEditForm() != null)
+            {
+                uint retVal = m_Controller.GetDataModel().GetUtilModel().PrintDlg(m_Controller.GetEditForm().Handle);
+                // Both 0 and 1 count as no error. Any other value means no print library is
+                // available.
+                if (retVal != (uint)0 && retVal != (uint)1)
+                {
+                    MessageBox.Show("No supported print library is installed.Please refer to your documentation to install a supported print library.", "No Print Library", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                }
+            }
+        }
+
+        private void SDEditForm_SaveOutlineEvent(TelvaRo.PassValue e)
+        {
+            // The last four characters (the extension) are dropped, e.g. "Plan.tmo" gives "Plan".
+            // This must be set before FileSave, because OnSaveDocument reads it. A name shorter
+            // than four characters throws here.
+            m_OutlineTitle = e.FileName.Remove(e.FileName.Length - 4, 4);
+            FileSave(e.FileName);
+
+        }
+
+        /// <summary>
+        /// Any exception from saving, including from File.Move, is swallowed and shows only as a
+        /// false return.
+        /// </summary>
+        private Boolean FileSave(string sFileName)
+        {
+            try
+            {
+                OnSaveDocument(sFileName);
+                System.GC.Collect();
+                return true;
+            }
+            catch (Exception exc)
+            {
+                String sMsg = exc.Message;
+                System.GC.Collect();
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Empty categories become "Unfiled". A renamed existing outline is saved over its old file
+        /// and moved, and any other save writes straight to the new path.
+        /// </summary>
+        private Boolean OnSaveDocument(String sFileName)
+        {
+            String NewFile = SELVORIO.SDResources.IDS_WORKING_DIR + sFileName;
+            String OldFile = "";
+            String oldFileName = "";
+
+            // The old title has to be read before SetOutlineTitle overwrites it, because it
+            // decides whether this save is a rename.
+            GetOutlineMan().GetOutlineTitle(out oldFileName);
+            GetOutlineMan().SetOutlineTitle(GetOutlineTitle());
+
+            String sCategory;
+            GetOutlineMan().getDbPtr().GetCategoryName(out sCategory);
+            // This gives every saved outline and its list row a category.
+            if (sCategory == "")
+            {
+                GetOutlineMan().getDbPtr().SetCategoryName("Unfiled");
+            }
+
+            // A new outline has no old file on disk, so it keeps its new flag and falls through to
+            // the normal save, which then adds a list record.
+            if (oldFileName != m_OutlineTitle && GetOutlineMan().isNew())
+            {
+                // Do not delete the old file if this is a new file.
+                GetOutlineMan().setNewFlag(true);
+
+            }
+            else if (oldFileName != m_OutlineTitle && !GetOutlineMan().isNew())
+            {
+                // Delete the old file, but ONLY if we are Saving AS
+                string oldExtn = "";
+                // The old file is assumed to have the same extension as the new name, e.g. "Old" +
+                // ".tmo".
+                oldExtn = sFileName.Substring(sFileName.Length - 4, 4);
+
+                OldFile = SELVORIO.SDResources.IDS_WORKING_DIR + oldFileName + oldExtn;
+                // The content is written to the old path and then moved to the new one. File.Move
+                // throws if NewFile already exists, and FileSave catches that as a failed save.
+                if (true == GetOutlineMan().saveFile(OldFile))
+                {
+                    GetOutlineMan().setNewFlag(false);
+
+                    if (OldFile != "")
+                    {
+                        System.IO.File.Move(OldFile, NewFile);
+                    }
+
+                    // Only ".tmo" files are listed, so other extensions are saved without touching
+                    // the outline table.
+                    if (oldExtn == ".tmo")
+                    {
+                        SDRecord sRecord = new SDRecord();
+                        sRecord.Name = m_OutlineTitle;
+                        sRecord.Category = GetOutlineMan().getCategoryName();
+                        sRecord.IsPrivate = GetOutlineMan().GetPrivate();
+                        // Index 3 of GetDateTimeFormats depends on the current culture, so the
+                        // stored date text differs by device locale.
+                        sRecord.CreationDate = System.IO.File.GetCreationTime(NewFile).GetDateTimeFormats()[3];
+                        sRecord.ModificationDate = System.IO.File.GetLastWriteTime(NewFile).GetDateTimeFormats()[3];
+
+                        // The row is found by the old title, so it is removed and added again
+                        // under the new title.
+                        m_Controller.GetDataSet().GetSDOutlineDT().DeleteRecord(oldFileName);
+                        m_Controller.GetDataSet().GetSDOutlineDT().AddRecord(sRecord);
+                    }
+
+                    return true;
+                }
+                else
+                {
+                    MessageBox.Show("Could not save Outline.", "Outline Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                    Cursor.Current = Cursors.Default; // Clear 'Save document' cursor.
+                    return false;
+                }
+            }
+
+            if (GetOutlineMan().saveFile(NewFile))
+            {
+                if (sFileName.Substring(sFileName.Length - 4, 4) == ".tmo")
+                {
+                    SDRecord sRecord = new SDRecord();
+                    sRecord.Name = m_OutlineTitle;
+                    sRecord.Category = GetOutlineMan().getCategoryName();
+                    sRecord.IsPrivate = GetOutlineMan().GetPrivate();
+                    sRecord.CreationDate = System.IO.File.GetCreationTime(NewFile).GetDateTimeFormats()[3];
+                    sRecord.ModificationDate = System.IO.File.GetLastWriteTime(NewFile).GetDateTimeFormats()[3];
+
+                    // The new flag must still be set here to choose add or update, so it is
+                    // cleared only afterwards.
+                    if (GetOutlineMan().isNew())
+                        m_Controller.GetDataSet().GetSDOutlineDT().AddRecord(sRecord);
+                    else
+                        m_Controller.GetDataSet().GetSDOutlineDT().UpdateRecord(sRecord);
+                }
+
+                GetOutlineMan().setNewFlag(false);
+                return true;
+            }
+            else
+            {
+                MessageBox.Show("Could not save Outline.", "Outline Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+                Cursor.Current = Cursors.Default; // Clear 'Save document' cursor.
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// A new or unsynchronized outline counts as changing its name, unless it is not new and
+        /// its stored title equals the current one.
+        /// </summary>
+        private Boolean IsFileNameChanging()
+        {
+            string currentFileName = GetOutlineTitle();
+            Boolean bFileNameChanging = GetOutlineMan().isNew() || !GetOutlineMan().GetSynchronized();
+            if (bFileNameChanging)
+            {
+                string docTitle;
+                GetOutlineMan().GetOutlineTitle(out docTitle);
+                if (!GetOutlineMan().isNew() && docTitle.CompareTo(currentFileName) == 0)
+                    bFileNameChanging = false;
+            }
+            return bFileNameChanging;
+        }
+
+        private String GetOutlineTitle()
+        {
+            return m_OutlineTitle;
+        }
+        private CyvoFen.SDOutlineMan GetOutlineMan()
+        {
+            return (m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan());
+        }
+        /// <summary>
+        /// This is called from the constructor. These events are static too, so the same
+        /// one-instance rule applies.
+        /// </summary>
+        public override void Initialize()
+        {
+            base.Initialize();
+            TelvaRo.SDEditForm.OptionsSettingsMenuItem_ClickEvent += new TelvaRo.SDEditForm.EditFormMenuEventHandler(SDEditForm_OptionsSettingsMenuItem_ClickEvent);
+            TelvaRo.SDOutlineOptionForm.EditCategoryEvent += new TelvaRo.SDOutlineOptionForm.EditCategoryDelegate(SDOutlineOptionForm_EditCategoryEvent);
+            TelvaRo.SDOutlineOptionForm.OptionsDoneMenuEvent += new TelvaRo.SDOutlineOptionForm.NumberingDelegate(SDOutlineOptionForm_OptionsDoneMenuEvent);
+            TelvaRo.SDOutlineOptionForm.CancelFormEvent += new TelvaRo.SDOutlineOptionForm.CancelFrmDelegate(Canceloptionsformevent);
+        }
+        void Canceloptionsformevent(string junk)
+        {
+            SetEditFormActive(true);
+
+        }
+
+        /// <summary>
+        /// Category and privacy are always applied. Numbering is applied only while an edit form
+        /// exists.
+        /// </summary>
+        void SDOutlineOptionForm_OptionsDoneMenuEvent(string text, byte NrScheme, Boolean Private, char m_div)
+        {
+            //Assign to active document
+            GetOutlineMan().getDbPtr().SetCategoryName(text);
+            GetOutlineMan().SetPrivate(Private);
+            if (m_Controller.GetEditForm() != null)
+            {
+                // loadScheme fills this ten-byte buffer from the chosen scheme. The same array
+                // then goes to the editor and to the outline.
+                byte[] numbering = new byte[10];
+
+                // NrScheme must be a NumberingSelectionType value, 0 to 6.
+                m_Controller.GetEditForm().m_lineNrScheme.loadScheme((NumberingSelectionType)NrScheme, numbering);
+                m_Controller.GetEditForm().m_lineNrScheme.setScheme(numbering);
+
+                GetOutlineMan().setNumbering(numbering);
+                GetOutlineMan().setNumberingDivider(m_div);
+
+                m_Controller.GetEditForm().m_lineNrScheme.setDivider(m_div);
+
+                // The outline is marked modified so the numbering change is saved.
+                GetOutlineMan().setModifiedFlag(true);
+                m_Controller.GetEditForm().UpdateNumbering();
+            }
+            SetEditFormActive(true);
+        }
+
+        void SDOutlineOptionForm_EditCategoryEvent(string text, byte NrScheme, Boolean Private)
+        {
+            // Only the "Edit Categories" entry opens the category form.
+            if (text.CompareTo("Edit Categories") == 0)
+            {
+                // One category form is kept on the controller and reused. It is created with the
+                // option form as its parent.
+                m_CategoryForm = m_Controller.GetCategoryForm();
+                if (m_CategoryForm == null)
+                {
+                    m_CategoryForm = new TelvaRo.SDEditCategoryForm(m_Controller, m_OutlineOptionForm);
+                    m_Controller.SetCategoryForm(m_CategoryForm);
+                }
+                m_CategoryForm.ShowForm(m_OutlineOptionForm);
+                SetEditFormActive(false);
+
+            }
+        }
+
+
+        /// <summary>
+        /// A new options form is built each time from the current outline's category, privacy and
+        /// numbering.
+        /// </summary>
+        void SDEditForm_OptionsSettingsMenuItem_ClickEvent(TelvaRo.PassValue e)
+        {
+            string Category;
+            m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().getDbPtr().GetCategoryName(out Category);
+            Boolean Private = m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().GetPrivate();
+            m_OutlineOptionForm = new TelvaRo.SDOutlineOptionForm(m_Controller.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList(), Category, Private);
+
+            if (m_Controller.GetEditForm() != null)
+            {
+                m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().getNumbering(m_OutlineOptionForm.m_nm);
+                // The form must take the editor's current divider before the next line resets the
+                // editor to the outline's stored divider.
+                m_OutlineOptionForm.m_div = m_Controller.GetEditForm().m_lineNrScheme.getDivider();
+                m_OutlineOptionForm.SetNumbering();
+                m_Controller.GetEditForm().m_lineNrScheme.setDivider(m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().getNumberingDivider());
+            }
+
+            // The editor stays inactive while options are shown. Done or cancel makes it active
+            // again.
+            SetEditFormActive(false);
+            m_OutlineOptionForm.Show();
+        }
+
+        private void SetEditFormActive(Boolean bStatus)
+        {
+            m_Controller.GetEditForm().b_EditformActive = bStatus;
+        }
+    }
+}

@@ -1,0 +1,1313 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using TelvaRo;
+using CyvoFen;
+using System.Resources;
+using SDConnectivity;
+using System.Net.Sockets;
+using System.IO;
+using System.Data;
+using System.Windows.Forms;
+using SELVORIO;
+using System.Runtime.InteropServices;
+using Microsoft.WindowsMobile.PocketOutlook;
+using Microsoft.WindowsCE.Forms;
+using System.Drawing;
+
+namespace SDController
+{
+    /// <summary>
+    /// Interacts with all the Outline Forms like SDListForm and SDEditForm and Updates the SDOutlineListService
+    /// </summary>
+    public class SDOutlineListService:SDService
+    {
+        private SDMainController m_Controller;
+        private SDUtilityModel m_Utility;
+        public Color AppBackgroundcolor = Color.White;
+        public Color AppAlternatingcolor = Color.Cyan;
+        public Color AppAltertextcolor = Color.Black;
+        SDBluetoothListForm m_SDBluetoothListForm;
+        System.Net.Sockets.IrDAClient irClient;
+        System.Net.IrDAEndPoint irEndP;
+        System.Net.Sockets.IrDADeviceInfo[] irDevices;
+        System.IO.Stream fileStream;
+        NetworkStream netstrm;
+
+        public bool CheckAppBackground = false;
+        public bool CheckAppAlternating = true;
+        public bool CheckAppAltertext= false; 
+        public bool CheckPrefCreationdate= false; 
+        public bool CheckPrefModificationdate= false; 
+        public bool CheckPrefAutocheck;
+        public string BgCmb = "White";
+        public string AlterCmb = "Cyan";
+        public string AlterteextCmb = "Black";
+        public string PrefSortText = "Category";
+        public bool CheckPrefCategory = true;
+        public string SecurityPrivacyText = "Show Records";
+        public FontStyle FStyle = FontStyle.Regular;
+        public FontFamily FFamily = FontFamily.GenericSansSerif;
+        public float FSize = 10;
+        SDEditForm EditView;
+        SDTemplateListForm m_TemplateListForm;
+
+        /// <summary>
+        /// Stores Beam Option among IR,Bluetooth,SMS and Email
+        /// </summary>
+        string BeamOption = "";
+        
+        /// <summary>
+        /// Current Category viewed in List
+        /// </summary>
+        public string m_sCatName = "All";  
+
+        private static Boolean checkonce;
+
+        SDEditCategoryForm m_CategoryForm;
+
+        public SDOutlineListService(SDMainController m_ObjController)
+            : base(m_ObjController)
+        {
+            m_Controller = m_ObjController;
+            m_Utility = m_ObjController.GetDataModel().GetUtilModel();
+            Initialize();
+            
+        }
+
+        public override void Initialize()
+        {
+            base.Initialize();
+
+            SDListForm.NewSubMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_NewSubMenuItem_ClickEvent);
+            SDListForm.NewFromTemplateMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_NewFromTemplateMenuItem_ClickEvent);
+            SDListForm.AboutMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_AboutMenuItem_ClickEvent);
+            SDListForm.DeleteOutlineMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_DeleteOutlineMenuItem_ClickEvent);
+            SDListForm.EditFromTemplateMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_EditFromTemplateMenuItem_ClickEvent);
+            SDListForm.FontMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_FontMenuItem_ClickEvent);
+            SDListForm.SecurityMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_SecurityMenuItem_ClickEvent);
+            SDListForm.PreferenceMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_PreferenceMenuItem_ClickEvent);
+            SDListForm.AppearanceMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_AppearanceMenuItem_ClickEvent);
+            SDListForm.BeamMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_BeamMenuItem_ClickEvent);
+            SDListForm.SelectedIndex_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_SelectedIndex_ClickEvent);
+            SDEditForm.Close_ClickEvent += new SDEditForm.CloseFormEventHandler(SDEditForm_Close_ClickEvent);
+            SDTemplateListForm.OkMenuItem_ClickEvent += new SDTemplateListForm.TemplateListFormMenuEventHandler(SDTemplateListForm_OkMenuItem_ClickEvent);
+            SDListForm.CategoryCombo_SelectedIndexChangedEvent += new SDListForm.CategoryComboEventHandler(SDListForm_CategoryCombo_SelectedIndexChangedEvent);
+            SDTemplateListForm.SelectedIndex_ClickEvent += new SDTemplateListForm.TemplateListFormMenuEventHandler(SDTemplateListForm_SelectedIndex_ClickEvent);
+            SDTemplateListForm.NewMenuItem_ClickEvent += new SDTemplateListForm.TemplateListFormMenuEventHandler(SDTemplateListForm_NewMenuItem_Click);
+            SDTemplateListForm.CloseTemplateForm += new SDTemplateListForm.TemplateListFormMenuEventHandler(SDTemplateListForm_CloseTemplateForm);
+            SDTemplateListForm.DeleteTemplateMenuItem_ClickEvent += new SDTemplateListForm.TemplateListFormMenuEventHandler(SDTemplateListForm_DeleteTemplateMenuItem_ClickEvent);
+            SDListForm.ExitMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_ExitMenuItem_ClickEvent);
+            SDAppearanceForm.AppDoneEvent += new SDAppearanceForm.AppDoneDlgEvent(SDAppearanceForm_AppDoneEvent);
+            SDPreferenceForm.PrefDoneEvent += new SDPreferenceForm.PrefDoneDlgEvent(SDPreferenceForm_PrefDoneEvent);
+            SDSecurityForm.DoneEventSecurity += new SDSecurityForm.SecurityDoneDlgEvent(SDSecurityForm_DoneEventSecurity);
+            SDBluetoothListForm.SearchDevicesEvent += new SDBluetoothListForm.SearchDlgEvent(SDBluetoothListForm_SearchDevicesEvent);
+            SDBluetoothListForm.SendViaBluetooth += new SDBluetoothListForm.SearchDlgEvent(SDBluetoothListForm_SendViaBluetooth);
+            SDListForm.Check_TrialPeriod += new SDListForm.TrialTimeEventHandler(SDListForm_Check_TrialPeriod);
+
+            SDListForm.RefreshMenuItem_ClickEvent += new SDListForm.ListFormMenuEventHandler(SDListForm_RefreshMenuItem_ClickEvent);
+            
+            
+        }
+
+        /// <summary>
+        /// e.FileName is expected to include a four-character extension, which is stripped to get
+        /// the template record key. For example, "Trip.tmo" becomes "Trip". The file is deleted
+        /// before the record, so if the delete throws, the record stays.
+        /// </summary>
+        void SDTemplateListForm_DeleteTemplateMenuItem_ClickEvent(PassValue e)
+        {
+            try
+            {
+                DialogResult result = MessageBox.Show("Permanently delete this template? This operation cannot be undone.", "Delete Template", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+                if (DialogResult.OK == result)
+                {
+                    
+                    string Filename1 = SDResources.IDS_WORKING_DIR + e.FileName;
+                    System.IO.File.Delete(Filename1);
+                    // A name shorter than four characters makes Remove throw, and the catch below
+                    // swallows it.
+                    m_Controller.GetDataSet().GetSDTemplateDT().DeleteRecord(e.FileName.Remove(e.FileName.Length - 4, 4));
+                }
+            }
+            catch (Exception ex)
+            {
+                // All exceptions are swallowed here and in the other menu handlers; the user sees
+                // no error.
+                ex.Message.ToString();
+            }
+        }
+
+        void SDListForm_RefreshMenuItem_ClickEvent(PassValue e)
+        {
+            m_Controller.GetDataSet().GetSDOutlineDT().LoadOutlineData();
+            m_Controller.UpdateListFormView();
+        }
+        
+        /// <summary>
+        /// The registration check runs at most once per process after it fails. checkonce is static
+        /// and is only set once the trial has run out, so until then every call checks the
+        /// registration again.
+        /// </summary>
+        void SDListForm_Check_TrialPeriod()
+        {
+            if (!checkonce)
+            {
+                if (!m_Controller.CheckRegistration())
+                {
+                    // CheckTimeRemaining is called twice, once to store the days left and once to
+                    // test them, so the two results could differ if a day boundary is crossed
+                    // between the calls.
+                    SDMainController.DaysLeft = m_Controller.CheckTimeRemaining();
+                    if (m_Controller.CheckTimeRemaining() <= 0)
+                    {
+                        checkonce = true;
+                        m_Controller.DisplaySDRegistrationForm();
+
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Searches for Bluetooth devices and fills the form's list with their names. Both menu
+        /// items stay disabled when nothing is found.
+        /// </summary>
+        void SDBluetoothListForm_SearchDevicesEvent(SDBluetoothListForm BthForm)
+        {
+            // A failed Winsock start is reported, but the search still goes ahead.
+            if (!m_Utility.InitBluetooth())
+                MessageBox.Show("Winsock Error");
+
+
+            BthForm.listView1.Items.Clear();
+
+            Cursor.Current = Cursors.WaitCursor;
+            m_Utility.SearchBluetoothDevices();
+            Cursor.Current = Cursors.Default;
+
+            int count = m_Utility.GetCount();
+
+            IntPtr Item;
+            Item = new IntPtr();
+            string DevName = "";
+
+            for (int i = 0; i < count; i++)
+            {
+                Item = m_Utility.GetItem(i);
+                // Each entry is a pointer to a null-terminated UTF-16 name owned by the utility
+                // model and is copied into a managed string here.
+                DevName = System.Runtime.InteropServices.Marshal.PtrToStringUni(Item);
+
+                ListViewItem m_lvItem = new ListViewItem(DevName);
+                BthForm.listView1.Items.Add(m_lvItem);
+                BthForm.menuItem2.Enabled = true;
+
+            }
+            if (count > 0)
+            {
+                BthForm.menuItem1.Enabled = true;
+            }
+
+            if (count == 0)
+            {
+                MessageBox.Show("No Remote Bluetooth Devices Found", "Notification", MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+            }
+
+        }
+
+
+        /// <summary>
+        /// The file sent is the focused row of the outline list, not a row chosen in the Bluetooth
+        /// form. A result of 0 from FileTransfer means success, and any other value is reported as
+        /// a failure.
+        /// </summary>
+        void SDBluetoothListForm_SendViaBluetooth(SDBluetoothListForm BthForm)
+        {
+            int res = 0;
+            string FileName = m_Controller.GetListForm().GetList().FocusedItem.SubItems[1].Text;
+            string Filename = SDResources.IDS_WORKING_DIR + FileName + ".tmo";
+
+            if (BthForm.listView1.Items.Count != 0)
+            {
+                // This assumes a device row is selected whenever the list is not empty;
+                // SelectedIndices[0] throws if nothing is selected.
+                String RemoteDeviceName = BthForm.listView1.Items[BthForm.listView1.SelectedIndices[0]].Text;
+                res = m_Utility.FileTransfer(RemoteDeviceName, FileName, Filename);
+                switch (res)
+                {
+                    case 0:
+                        MessageBox.Show("File Sent Successfully.", "Bluetooth File Transfer", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                        BthForm.Close();
+                        break;
+
+                    default:
+                        MessageBox.Show("There was some error in sending File. Please re-try.", "Notification", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                        break;
+                }
+            }
+        }
+
+
+        void SDSecurityForm_DoneEventSecurity(object sender, SecurityCustom e)
+        {                                  
+            m_Controller.ConfigData.Security["Privacy"].Value =  e.SecPrivacy;
+
+            m_Controller.UpdateListFormView();
+           
+        }
+
+        void SDPreferenceForm_PrefDoneEvent(object sender, Preferencecustom e)
+        {
+            // All preference values are stored as strings and read back with Convert.ToBoolean or
+            // as plain text, so their format has to stay the default bool-to-string form.
+            m_Controller.ConfigData.Preferences["Sorting"].Value = Convert.ToString(e.PrefSort);
+            m_Controller.ConfigData.Preferences["ShowCategory"].Value = Convert.ToString(e.ChkPrefCategory);
+            m_Controller.ConfigData.Preferences["ShowCreationDate"].Value = Convert.ToString(e.ChkPrefCreationdate);
+            m_Controller.ConfigData.Preferences["ShowModificationDate"].Value = Convert.ToString(e.ChkPrefModificationdate);
+            m_Controller.ConfigData.Preferences["AutoCheck"].Value = Convert.ToString(e.ChkPrefAutocheck);
+            
+            m_Controller.UpdateListFormView();
+        }
+
+
+        void SDAppearanceForm_AppDoneEvent(object sender, Appcustom e)
+        {  
+            // Colours are stored as ARGB integers in string form, and DisplayEditForm and the
+            // appearance dialog read them back with Convert.ToInt32.
+            m_Controller.ConfigData.Appearances["BackGroundColor"].Value = Convert.ToString(e.Backgroundcolor.ToArgb());
+            m_Controller.ConfigData.Appearances["AlternateColor"].Value = Convert.ToString(e.Alternatingtextcolor.ToArgb());
+            m_Controller.ConfigData.Appearances["AlternateTextColor"].Value = Convert.ToString(e.Altertextcolor.ToArgb());
+            m_Controller.ConfigData.Appearances["ShowBackGroundColor"].Value = Convert.ToString(e.Chkbground);
+            m_Controller.ConfigData.Appearances["ShowAlternateColor"].Value = Convert.ToString(e.Chkalternate);
+            m_Controller.ConfigData.Appearances["ShowAlternateTextColor"].Value = Convert.ToString(e.Chkaltertxt);
+
+            // The combo texts are only kept in memory on this service, not in ConfigData.
+            BgCmb = e.BackgroundcolorCmb;
+            AlterCmb = e.AlternatingtextcolorCmb;
+            AlterteextCmb = e.AltertextcolorCmb;
+            
+            m_Controller.UpdateListFormView();
+        }
+        void SDListForm_ExitMenuItem_ClickEvent(PassValue e)
+        {
+            m_Controller.ExitApplication();
+        }
+        /// <summary>
+        /// The template list is closed first, then the outline list is refreshed, and only then is
+        /// the current form shown again.
+        /// </summary>
+        void SDTemplateListForm_CloseTemplateForm(PassValue e)
+        {
+            m_Controller.CloseForm(m_Controller.GetCurrentForm());
+            m_Controller.UpdateListFormView();
+            CloseCurrentForm();
+        }
+
+        /// <summary>
+        /// Creates a new Outline on Selection of New Template Menu Item
+        /// </summary>
+        /// <param name="e"></param>
+        void SDTemplateListForm_NewMenuItem_Click(PassValue e)
+        {
+            try
+            {
+                DisplayEditForm(e, 1);
+            }
+            catch (Exception ex)
+            {
+                ex.Message.ToString();
+
+            }
+        }
+
+
+        void SDTemplateListForm_SelectedIndex_ClickEvent(PassValue e)
+        {
+            try
+            {
+                DisplayEditForm(e, 1);
+            }
+            catch (Exception ex)
+            {
+                ex.Message.ToString();
+
+            }
+        }
+        
+        void SDListForm_CategoryCombo_SelectedIndexChangedEvent(string text)
+        {
+            // "Edit Categories" is a command entry in the category combo, not a real category, so
+            // it must never become m_sCatName.
+            if (text.CompareTo("Edit Categories") == 0)
+            {
+                // The category form is created once and cached on the controller, then reused on
+                // later selections.
+                m_CategoryForm = m_Controller.GetCategoryForm();
+                if (m_CategoryForm == null)
+                {
+                    m_CategoryForm = new SDEditCategoryForm(m_Controller, (SDListForm)m_Controller.GetListForm());
+                    m_Controller.SetCategoryForm(m_CategoryForm);       
+                }
+
+                m_CategoryForm.ShowForm(m_Controller.GetListForm());
+                
+            }
+            else
+            {
+                this.m_sCatName = text;
+                m_Controller.UpdateListFormView();
+            }
+        }
+
+        void SDTemplateListForm_OkMenuItem_ClickEvent(PassValue e)
+        {
+            try
+            {
+                DisplayEditForm(e, 2);
+            }
+            catch (Exception ex)
+            {
+                ex.Message.ToString();
+
+            }
+        }
+
+        /// <summary>
+        /// When the edit form was opened from the template list, the template data is reloaded and
+        /// pushed into that form before the edit form is disposed. This way the list shows
+        /// templates saved during the edit.
+        /// </summary>
+        void SDEditForm_Close_ClickEvent()
+        {
+            System.Type CurrentForm = typeof(SDTemplateListForm);
+            if (CurrentForm.IsInstanceOfType(m_Controller.GetCurrentForm()) == true)
+            {
+                m_Controller.GetDataSet().GetSDTemplateDT().LoadTemplateData();
+                ((SDTemplateListForm)m_Controller.GetCurrentForm()).m_ObjTemplateTable = m_Controller.GetDataSet().GetSDTemplateDT();  
+                ((SDTemplateListForm)m_Controller.GetCurrentForm()).UpdateTemplateList("Alphabetically");
+            }
+            m_Controller.UpdateListFormView();
+            CloseCurrentForm();
+            // The wait cursor set in DisplayEditForm is reset here when the edit form closes.
+            Cursor.Current = Cursors.Default;
+        }
+        /// <summary>
+        /// Displays Edit form when item from the list is selected.
+        /// </summary>
+        /// <param name="e"></param>
+        void SDListForm_SelectedIndex_ClickEvent(PassValue e)
+        {
+            try
+            {
+                DisplayEditForm(e, 0);
+            }
+            catch (Exception ex)
+            {
+                ex.Message.ToString();
+
+            }
+        }
+
+        #region BeamMenu
+        void SDListForm_BeamMenuItem_ClickEvent(PassValue e)
+        {
+            try
+            {
+                // Beaming needs a selected outline; the send paths below use the list's
+                // FocusedItem for the file name.
+                if (m_Controller.GetListForm().GetList().SelectedIndices.Count != 0)
+                {
+                    SDBeamForm m_BeamForm = new SDBeamForm();
+                    m_BeamForm.ShowDialog();
+                    if (m_BeamForm.DialogResult == DialogResult.OK)
+                    {
+                        // The chosen option is the row text of the beam dialog, so these case
+                        // labels must match those texts exactly. Unknown text does nothing.
+                        this.BeamOption = m_BeamForm.LVItemText;
+                        m_BeamForm.Dispose();
+                        m_BeamForm = null;
+
+                        string FileName = m_Controller.GetListForm().GetList().FocusedItem.SubItems[1].Text;
+
+                        string Filename = SDResources.IDS_WORKING_DIR + FileName + ".tmo";   
+
+                        switch (BeamOption)
+                        {
+                            case "Outlook Mail":
+                                SDConnectionOutlook m_ObjOutlook = new SDConnectionOutlook();
+                                m_ObjOutlook.EmailComposeForm(Filename);
+                                m_ObjOutlook = null;
+                                break;
+                            case "SMS":
+                                // Any non-zero result from MMSCompose counts as a failure.
+                                if(m_Utility.MMSCompose(Filename)!=0)
+                                	MessageBox.Show("Outline File could not be sent via SMS.Check whether the device supports sending attachments via SMS.");
+                                break;
+                            case "Infrared":
+                                SendViaIr();
+                                break;
+                            case "Bluetooth":
+                                // A new Bluetooth form is created on each beam, and the search and
+                                // send actions reach this service through its static events.
+                                m_SDBluetoothListForm = new SDBluetoothListForm();
+                                m_SDBluetoothListForm.Show();
+                                break;
+                            default:
+                                break;
+                        }
+                    }
+                }
+                else
+                {
+                    MessageBox.Show("Please Select an Outline", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                }
+            }
+            catch (Exception ex)
+            {
+                ex.Message.ToString();
+
+
+            }
+        }
+
+        /// <summary>
+        /// Infrared transfer using Socket Connection
+        /// </summary>
+        /// <returns></returns>
+        private Boolean SendViaIr()
+        {
+            try
+            {
+
+                Socket mysocket = new Socket(AddressFamily.Irda, SocketType.Stream, ProtocolType.IP);
+
+                if (mysocket.LocalEndPoint != null)
+                {
+                    irClient = new IrDAClient();
+                }
+                else
+                {
+                    MessageBox.Show("Device Doesn't support IrDA beaming option.Use other beaming options to send file.", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                    return false;
+                }
+
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Device Doesn't support IrDA beaming option.Use other beaming options to send file.", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
+                return false;
+
+            }
+            // The argument caps discovery at one device, so the transfer always goes to the first
+            // peer that answers.
+            irDevices = irClient.DiscoverDevices(1);
+            int lenDevices = irDevices.Length;
+            int ind = 0;
+            // With no peer in range there is nothing to connect to, so the method stops here
+            // before indexing irDevices[0].
+            if (lenDevices == 0)
+            {
+                MessageBox.Show("No remote infrared devices found!", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+
+            // This loop only builds a description string for each device; tmpStr is not used after
+            // it and nothing is shown or sent.
+            foreach (IrDADeviceInfo device in irDevices)
+            {
+                Int32 deviceId = BitConverter.ToInt32(device.DeviceID, 0);
+
+                String tmpStr = deviceId.ToString() + " " + device.DeviceName + " " + device.CharacterSet + " " + device.Hints;
+
+            }
+
+            try
+            {
+
+                // Connects through the "IrDA:IrCOMM" service name on the first discovered device.
+                // Each later step has its own catch, so a failure at any stage shows the same
+                // message and returns false.
+                irEndP = new IrDAEndPoint(irDevices[0].DeviceID, "IrDA:IrCOMM");
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+
+            try
+            {
+                irClient.Connect(irEndP);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+
+            try
+            {
+                netstrm = irClient.GetStream();
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+
+            // The OBEX session has to be opened before the PUT is sent. If the peer rejects it,
+            // the stream and client are left open and the method returns false.
+            if (OBEXConnect())
+            {
+                // The file to send is taken from the focused list row again, so the list selection
+                // must not change while the beam dialog is open.
+                string FileName = m_Controller.GetListForm().GetList().FocusedItem.SubItems[1].Text;
+                string Filename = SDResources.IDS_WORKING_DIR + FileName + ".tmo";
+                // The whole outline file is read into memory in one call. Its length is cast to
+                // Int32, so files are assumed to fit in a single buffer.
+                fileStream = new System.IO.FileStream(Filename, FileMode.Open);
+                // An empty type string makes OBEXRequest leave out the type header completely.
+                string ct = "";
+
+                Int32 dwFileSize;
+                dwFileSize = (Int32)fileStream.Length;
+                Byte[] szFileContents;
+                szFileContents = new Byte[dwFileSize];
+                fileStream.Read(szFileContents, 0, dwFileSize);
+                fileStream.Close();
+
+                // The full working path is passed as the object name, not just the file name.
+                ind = OBEXRequest("PUT", Filename, ct, szFileContents);
+            }
+            else
+            {
+                MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                return false;
+            }
+
+
+            // The stream and client are closed in both outcomes before any result is shown.
+            OBEXCloseStream();
+                                
+            // This switch maps the value returned by OBEXRequest to a message. Only a zero result
+            // shows the success text. Every other value, whether listed or not, shows the connect
+            // failure text.
+            switch (ind)
+            {
+                case 0x00:
+                    MessageBox.Show("File Sent Successfully", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    break;
+
+                case 0xC5:
+                    MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    break;
+
+                case 0xC0:
+                    MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    break;
+
+                default:
+                    MessageBox.Show("Failed to connect to Remote Device", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    break;
+            }
+
+            // True means a transfer was attempted, not that it succeeded; the outcome is only
+            // shown to the user.
+            return true;
+        }
+
+        private Boolean OBEXConnect()
+        {
+            // This is a fixed seven-byte CONNECT packet, built in the order the peer expects. Its
+            // length field in bytes 1 and 2 has to match the array size.
+            Byte[] szRequestBuffer = new Byte[7];
+            szRequestBuffer[0] = 0x80;
+            szRequestBuffer[1] = 0x00;
+            szRequestBuffer[2] = 0x07;
+            szRequestBuffer[3] = 0x10;
+            szRequestBuffer[4] = 0x00;
+            szRequestBuffer[5] = 0x20;
+            szRequestBuffer[6] = 0x00;
+            netstrm.Write(szRequestBuffer, 0, szRequestBuffer.Length);
+
+            Byte[] respBuffer = new Byte[3];
+            // The reply starts with a three-byte prefix: a response code, then a two-byte length
+            // that counts these three bytes as well.
+            netstrm.Read(respBuffer, 0, 3);
+
+            // Only a reply code of 0xA0 counts as an accepted connection; any other code returns
+            // false without reading the rest of the reply.
+            if (respBuffer[0] == 0xA0)
+            {
+                // The remaining length is the declared total minus the three bytes already read.
+                // For example, bytes 0x00 0x07 give a length of 7, so 4 more bytes are read. That
+                // is exactly the four fields taken from respBuffer2 below, so a shorter reply
+                // would make those index reads fail.
+                int len = (0xFF * respBuffer[1]) + respBuffer[2];
+
+                Byte[] respBuffer2 = new Byte[len - 3];
+                netstrm.Read(respBuffer2, 0, (len - 3));
+
+                // These fields are read to drain the reply but are not used afterwards.
+                Byte version = respBuffer2[0];
+                Byte flags = respBuffer2[1];
+                Byte packetLenByte1 = respBuffer2[2];
+                Byte packetLenByte2 = respBuffer2[3];
+
+              
+
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+
+        }
+
+        /// <summary>
+        /// The network stream is closed before the client that owns it.
+        /// </summary>
+        private void OBEXCloseStream()
+        {
+            netstrm.Close();
+            irClient.Close();
+        }
+
+        /// <summary>
+        /// Builds a single OBEX request packet and writes it in one call. The packet is a
+        /// three-byte prefix (opcode and total length) followed by headers. Each header is an id
+        /// byte, a two-byte big-endian length that counts those three bytes too, and then the
+        /// payload. The return value is the response code, or 0 for any code not listed.
+        /// </summary>
+        private int OBEXRequest(string tReqType, string tName, string tType, Byte[] tFileContent)
+        {
+            Byte ReqType = 0x82;
+            int typelen = 3;
+            int tlen, tlenB;
+            int ind = 0;
+            Byte typelenB1 = 0;
+            Byte typelenB2 = 3;
+            int totallen = 3;
+
+            // Only "GET" and "PUT" set the opcode; any other string keeps the PUT value of 0x82.
+            if (tReqType == "GET")
+            {
+                ReqType = 0x83;
+            }
+
+            if (tReqType == "PUT")
+            {
+                ReqType = 0x82;
+            }
+            totallen = 3;
+            int namelen = tName.Length;
+            // The name is sent as UTF-16 with a two-byte zero terminator. For example, a
+            // 10-character path gives 3 + 20 + 2 = 25 bytes.
+            int namelenB = 3 + (namelen * 2) + 2;
+            Byte namelenB1 = 0;
+            Byte namelenB2 = 0;
+            namelenB2 = (Byte)(namelenB & 0xFF);
+            // The high byte is found by masking and then dividing by 255. For example, a length of
+            // 300 (0x012C) gives a high byte of 1 and a low byte of 0x2C.
+            namelenB1 = (Byte)((namelenB & 0xFF00) / 255);
+
+            totallen = totallen + namelenB;
+
+            // The type header is only built when a type is given. It holds one byte per character
+            // plus a zero terminator. For example, "text" gives 3 + 4 + 1 = 8 bytes.
+            if (tType != "")
+            {
+                typelen = tType.Length;
+                tlen = 3 + typelen + 1;
+                typelenB1 = (Byte)((tlen & 0xFF00) / 255);
+                typelenB2 = (Byte)(tlen & 0xFF);
+                totallen = totallen + tlen;
+            }
+
+            int filelen = tFileContent.Length;
+            // The body header is three bytes plus the raw file bytes. The total length is kept in
+            // two bytes, so the whole packet has to stay within what 16 bits can express.
+            tlenB = 3 + filelen;
+            Byte tlenB1 = (Byte)((tlenB & 0xFF00) / 255);
+            Byte tlenB2 = (Byte)(tlenB & 0xFF);
+
+            totallen = totallen + tlenB;
+
+            Byte db1 = (Byte)((totallen & 0xFF00) / 255);
+            Byte db2 = (Byte)(totallen & 0xFF);
+
+            // The buffer is sized from totallen, so every header written below must add exactly
+            // what was counted above. Otherwise the writes overrun or leave trailing zero bytes.
+            Byte[] ReqBuffer = new Byte[totallen];
+            ReqBuffer[0] = ReqType;
+            ReqBuffer[1] = (Byte)db1;
+            ReqBuffer[2] = (Byte)db2;
+            // ind always points at the last byte written, which is why each write below uses ind +
+            // 1 onward.
+            ind = 2;
+            ReqBuffer[ind + 1] = 0x01;
+            ReqBuffer[ind + 2] = namelenB1;
+            ReqBuffer[ind + 3] = namelenB2;
+
+            byte[] SendString;
+            // Big-endian UTF-16 is needed here; a little-endian encoding would swap every
+            // character's bytes on the wire.
+            SendString = Encoding.BigEndianUnicode.GetBytes(tName);
+            SendString.CopyTo(ReqBuffer, ind + 4); ///must For transferring to Pocket pc
+
+            // This moves ind past the name bytes; the two terminator bytes are written next, and
+            // ind is advanced past them afterwards.
+            ind = ind + 3 + (namelen * 2);
+
+
+            ReqBuffer[ind + 1] = 0x00;
+            ReqBuffer[ind + 2] = 0x00;
+            ind += 2;
+
+            if (tType != "")
+            {
+                ReqBuffer[ind + 1] = 0x42;
+                ReqBuffer[ind + 2] = typelenB1;
+                ReqBuffer[ind + 3] = typelenB2;
+
+                for (int op = 0; op <= typelen - 1; op++)
+                {
+                    // Each type character is written as a single byte, so the type string must use
+                    // characters below 256, or Convert.ToByte throws.
+                    ReqBuffer[ind + 4+ op] = Convert.ToByte((Convert.ToChar(tType.Substring(op, 1))));
+                }
+                ReqBuffer[ind + 3 + typelen + 1] = 0x00;
+
+                ind = ind + 3 + typelen + 1;
+            }
+
+            ReqBuffer[ind + 1] = 0x49;
+            ReqBuffer[ind + 2] = tlenB1;
+            ReqBuffer[ind + 3] = tlenB2;
+
+            for (int op = 0; op <= filelen - 1; op++)
+            {
+                ReqBuffer[ind + 4 + op] = Convert.ToByte((tFileContent[op]));
+            }
+
+            ind = ind + 3 + filelen;
+
+            // The whole request goes out in one write, with no splitting into smaller packets.
+            netstrm.Write(ReqBuffer, 0, ReqBuffer.Length);
+
+            // These DataAvailable reads have no effect on the stream; their result is discarded.
+            netstrm.DataAvailable.ToString();
+
+            byte[] Response = new Byte[3];
+            netstrm.Read(Response, 0, 3);
+
+            netstrm.DataAvailable.ToString();
+            if (Response[0] == 0xA0)
+            {
+                // The reply length here uses a multiplier of 256. Any bytes beyond the three-byte
+                // prefix are read so they do not remain in the stream.
+                int respLen = (Response[1] * 256) + Response[2] - 3;
+                Byte[] Response2 = new Byte[respLen];
+
+                if (respLen > 0)
+                {
+                    netstrm.Read(Response2, 0, respLen);
+                }
+
+                // On success this returns 0xA0 itself, not 0.
+                return 0xA0;
+
+            }
+            else if (Response[0] == 0xC5)
+            {
+                return 0xC5;
+            }
+            else if (Response[0] == 0xC0)
+            {
+                return 0xC0;
+            }
+            else
+            {
+                // Any response code not listed here is reported as 0.
+                return 0;
+            }
+
+        }
+        #endregion
+
+        void SDListForm_AppearanceMenuItem_ClickEvent(PassValue e)
+        {
+            SDAppearanceForm m_appDlg = new SDAppearanceForm();
+
+            m_appDlg.AlternatingCmbBox.BackColor = Color.FromArgb(Convert.ToInt32(m_Controller.ConfigData.Appearances["AlternateColor"].Value));
+            m_appDlg.AltertextCmbBox.BackColor = Color.FromArgb(Convert.ToInt32(m_Controller.ConfigData.Appearances["AlternateTextColor"].Value));
+            m_appDlg.BackgroundCmbBox.BackColor = Color.FromArgb(Convert.ToInt32(m_Controller.ConfigData.Appearances["BackGroundColor"].Value));
+            m_appDlg.AlternatingChkbox.Checked = Convert.ToBoolean(m_Controller.ConfigData.Appearances["ShowAlternateColor"].Value);
+            m_appDlg.BackgroundChkbox.Checked = Convert.ToBoolean(m_Controller.ConfigData.Appearances["ShowBackGroundColor"].Value);
+            m_appDlg.AltertextChkbox.Checked = Convert.ToBoolean(m_Controller.ConfigData.Appearances["ShowAlternateTextColor"].Value);
+            m_appDlg.BackgroundCmbBox.Text = BgCmb;
+            m_appDlg.AlternatingCmbBox.Text = AlterCmb;
+            m_appDlg.AltertextCmbBox.Text = AlterteextCmb;
+            m_appDlg.Show();
+        }
+       
+        void SDListForm_PreferenceMenuItem_ClickEvent(PassValue e)
+        {      
+            SDPreferenceForm m_prefDlg = new SDPreferenceForm();
+            m_prefDlg.PrefCmbSort.Text= m_Controller.ConfigData.Preferences["Sorting"].Value;
+            m_prefDlg.PrefChkCategory.Checked= Convert.ToBoolean(m_Controller.ConfigData.Preferences["ShowCategory"].Value);
+            m_prefDlg.PrefChkCreationDate.Checked= Convert.ToBoolean(m_Controller.ConfigData.Preferences["ShowCreationDate"].Value);
+            m_prefDlg.PrefChkModificationDate.Checked= Convert.ToBoolean(m_Controller.ConfigData.Preferences["ShowModificationDate"].Value);    
+            m_prefDlg.PrefChkAutoCheck.Checked = Convert.ToBoolean(m_Controller.ConfigData.Preferences["AutoCheck"].Value);   
+            m_prefDlg.Show();
+
+        }
+                      
+
+        void SDListForm_SecurityMenuItem_ClickEvent(PassValue e)
+        {     
+             SDSecurityForm m_securityDlg = new SDSecurityForm();
+             m_securityDlg.SecurityCmbPrivacy.Text = m_Controller.ConfigData.Security["Privacy"].Value;
+             m_securityDlg.Show();
+
+        }
+                
+        /// <summary>
+        /// A stored family name that matches none of the three generic families falls back to
+        /// serif.
+        /// </summary>
+        void SDListForm_FontMenuItem_ClickEvent(PassValue e)
+        {                   
+             try
+            {
+                 SDFontDialogForm m_fontDlg;
+                
+                 FontFamily FF = FontFamily.GenericSerif;
+
+                 if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericMonospace.Name)
+                 {
+                     FF = FontFamily.GenericMonospace;
+                 }
+                 else if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericSansSerif.Name)
+                 {
+                     FF = FontFamily.GenericSansSerif;
+                 }
+                 else if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericSerif.Name)
+                 {
+                     FF = FontFamily.GenericSerif;
+                 }
+
+                 else
+                     FF = FontFamily.GenericSerif;
+
+                 // The local bold, italic, underline and strike-out flags are read here but not
+                 // used to build the style; the style below reads the config again.
+                 float fsize = Convert.ToSingle(m_Controller.ConfigData.Font["Size"].Value);
+                 Boolean bold = Convert.ToBoolean(m_Controller.ConfigData.Font["Bold"].Value);
+                 Boolean italic = Convert.ToBoolean(m_Controller.ConfigData.Font["Italic"].Value);
+                 Boolean underline = Convert.ToBoolean(m_Controller.ConfigData.Font["Underline"].Value);
+                 Boolean stkOut = Convert.ToBoolean(m_Controller.ConfigData.Font["StrikeOut"].Value);
+
+                 FontStyle fnt = FontStyle.Regular;
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["Bold"].Value))
+                 {
+                     fnt |= FontStyle.Bold;
+                 }
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["Italic"].Value))
+                 {
+                     fnt |= FontStyle.Italic;
+                 }
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["Underline"].Value))
+                 {
+                     fnt |= FontStyle.Underline;
+                 }
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["StrikeOut"].Value))
+                 {
+                     fnt |= FontStyle.Strikeout;
+                 }
+
+                 m_fontDlg = new SDFontDialogForm(FF, fsize, fnt);
+
+                 m_fontDlg.ShowDialog();
+
+                 // Only an OK result writes the font back to the config; a cancelled dialog is not
+                 // disposed here.
+                 if (m_fontDlg.DialogResult == DialogResult.OK)
+                 {
+                     m_Controller.ConfigData.Font["Family"].Value = m_fontDlg.TextFF.Name;
+                     m_Controller.ConfigData.Font["Size"].Value = Convert.ToString(m_fontDlg.TextSize);
+
+                     // The flags are cleared first so that a style removed in the dialog is saved
+                     // as false.
+                     bold = false;
+                     underline = false;
+                     italic = false;
+                     stkOut = false;
+
+                     if ((m_fontDlg.TextFStyle & FontStyle.Bold) == FontStyle.Bold)
+                     {
+                         bold = true;
+                     }
+                     if ((m_fontDlg.TextFStyle & FontStyle.Italic) == FontStyle.Italic)
+                     {
+                         italic = true;
+                     }
+                     if ((m_fontDlg.TextFStyle & FontStyle.Underline) == FontStyle.Underline)
+                     {
+                         underline = true;
+                     }
+                     if ((m_fontDlg.TextFStyle & FontStyle.Strikeout) == FontStyle.Strikeout)
+                     {
+                         stkOut = true;
+                     }
+
+                     m_Controller.ConfigData.Font["Bold"].Value = Convert.ToString(bold);
+                     m_Controller.ConfigData.Font["Underline"].Value = Convert.ToString(underline);
+                     m_Controller.ConfigData.Font["Italic"].Value = Convert.ToString(italic);
+                     m_Controller.ConfigData.Font["StrikeOut"].Value = Convert.ToString(stkOut);
+
+                     m_Controller.UpdateListFormView();
+
+                     m_fontDlg.Dispose();
+                     m_fontDlg = null;                 
+                                     
+                 }           
+            }
+            catch (Exception ex)
+             {
+                 ex.Message.ToString();
+             }
+        }
+
+        /// <summary>
+        /// Displays the Template Form for editing templates.
+        /// </summary>
+        /// <param name="e"></param>
+        void SDListForm_EditFromTemplateMenuItem_ClickEvent(PassValue e)
+        {
+            try
+            {
+                // Templates are held in an SDOutlineDT obtained from the template table and
+                // reloaded from disk each time the form opens.
+                SDOutlineDT m_OutlineDT = m_Controller.GetDataSet().GetSDTemplateDT();
+                m_OutlineDT.LoadTemplateData();
+                FontFamily FF = FontFamily.GenericSerif;
+
+                if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericMonospace.Name)
+                {
+                    FF = FontFamily.GenericMonospace;
+                }
+                else if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericSansSerif.Name)
+                {
+                    FF = FontFamily.GenericSansSerif;
+                }
+                else if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericSerif.Name)
+                {
+                    FF = FontFamily.GenericSerif;
+                }
+
+                else
+                    FF = FontFamily.GenericSerif;
+
+                 float fsize = Convert.ToSingle(m_Controller.ConfigData.Font["Size"].Value);
+                 Boolean bold = Convert.ToBoolean(m_Controller.ConfigData.Font["Bold"].Value);
+                 Boolean italic = Convert.ToBoolean(m_Controller.ConfigData.Font["Italic"].Value);
+                 Boolean underline = Convert.ToBoolean(m_Controller.ConfigData.Font["Underline"].Value);
+                 Boolean stkOut = Convert.ToBoolean(m_Controller.ConfigData.Font["StrikeOut"].Value);
+
+                 FontStyle fnt = FontStyle.Regular;
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["Bold"].Value))
+                 {
+                     fnt |= FontStyle.Bold;
+                 }
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["Italic"].Value))
+                 {
+                     fnt |= FontStyle.Italic;
+                 }
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["Underline"].Value))
+                 {
+                     fnt |= FontStyle.Underline;
+                 }
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["StrikeOut"].Value))
+                 {
+                     fnt |= FontStyle.Strikeout;
+                 }
+
+                // The edit-mode template form is registered with the controller as the current
+                // form. This is what lets the edit-form close handler find it and refresh it; the
+                // "New" path below does not register its form.
+                m_TemplateListForm = new SDTemplateListForm(m_OutlineDT, "Edit", FF, fsize, fnt);
+                m_Controller.CreateForm(m_TemplateListForm);
+                m_TemplateListForm.Show();
+
+
+            }
+            catch (Exception ex)
+            {
+                ex.Message.ToString();
+
+            }
+        }
+
+        /// <summary>
+        /// Deletes the selected Outline from the List.
+        /// </summary>
+        /// <param name="e"></param>
+        void SDListForm_DeleteOutlineMenuItem_ClickEvent(PassValue e)
+        {
+            try
+            {                
+
+                DialogResult result = MessageBox.Show("Permanently delete this outline? This operation cannot be undone.", "Delete Outline", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+                if (DialogResult.OK == result)
+                {
+                    // e.FileName is used as given, with no extension added, unlike the beam paths
+                    // which append ".tmo". The list is reloaded only after a confirmed delete, but
+                    // the view is refreshed either way.
+                    string Filename1 = SDResources.IDS_WORKING_DIR + e.FileName;
+                    System.IO.File.Delete(Filename1);
+                    m_Controller.GetDataSet().GetSDOutlineDT().LoadOutlineData();
+                    
+                }
+                m_Controller.UpdateListFormView();
+            }
+            catch (Exception ex)
+            {
+                ex.Message.ToString();
+            }
+        }
+        void SDListForm_AboutMenuItem_ClickEvent(PassValue e)
+        {
+            try
+            {
+
+                SDAboutForm m_objAboutForm = new SDAboutForm(m_Controller.RegCode);
+                m_objAboutForm.Show();
+
+            }
+            catch (Exception ex)
+            {
+                ex.Message.ToString();
+            }
+        }
+
+        /// <summary>
+        /// Displays the Template Form if New from Template Menu Item is selected in the list.
+        /// </summary>
+        /// <param name="e"></param>
+        void SDListForm_NewFromTemplateMenuItem_ClickEvent(PassValue e)
+        {
+            try
+            {
+                SDOutlineDT m_OutlineDT = m_Controller.GetDataSet().GetSDTemplateDT();
+                m_OutlineDT.LoadTemplateData();
+                FontFamily FF = FontFamily.GenericSerif;
+
+                 if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericMonospace.Name)
+                 {
+                     FF = FontFamily.GenericMonospace;
+                 }
+                 else if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericSansSerif.Name)
+                 {
+                     FF = FontFamily.GenericSansSerif;
+                 }
+                 else if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericSerif.Name)
+                 {
+                     FF = FontFamily.GenericSerif;
+                 }
+
+                 else
+                     FF = FontFamily.GenericSerif;
+
+                 float fsize = Convert.ToSingle(m_Controller.ConfigData.Font["Size"].Value);
+                 Boolean bold = Convert.ToBoolean(m_Controller.ConfigData.Font["Bold"].Value);
+                 Boolean italic = Convert.ToBoolean(m_Controller.ConfigData.Font["Italic"].Value);
+                 Boolean underline = Convert.ToBoolean(m_Controller.ConfigData.Font["Underline"].Value);
+                 Boolean stkOut = Convert.ToBoolean(m_Controller.ConfigData.Font["StrikeOut"].Value);
+
+                 FontStyle fnt = FontStyle.Regular;
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["Bold"].Value))
+                 {
+                     fnt |= FontStyle.Bold;
+                 }
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["Italic"].Value))
+                 {
+                     fnt |= FontStyle.Italic;
+                 }
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["Underline"].Value))
+                 {
+                     fnt |= FontStyle.Underline;
+                 }
+                 if (Convert.ToBoolean(m_Controller.ConfigData.Font["StrikeOut"].Value))
+                 {
+                     fnt |= FontStyle.Strikeout;
+                 }
+
+                SDTemplateListForm templateListForm = new SDTemplateListForm(m_OutlineDT, "New", FF, fsize, fnt);               
+                templateListForm.Show();
+
+            }
+            catch (Exception ex)
+            {
+                ex.Message.ToString();
+            }
+        }
+
+        
+        /// <summary>
+        /// Displays the Edit Form if New Outline or New SubOutline is selected.
+        /// </summary>
+        /// <param name="e"></param>
+        void SDListForm_NewSubMenuItem_ClickEvent(PassValue e)
+        {
+            try
+            {
+
+                DisplayEditForm(e, 0);
+
+            }
+            catch (Exception ex)
+            {
+                ex.Message.ToString();
+            }
+        }
+
+        /// <summary>
+        /// mode is passed straight to SDEditForm. The callers use 0 for the outline list, 1 for a
+        /// new or selected template, and 2 for the template OK action. An empty FileName starts a
+        /// blank outline instead of loading a file.
+        /// </summary>
+        private void DisplayEditForm(PassValue e, int mode)
+        {
+            Cursor.Current = Cursors.WaitCursor;
+            // A fresh outline manager has to exist before a file is loaded or a new outline is
+            // started; it is deleted again on a load failure or when the form closes.
+            m_Controller.GetDataModel().GetOutlineModel().CreateOutlineMan();
+            if (e.FileName != "")
+            {
+                string FileName = SDResources.IDS_WORKING_DIR + e.FileName;
+                
+                // On a failed load, the manager is deleted and any old edit form is disposed and
+                // cleared on the controller before the warning is shown. Nothing is left open for
+                // a corrupt file.
+                if (!m_Controller.GetDataModel().GetOutlineModel().LoadOutlineFile(FileName))
+                {
+                    m_Controller.GetDataModel().GetOutlineModel().DeleteOutlineMan();
+
+                    if (EditView != null)
+                    {
+                        EditView.DisposeAllControls();
+                        EditView.Dispose();
+                        EditView = null;
+                        GC.Collect();
+                        m_Controller.SetEditForm(EditView);
+                        
+                    }
+
+                    MessageBox.Show("The Outline you are trying to open may be corrupted.Please remove it from the list.", "Outline Alert");
+                  
+                    return;
+                }
+                // A previous edit form held by the controller is disposed before the new one is
+                // created.
+                EditView = m_Controller.GetEditForm();
+                if (EditView != null)
+                {
+                    EditView.Dispose();
+                    EditView = null;
+                }
+
+            }
+            else
+            {
+                m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().initNewOutline(true);
+            }
+            // The defaults apply whenever a setting is off. The alternate colour follows the
+            // background colour unless its own switch is on.
+            Color BgColor = Color.White;
+            Color AlternateColor = Color.White;
+            Color AltertextColor = Color.Black;
+            if (Convert.ToBoolean(m_Controller.ConfigData.Appearances["ShowBackGroundColor"].Value) == true)
+            {
+                BgColor = Color.FromArgb(Convert.ToInt32(m_Controller.ConfigData.Appearances["BackGroundColor"].Value));
+                AlternateColor = BgColor;
+            }
+            if (Convert.ToBoolean(m_Controller.ConfigData.Appearances["ShowAlternateColor"].Value) == true)
+            {
+                AlternateColor = Color.FromArgb(Convert.ToInt32(m_Controller.ConfigData.Appearances["AlternateColor"].Value));
+            }
+            if (Convert.ToBoolean(m_Controller.ConfigData.Appearances["ShowAlternateTextColor"].Value) == true)
+            {
+                AltertextColor = Color.FromArgb(Convert.ToInt32(m_Controller.ConfigData.Appearances["AlternateTextColor"].Value));
+            }
+
+            try
+            {
+                EditView = new SDEditForm(m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan(),
+                    mode,
+                    BgColor,
+                    AltertextColor,
+                    AlternateColor,
+                    this.CheckPrefAutocheck);
+                m_Controller.SetEditForm(EditView);
+                EditView.Show();
+            }
+            catch (OutOfMemoryException ex)
+            {
+                ex.Message.ToString();
+                MessageBox.Show("Insufficient memory to perform this operation. Please re-start BelroLin or free some memory.", "Outline Alert", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                EditView = null;
+            }
+        }
+        
+        /// <summary>
+        /// Closes the current Form.
+        /// </summary>
+        private void CloseCurrentForm()
+        {
+
+            // The form is disposed before the outline manager is deleted, and the controller is
+            // told the edit form is gone.
+            if (EditView != null)
+            {
+                EditView.DisposeAllControls();
+                EditView.Dispose();
+                EditView = null;
+                m_Controller.GetDataModel().GetOutlineModel().DeleteOutlineMan();
+                m_Controller.SetEditForm(EditView);
+            }
+            m_Controller.GetCurrentForm().Show();   
+           
+        }
+
+        ///rename categories given to the outline to Unfiled
+        public void RenameCatUnfiled(string catName)
+        {
+            SDOutlineDT OutlinDt = m_Controller.GetDataSet().GetSDOutlineDT();
+            // Every outline in the given category is rewritten on disk with the category
+            // "Unfiled". The table is reloaded afterwards so the list matches the files. An empty
+            // match changes nothing but still reloads.
+            foreach (DataRow r in OutlinDt.Sorted.Rows)
+            {
+                if (r["Category"].ToString().CompareTo(catName) == 0)
+                {
+                    string filePath = SDResources.IDS_WORKING_DIR + r["Name"].ToString() + ".tmo";
+                    SDOutlineDB OutlinDB = new SDOutlineDB();
+                    //load the outline file, modify its header and save it
+                    OutlinDB.Open(filePath, SDOUTLINEDB_MODE.SDOUTLINEDB_MODIFY);
+                    OutlinDB.ReadSharedHeader();
+                    OutlinDB.SetCategoryName("Unfiled");
+                    OutlinDB.WriteSharedHeader();
+                    OutlinDB.Close();
+                    // DeleteOutlineDB is called after Close on each outline database object.
+                    OutlinDB.DeleteOutlineDB();
+                    OutlinDB = null;
+                }
+            }
+            m_Controller.GetDataSet().GetSDOutlineDT().LoadOutlineData();
+        }
+
+    }
+}

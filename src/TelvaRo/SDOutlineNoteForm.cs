@@ -1,0 +1,425 @@
+using System;
+using System.Text;
+using System.IO;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Drawing.Imaging;
+
+namespace TelvaRo
+{
+    /// <summary>
+    /// Note form with two modes fixed at construction: FormType 0 hosts the ink control for
+    /// handwritten notes, FormType 1 shows a picture. Each mode builds only its own menu items, so
+    /// the other mode's fields stay null.
+    /// </summary>
+    class SDOutlineNoteForm:SDBaseForm
+    {
+        #region AddMethodsForSDBaseForm
+        private MenuItem SaveMenuItem;
+        private MenuItem OptionsMenuItem;
+        private MenuItem DeleteMenuItem;
+        private MenuItem RedoMenuItem;
+        private MenuItem UndoMenuItem;
+        private MenuItem ClearMenuItem;
+        private MenuItem SaveDrawingMenuItem;
+        private MenuItem DrawingOptionsMenuItem;
+        private MenuItem DeleteDrawingMenuItem;
+        private MenuItem OpenDrawingMenuItem;
+
+        [System.Runtime.InteropServices.DllImport("inkx.dll")]
+        public static extern void InitInkX();
+
+        private SDInkCtrl m_ctlRichInk;
+        private int Datalen;
+        private IntPtr ptr;
+        private byte[] Datainbytes;
+        Graphics dc;
+        public Bitmap Img;
+        public Bitmap Bmp;
+        //For Loading Images in the Note
+        public IntPtr hBitmap;
+        public Rectangle DestRect;
+        public Rectangle srcRect;
+        public bool m_Clear;
+        public bool m_Modified;
+        public int FormType;
+        public string ImagePath="";
+        public string Data="";
+        /// <summary>
+        /// NotesData must not be null, because its Length is read. An empty string leaves the ink
+        /// control empty and Undo and Redo disabled.
+        /// </summary>
+        public SDOutlineNoteForm(string NotesData)
+        {
+            //NoteForm Type = 0 for Notesform and 1 for Drawing From
+            FormType = 0;
+            Initialize();
+            InitInkCtrl();
+            if (NotesData.Length>0)
+            {
+                //Convert it to Byte Array and then pass it to Ink Control.
+                Data = NotesData;
+                // ASCII gives one byte per character, so the byte count equals Length: "abc" needs
+                // 3 bytes.
+                Datalen = NotesData.Length;
+                SetInkData();
+            }
+            else
+            {
+                UpdateMenu(false);
+            }
+        }
+        /// <summary>
+        /// The handle is passed to FromHbitmap, which deletes it, so the caller must not use or
+        /// delete Hbitmap after this constructor returns.
+        /// </summary>
+        public SDOutlineNoteForm(IntPtr Hbitmap)
+        {
+            //NoteForm Type = 0 for Notesform and 1 for Drawing From
+            FormType = 1;
+            InitializeDrawing();
+            if (Hbitmap != IntPtr.Zero)
+            {
+                Bmp = BitmapBuffer.FromHbitmap(Hbitmap);
+            }
+        }
+        private void Initialize()
+        {
+            base.Initialize();
+            this.SaveMenuItem = new MenuItem();
+            this.OptionsMenuItem = new MenuItem();
+            this.DeleteMenuItem = new MenuItem();
+            this.UndoMenuItem = new MenuItem();
+            this.RedoMenuItem = new MenuItem();
+            this.ClearMenuItem = new MenuItem();
+
+
+            this.SaveMenuItem.Text = "Save";
+            this.OptionsMenuItem.Text = "Options";
+            this.DeleteMenuItem.Text = "Delete Note";
+            this.RedoMenuItem.Text = "Redo";
+            this.UndoMenuItem.Text = "Undo";
+            this.ClearMenuItem.Text = "Clear";
+
+            this.SaveMenuItem.Click += new EventHandler(SaveMenuItem_Click);
+            this.DeleteMenuItem.Click += new EventHandler(DeleteMenuItem_Click);
+            this.RedoMenuItem.Click += new EventHandler(RedoMenuItem_Click);
+            this.UndoMenuItem.Click += new EventHandler(UndoMenuItem_Click);
+            this.ClearMenuItem.Click += new EventHandler(ClearMenuItem_Click);
+            this.OptionsMenuItem.Popup += new EventHandler(OptionsMenuItem_Popup);
+
+
+            this.OptionsMenuItem.MenuItems.Add(this.DeleteMenuItem);
+            this.OptionsMenuItem.MenuItems.Add(this.ClearMenuItem);
+            this.OptionsMenuItem.MenuItems.Add(this.UndoMenuItem);
+            this.OptionsMenuItem.MenuItems.Add(this.RedoMenuItem);
+
+            this.BaseFormMainMenu.MenuItems.Clear();
+            this.BaseFormMainMenu.MenuItems.Add(this.SaveMenuItem);
+            this.BaseFormMainMenu.MenuItems.Add(this.OptionsMenuItem);
+            this.Menu = BaseFormMainMenu;
+            this.AutoScroll = true;
+            this.Text = "SplashNotes";
+            this.MinimizeBox = false;
+            this.ControlBox = false;
+        }
+        private void OptionsMenuItem_Popup(object sender, System.EventArgs e)
+        {
+            // Only the note form created Undo and Redo, so UpdateMenu would fail on a null item in
+            // drawing mode.
+            if (this.FormType == 0)
+            {
+                // Reads the control's current content each time the menu opens, so Data and
+                // Datalen also change here, not only on Save.
+                this.GetInkData();
+                if (this.Datalen == 0)
+                {
+                    this.UpdateMenu(false);
+                }
+                else
+                {
+                    this.UpdateMenu(true);
+                }
+            }
+        }
+
+        private void InitializeDrawing()
+        {
+            base.Initialize();
+            this.SaveDrawingMenuItem = new MenuItem();
+            this.DrawingOptionsMenuItem = new MenuItem();
+            this.DeleteDrawingMenuItem = new MenuItem();
+            this.OpenDrawingMenuItem = new MenuItem();
+            this.OptionsMenuItem = new MenuItem();
+            this.SaveDrawingMenuItem.Text = "Save";
+            this.DrawingOptionsMenuItem.Text = "Options";
+            this.DeleteDrawingMenuItem.Text = "Delete Drawing";
+            this.OptionsMenuItem.Text = "Options";
+            this.OpenDrawingMenuItem.Text = "Open File";
+            this.SaveDrawingMenuItem.Click += new EventHandler(SaveDrawingMenuItem_Click);
+            this.DeleteDrawingMenuItem.Click += new EventHandler(DeleteDrawingMenuItem_Click);
+            this.OpenDrawingMenuItem.Click += new EventHandler(OpenDrawingMenuItem_Click);
+
+            this.OptionsMenuItem.MenuItems.Clear();
+            this.OptionsMenuItem.MenuItems.Add(this.OpenDrawingMenuItem);
+            this.OptionsMenuItem.MenuItems.Add(this.DeleteDrawingMenuItem);
+            this.BaseFormMainMenu.MenuItems.Clear();
+            this.BaseFormMainMenu.MenuItems.Add(this.SaveDrawingMenuItem);
+            this.BaseFormMainMenu.MenuItems.Add(this.OptionsMenuItem);
+            this.Menu = BaseFormMainMenu;
+            this.AutoScroll = true;
+            this.Text = "SplashNotes";
+            // Only drawing mode paints by hand; in note mode the ink control covers the form.
+            this.Paint += new PaintEventHandler(SDOutlineNoteForm_Paint);
+            this.ControlBox = false;
+            this.MinimizeBox = false;
+            this.m_Clear = false;
+            this.m_Modified = false;
+        }
+        private void SDOutlineNoteForm_Paint(object sender, PaintEventArgs e)
+        {
+            
+            int imgwidth,imgheight,destWidth,destHeight;
+            System.IO.Stream	file; 
+            // Each side is clamped to the working area on its own, so the aspect ratio is not
+            // kept. A 480x320 image on a 240x268 area is drawn at 240x268 from the full source.
+            Rectangle ScreenRect=System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
+            imgwidth = ScreenRect.Width;
+            imgheight = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height;
+            destWidth = 0;
+            destHeight = 0 ;
+
+            //In case it is the drawing
+            if (this.Bmp != null && m_Modified == false)
+            {
+                
+                this.dc = e.Graphics;
+                destWidth = Bmp.Width;
+                destHeight = Bmp.Height ;
+               
+                if (Bmp.Width > imgwidth)
+                    destWidth = imgwidth;
+                if (Bmp.Height > imgheight)
+                    destHeight = imgheight;
+
+                DestRect = new Rectangle(0, 0, destWidth, destHeight);
+                srcRect = new Rectangle(0, 0, Bmp.Width, Bmp.Height);
+                this.dc.DrawImage(Bmp, DestRect, srcRect, GraphicsUnit.Pixel);
+                return;
+            }
+            else if (ImagePath != "")
+            {
+
+                this.dc = e.Graphics;
+                
+                // The file is read again on every paint. Img is kept because
+                // SaveDrawingMenuItem_Click builds the returned handle from it.
+                file = new System.IO.FileStream(ImagePath, System.IO.FileMode.Open);
+                this.Img = new Bitmap(file) ;
+                file.Close();
+                file=null;
+                destWidth = Img.Width;
+                destHeight = Img.Height ;
+
+                if (Img.Width > imgwidth)
+                    destWidth = imgwidth;
+                if (Img.Height > imgheight)
+                    destHeight = imgheight;
+
+                DestRect = new Rectangle(0, 0, destWidth, destHeight);
+                srcRect = new Rectangle(0, 0, Img.Width, Img.Height);
+                this.dc.DrawImage(Img, DestRect, srcRect, GraphicsUnit.Pixel);
+            }
+            // Set only by Delete Drawing, which also empties ImagePath and Bmp, so nothing else is
+            // drawn before this clear.
+            if (m_Clear == true)
+            {
+                this.dc = e.Graphics;
+                this.dc.Clear(this.BackColor);
+            }
+
+        }
+        private void OpenDrawingMenuItem_Click(object sender, System.EventArgs e)
+        {
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Filter = "JPEG (*.JPG;*.JPEG)|*.JPG;*.JPEG|Bitmap Files(*.bmp)|*.bmp|GIF (*.gif)|*.gif";
+            dlg.InitialDirectory = @"\My Documents\My Pictures";
+
+            if (dlg.ShowDialog() == DialogResult.OK)
+                this.ImagePath = dlg.FileName;
+            // Set whatever the dialog returns, so Paint stops drawing Bmp after this menu is used.
+            m_Modified = true;
+        }
+        private void DeleteDrawingMenuItem_Click (object sender, System.EventArgs e)
+        {
+            if (MessageBox.Show("Are you sure you want to delete this drawing", "Delete Drawing", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.OK)
+            {
+                this.m_Clear = true;
+                if (this.Bmp!=null)
+                {
+                    this.Bmp.Dispose();
+                    this.Bmp = null;
+                }
+                // A zero hBitmap together with DialogResult OK tells the caller the drawing is
+                // gone. Setting DialogResult closes the form when it is shown modally.
+                this.hBitmap = IntPtr.Zero;
+                this.ImagePath = "";
+                GC.Collect();
+                this.DialogResult = System.Windows.Forms.DialogResult.OK;
+            }
+            // Repaints at once so the cleared surface shows.
+            this.Update();
+            
+        }
+        private void SaveDrawingMenuItem_Click (object sender, System.EventArgs e)
+        {
+            try
+            {
+                // Only a picture opened from a file is returned. A drawing that came in through
+                // the constructor's handle yields zero unless a file was picked. GetHbitmap
+                // creates a new GDI handle that the receiver has to free.
+                if (Img != null)
+                    hBitmap = Img.GetHbitmap();
+                else
+                    hBitmap = (IntPtr)0;
+            }
+            catch (Exception)
+            {
+                
+                hBitmap = (IntPtr)0;
+            }
+            this.DialogResult = DialogResult.OK;
+        }
+        #endregion
+        // initialize Ink imput control 
+        private void InitInkCtrl()
+        {
+            // Must run before the window of class "InkX" is created below. If creation fails,
+            // SDInkCtrl throws OutOfMemoryException.
+            InitInkX();
+            m_ctlRichInk = new SDInkCtrl("InkX",0,0);
+            m_ctlRichInk.Height = this.Height;
+            m_ctlRichInk.Width = this.Width;
+            m_ctlRichInk.Dock = DockStyle.None;
+            m_ctlRichInk.Parent = this;
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x0609, 0, 0);
+            SetInkAttributes();
+        }
+        private void ClearMenuItem_Click(object sender, System.EventArgs e)
+        {
+            ClearInkData();
+            // The control is now empty, so there is nothing to undo or redo.
+            UpdateMenu(false);
+        }
+
+        private void UndoMenuItem_Click(object sender, System.EventArgs e)
+        {
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x4EA, 0, 0);
+        }
+
+        private void RedoMenuItem_Click(object sender, System.EventArgs e)
+        {
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x4EB, 0, 0);
+        }
+
+        private void DeleteMenuItem_Click(object sender, System.EventArgs e)
+        {
+            if (MessageBox.Show("Delete Note?", "Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
+            {
+                // Data is emptied before the form closes, so GetNotesData returns "" for a deleted
+                // note.
+                ClearInkData();
+                this.DialogResult = DialogResult.OK;
+            }
+            
+        }
+
+        private void SaveMenuItem_Click(object sender, System.EventArgs e)
+        {
+            // Copies the control's content into Data before closing, so the caller reads it
+            // through GetNotesData.
+            GetInkData();
+            this.DialogResult = System.Windows.Forms.DialogResult.OK;
+        }
+        //Set ink attributes
+        private void SetInkAttributes()
+        {
+            // Sent at start-up and again after every clear, so both paths leave the control with
+            // the same settings.
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x549, 1, 0);
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0X51C, 0, 0);
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0X51F, 32, 0);
+        }
+        private void SetInkData()
+        {
+            // The unmanaged buffer is freed right after SendMessage returns. SendMessage is
+            // synchronous, so the control must copy the data during the call. The pointer is
+            // passed as a 32-bit value.
+            ptr = Marshal.AllocHGlobal(Datalen);
+            Datainbytes = new byte[Datalen];
+            // Characters outside ASCII are replaced by '?', so they do not survive a load and
+            // save.
+            Datainbytes = ASCIIEncoding.ASCII.GetBytes(Data);
+            Marshal.Copy(Datainbytes, 0, ptr, Datainbytes.Length);
+            //SET_DATA
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x604, (uint)Datalen, (uint)(int)(IntPtr)ptr);
+            Marshal.FreeHGlobal(ptr);
+            return;
+        }
+        private void GetInkData()
+        {
+            //GET_DATALEN  0x602 inkx
+            Datalen = CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x602, 0, 0);
+            ptr = Marshal.AllocHGlobal(Datalen);
+            Datainbytes = new byte[Datalen];
+                // When the control is empty, Data keeps its previous value and only Datalen
+                // becomes 0. Callers that need "" rely on ResetData.
+                if (Datalen!=0)
+                {
+                    //GET_DATA 0x603 in Inkx
+                    CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x603, (uint)Datalen, (uint)(int)(IntPtr)ptr);
+                    Marshal.Copy(ptr, Datainbytes, 0, Datalen);
+                    Data = ASCIIEncoding.ASCII .GetString(Datainbytes, 0, Datalen);
+                }
+                Marshal.FreeHGlobal(ptr);
+                return;
+        }
+        private void ClearInkData()
+        {
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x607, 0, 0);
+            SetInkAttributes();
+            // Resets Data to "" and Datalen to 0 so the cached text matches the emptied control.
+            ResetData();
+        }
+        private void ResetData()
+        {
+            Data = "";
+            Datalen = 0;
+        }
+        public string GetNotesData()
+        {
+            return this.Data;
+        }
+        public void SetNoteData(string NotesData)
+        {
+            // Changes only the cached text. The ink control is filled only by the string
+            // constructor.
+            this.Data = NotesData;
+        }
+        protected override void Form_Load(object sender, System.EventArgs e)
+        {
+        }
+        protected override void Form_Closed(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+        }
+        /// <summary>
+        /// Valid only for FormType 0, where Undo and Redo exist.
+        /// </summary>
+        private void UpdateMenu(bool status)
+        {
+            this.UndoMenuItem.Enabled = status;
+            this.RedoMenuItem.Enabled = status;
+        }
+    }
+}
