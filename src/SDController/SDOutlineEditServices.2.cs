@@ -17,7 +17,7 @@ namespace SDController
     /// <summary>
     /// Edit Service for edit form.
     /// </summary>
-    public class SDOutlineEditServices : SDService
+    public partial class SDOutlineEditServices : SDService
     {
         #region Constructors
 
@@ -39,75 +39,7 @@ namespace SDController
 
         }
         #endregion
-
-        List<string> SDEditForm_GetCategoryListEvent()
-        {
-            return m_Controller.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList();
-        }
         #region Delegate Event Handlers
-        /// <summary>
-        /// Needs a selected outline; the file path comes from the focused item's second column plus
-        /// ".tmo".
-        /// </summary>
-        private bool SDEditForm_BeamEvent(PassValue e)
-        {
-
-            if (m_Controller.GetListForm().GetList().SelectedIndices.Count != 0)
-            {
-
-
-                String lvItemText = "";
-                SDBeamForm beamForm = new SDBeamForm();
-                beamForm.ShowDialog();
-                // The chosen target is matched by its literal list text, so these strings must
-                // match the beam form's items.
-                if (beamForm.DialogResult == DialogResult.OK)
-                {
-                    lvItemText = beamForm.LVItemText;
-                    String sFileName = m_Controller.GetListForm().GetList().FocusedItem.SubItems[1].Text;
-                    String fullPath = SDResources.IDS_WORKING_DIR + sFileName + ".tmo";
-                    switch (lvItemText)
-                    {
-                        case "Outlook Mail":
-                            {
-                                SDConnectivity.SDConnectionOutlook outlook = new SDConnectivity.SDConnectionOutlook();
-                                outlook.EmailComposeForm(fullPath);
-                                outlook = null;
-                                break;
-                            }
-                        case "SMS":
-                            {
-                                int iSMS_value;
-                                iSMS_value = m_Utility.MMSCompose(fullPath);
-                                // Any nonzero return from MMSCompose counts as failure.
-                                if (iSMS_value != 0)
-                                {
-                                    MessageBox.Show("Outline File could not be sent via SMS.Check whether the device supports sending attachments via SMS.");
-                                }
-                                break;
-                            }
-                        case "Infrared":
-                            {
-                                SendViaIr();
-                                break;
-                            }
-                        case "Bluetooth":
-                            {
-                                m_SDBluetoothEditForm = new SDBluetoothListForm();
-                                m_SDBluetoothEditForm.Show();
-                                break;
-                            }
-                        default: break;
-
-                    }
-                }
-            }
-            else
-               MessageBox.Show("Please Select an Outline", "Beam", MessageBoxButtons.OK,
-        MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
-            GC.Collect();
-            return true;
-        }
 
         /// <summary>
         /// Sends the focused outline over IrDA with a hand-built OBEX CONNECT and a single PUT;
@@ -237,7 +169,6 @@ namespace SDController
         IrDADeviceInfo[] irDevices;
         Stream fileStream;
         NetworkStream netstrm;
-        TelvaRo.SDEditCategoryForm m_CategoryForm;
 
         /// <summary>
         /// Sends a 7-byte OBEX CONNECT and accepts only the success code 0xA0, then reads the rest
@@ -414,45 +345,8 @@ namespace SDController
 
             return 0;
         }
-
-        private bool SDEditForm_PrintEvent(PassValue e)
-        {
-            try
-            {
-                if (m_Controller.GetEditForm() != null)
-                {
-                    uint ret = m_Controller.GetDataModel().GetUtilModel().PrintDlg(m_Controller.GetEditForm().Handle);
-                    // PrintDlg results 0 and 1 are accepted; any other value, or an exception, is
-                    // taken as no print library.
-                    if (ret != 0 && ret != 1)
-                    {
-                        MessageBox.Show("No supported print library is installed.Please refer to your documentation to install a supported print library.", "No Print Library", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                string excp = ex.Message;
-                MessageBox.Show("No supported print library is installed.Please refer to your documentation to install a supported print library.", "No Print Library", MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
-            }
-            return true;
-        }
-
-        private bool SDEditForm_SaveOutlineEvent(PassValue e)
-        {
-            // Strips a 4-character extension, so FileName must be at least 4 characters long.
-            m_OutlineTitle = e.FileName.Remove(e.FileName.Length - 4, 4);
-            return FileSave(e.FileName);
-
-        }
         #endregion
-
         #region Operations
-
-        private bool FileSave(String sFileName)
-        {
-            return OnSaveDocument(sFileName);
-        }
 
         private bool OnSaveDocument(String sFileName)
         {
@@ -611,11 +505,6 @@ namespace SDController
             return bFileNameChanging;
         }
 
-        private String GetOutlineTitle()
-        {
-            return m_OutlineTitle;
-        }
-
         /// <summary>
         /// Fetches OutlineMan from model
         /// </summary>
@@ -624,106 +513,9 @@ namespace SDController
         {
             return (m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan());
         }
-
-        /// <summary>
-        /// Initializes event handlers for various Outline operations.
-        /// </summary>
-        public override void Initialize()
-        {
-            base.Initialize();
-            TelvaRo.SDEditForm.OptionsSettingsMenuItem_ClickEvent += new SDEditForm.EditFormMenuEventHandler(SDEditForm_OptionsSettingsMenuItem_ClickEvent);
-
-            TelvaRo.SDOutlineOptionForm.EditCategoryEvent += new TelvaRo.SDOutlineOptionForm.EditCategoryDelegate(SDOutlineOptionForm_EditCategoryEvent);
-            TelvaRo.SDOutlineOptionForm.OptionsDoneMenuEvent += new TelvaRo.SDOutlineOptionForm.NumberingDelegate(SDOutlineOptionForm_OptionsDoneMenuEvent);
-        }
-
-        /// <summary>
-        /// Applies the options form: category, privacy, then numbering, which needs an open edit
-        /// form.
-        /// </summary>
-        private void SDOutlineOptionForm_OptionsDoneMenuEvent(String text, byte NrScheme, bool Private, char m_div)
-        {
-            m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().m_pOutlineDB.SetCategoryName(text);
-            m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().SetPrivate(Private);
-            if (m_Controller.GetEditForm() != null)
-            {
-                // loadScheme fills this 10-byte buffer with the chosen scheme before it is applied
-                // to the form and model.
-                byte[] nm = new byte[10];
-                m_Controller.GetEditForm().m_lineNrScheme.loadScheme(
-                    (NumberingSelectionType)NrScheme, nm);
-                m_Controller.GetEditForm().m_lineNrScheme.setScheme(nm);
-                m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().setNumbering(nm);
-
-                m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().setNumberingDivider(m_div);
-                m_Controller.GetEditForm().m_lineNrScheme.setDivider(m_div);
-                m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().setModifiedFlag(true);
-                m_Controller.GetEditForm().UpdateNumbering();
-            }
-        }
-
-        private void SDOutlineOptionForm_EditCategoryEvent(String text, byte NrScheme, bool Private)
-        {
-            // Only the literal text "Edit Categories" opens the category form.
-            if (text.CompareTo("Edit Categories") == 0)
-            {
-                // The category form is created once and shared through the controller.
-                m_CategoryForm = m_Controller.GetCategoryForm();
-                if (m_CategoryForm == null)
-                {
-                    m_CategoryForm = new TelvaRo.SDEditCategoryForm(m_Controller,
-                                            m_OutlineOptionForm);
-                    
-                    m_Controller.SetCategoryForm(m_CategoryForm);
-                }
-
-                m_CategoryForm.ShowForm(m_OutlineOptionForm);
-            }
-        }
-
-        private void SDEditForm_OptionsSettingsMenuItem_ClickEvent(PassValue e)
-        {
-            String Catname;
-            m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().m_pOutlineDB.GetCategoryName(out Catname);
-            bool Private = m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().GetPrivate();
-            m_OutlineOptionForm = new TelvaRo.SDOutlineOptionForm(
-                                  m_Controller.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList(),
-                                  Catname, Private);
-
-            if (m_Controller.GetEditForm() != null)
-            {
-                m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().getNumbering(m_OutlineOptionForm.m_nm);
-
-                m_OutlineOptionForm.m_div = m_Controller.GetEditForm().m_lineNrScheme.getDivider();
-                m_OutlineOptionForm.SetNumbering();
-                // The divider shown in the form is taken from the edit form, then the edit form is
-                // reset to the model's divider.
-                m_Controller.GetEditForm().m_lineNrScheme.setDivider(
-                    m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().getNumberingDivider());
-            }
-            // Throws if no edit form exists, since this dereferences it without a check.
-            SetEditFormActive(false);
-
-            m_OutlineOptionForm.Show();
-        }
-        private void SetEditFormActive(bool bStatus)
-        {
-            m_Controller.GetEditForm().b_EditformActive = bStatus;
-        }
-
-
-
         #endregion
-
         #region Private Variables
-
-
-        private SDMainController m_Controller;
-        private String m_OutlineTitle;
-        private SDOutlineOptionForm m_OutlineOptionForm;
         private SDBluetoothListForm m_SDBluetoothEditForm;
-
-        private SDUtilityModel m_Utility;
 
         #endregion
 

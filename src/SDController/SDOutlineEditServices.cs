@@ -15,27 +15,13 @@ namespace SDController
     /// Handlers are hooked to static events on SDEditForm and SDOutlineOptionForm, so each instance
     /// adds its own handlers and stays reachable through those events.
     /// </summary>
-    public class SDOutlineEditServices : SDService
+    public partial class SDOutlineEditServices : SDService
     {
         SDMainController m_Controller;
         private String m_OutlineTitle = null;
         private TelvaRo.SDOutlineOptionForm m_OutlineOptionForm;
         private CyvoFen.SDUtilityModel m_Utility;
         private TelvaRo.SDEditCategoryForm m_CategoryForm;
-
-        public SDOutlineEditServices(SDMainController m_ObjController) : base(m_ObjController)
-        {
-            m_Controller = m_ObjController;
-            m_Utility = m_ObjController.GetDataModel().GetUtilModel();
-            Initialize();
-
-            // These events are static, so building a second instance would make every save, print
-            // and beam run twice.
-            TelvaRo.SDEditForm.SaveOutlineEvent += new TelvaRo.SDEditForm.EditFormEventHandler(SDEditForm_SaveOutlineEvent);
-            TelvaRo.SDEditForm.PrintEvent += new TelvaRo.SDEditForm.EditFormEventHandler(SDEditForm_PrintEvent);
-            TelvaRo.SDEditForm.BeamEvent += new TelvaRo.SDEditForm.EditFormEventHandler(SDEditForm_BeamEvent);
-            TelvaRo.SDEditForm.GetCategoryListEvent += new TelvaRo.SDEditForm.CategoryListEventHandler(SDEditForm_GetCategoryListEvent);
-        }
         private List<string> SDEditForm_GetCategoryListEvent()
         {
             return m_Controller.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList();
@@ -154,141 +140,9 @@ namespace SDController
             }
         }
 
-        /// <summary>
-        /// Empty categories become "Unfiled". A renamed existing outline is saved over its old file
-        /// and moved, and any other save writes straight to the new path.
-        /// </summary>
-        private Boolean OnSaveDocument(String sFileName)
-        {
-            String NewFile = SELVORIO.SDResources.IDS_WORKING_DIR + sFileName;
-            String OldFile = "";
-            String oldFileName = "";
-
-            // The old title has to be read before SetOutlineTitle overwrites it, because it
-            // decides whether this save is a rename.
-            GetOutlineMan().GetOutlineTitle(out oldFileName);
-            GetOutlineMan().SetOutlineTitle(GetOutlineTitle());
-
-            String sCategory;
-            GetOutlineMan().getDbPtr().GetCategoryName(out sCategory);
-            // This gives every saved outline and its list row a category.
-            if (sCategory == "")
-            {
-                GetOutlineMan().getDbPtr().SetCategoryName("Unfiled");
-            }
-
-            // A new outline has no old file on disk, so it keeps its new flag and falls through to
-            // the normal save, which then adds a list record.
-            if (oldFileName != m_OutlineTitle && GetOutlineMan().isNew())
-            {
-                // Do not delete the old file if this is a new file.
-                GetOutlineMan().setNewFlag(true);
-
-            }
-            else if (oldFileName != m_OutlineTitle && !GetOutlineMan().isNew())
-            {
-                // Delete the old file, but ONLY if we are Saving AS
-                string oldExtn = "";
-                // The old file is assumed to have the same extension as the new name, e.g. "Old" +
-                // ".tmo".
-                oldExtn = sFileName.Substring(sFileName.Length - 4, 4);
-
-                OldFile = SELVORIO.SDResources.IDS_WORKING_DIR + oldFileName + oldExtn;
-                // The content is written to the old path and then moved to the new one. File.Move
-                // throws if NewFile already exists, and FileSave catches that as a failed save.
-                if (true == GetOutlineMan().saveFile(OldFile))
-                {
-                    GetOutlineMan().setNewFlag(false);
-
-                    if (OldFile != "")
-                    {
-                        System.IO.File.Move(OldFile, NewFile);
-                    }
-
-                    // Only ".tmo" files are listed, so other extensions are saved without touching
-                    // the outline table.
-                    if (oldExtn == ".tmo")
-                    {
-                        SDRecord sRecord = new SDRecord();
-                        sRecord.Name = m_OutlineTitle;
-                        sRecord.Category = GetOutlineMan().getCategoryName();
-                        sRecord.IsPrivate = GetOutlineMan().GetPrivate();
-                        // Index 3 of GetDateTimeFormats depends on the current culture, so the
-                        // stored date text differs by device locale.
-                        sRecord.CreationDate = System.IO.File.GetCreationTime(NewFile).GetDateTimeFormats()[3];
-                        sRecord.ModificationDate = System.IO.File.GetLastWriteTime(NewFile).GetDateTimeFormats()[3];
-
-                        // The row is found by the old title, so it is removed and added again
-                        // under the new title.
-                        m_Controller.GetDataSet().GetSDOutlineDT().DeleteRecord(oldFileName);
-                        m_Controller.GetDataSet().GetSDOutlineDT().AddRecord(sRecord);
-                    }
-
-                    return true;
-                }
-                else
-                {
-                    MessageBox.Show("Could not save Outline.", "Outline Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                    Cursor.Current = Cursors.Default; // Clear 'Save document' cursor.
-                    return false;
-                }
-            }
-
-            if (GetOutlineMan().saveFile(NewFile))
-            {
-                if (sFileName.Substring(sFileName.Length - 4, 4) == ".tmo")
-                {
-                    SDRecord sRecord = new SDRecord();
-                    sRecord.Name = m_OutlineTitle;
-                    sRecord.Category = GetOutlineMan().getCategoryName();
-                    sRecord.IsPrivate = GetOutlineMan().GetPrivate();
-                    sRecord.CreationDate = System.IO.File.GetCreationTime(NewFile).GetDateTimeFormats()[3];
-                    sRecord.ModificationDate = System.IO.File.GetLastWriteTime(NewFile).GetDateTimeFormats()[3];
-
-                    // The new flag must still be set here to choose add or update, so it is
-                    // cleared only afterwards.
-                    if (GetOutlineMan().isNew())
-                        m_Controller.GetDataSet().GetSDOutlineDT().AddRecord(sRecord);
-                    else
-                        m_Controller.GetDataSet().GetSDOutlineDT().UpdateRecord(sRecord);
-                }
-
-                GetOutlineMan().setNewFlag(false);
-                return true;
-            }
-            else
-            {
-                MessageBox.Show("Could not save Outline.", "Outline Alert", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
-                Cursor.Current = Cursors.Default; // Clear 'Save document' cursor.
-                return false;
-            }
-        }
-
-        /// <summary>
-        /// A new or unsynchronized outline counts as changing its name, unless it is not new and
-        /// its stored title equals the current one.
-        /// </summary>
-        private Boolean IsFileNameChanging()
-        {
-            string currentFileName = GetOutlineTitle();
-            Boolean bFileNameChanging = GetOutlineMan().isNew() || !GetOutlineMan().GetSynchronized();
-            if (bFileNameChanging)
-            {
-                string docTitle;
-                GetOutlineMan().GetOutlineTitle(out docTitle);
-                if (!GetOutlineMan().isNew() && docTitle.CompareTo(currentFileName) == 0)
-                    bFileNameChanging = false;
-            }
-            return bFileNameChanging;
-        }
-
         private String GetOutlineTitle()
         {
             return m_OutlineTitle;
-        }
-        private CyvoFen.SDOutlineMan GetOutlineMan()
-        {
-            return (m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan());
         }
         /// <summary>
         /// This is called from the constructor. These events are static too, so the same

@@ -13,7 +13,7 @@ using SELVORIO;
 
 namespace SDController
 {
-    public class SDOutlineListService : SDService
+    public partial class SDOutlineListService : SDService
     {
         SDMainController m_Controller;
         CyvoFen.SDUtilityModel m_Utility;
@@ -21,7 +21,6 @@ namespace SDController
         TelvaRo.SDEditForm EditView;
         TelvaRo.SDTemplateListForm m_TemplateListForm;
         TelvaRo.SDSettingsForm m_SettingsForm;        
-        System.String BeamOption = "";        
         /// <summary>
         /// This flag is static, so once the expiry form has been shown, the trial check is skipped
         /// for the rest of the process, whatever the instance.
@@ -111,24 +110,6 @@ namespace SDController
             // the last load show up.
             m_Controller.GetDataSet().GetSDOutlineDT().LoadOutlineData();
             m_Controller.UpdateListFormView();       
-        }
-
-        private void SDListForm_Check_TrialPeriod()
-        {
-            // Registered copies never reach the time check.
-            if ((!checkonce) && (m_Controller.CheckRegistration() == false))
-            {
-                // CheckTimeRemaining is called twice: once to publish DaysLeft, once to decide. A
-                // result of zero counts as expired. For example, 0 days left shows the
-                // registration form.
-                SDMainController.DaysLeft = m_Controller.CheckTimeRemaining();                
-                if (m_Controller.CheckTimeRemaining() <= 0)
-                {
-                   checkonce=true; 
-                   m_Controller.DisplaySDRegistrationForm();
-                   
-                }
-            }
         }
         private void SDListForm_Column_SetSortTypeEvent(String text)
         {
@@ -297,23 +278,6 @@ namespace SDController
             }
         }
 
-        private void SDEditForm_Close_ClickEvent()
-        {
-            // After an edit opened from the template list, the template table is reloaded before
-            // it is rebound. This lets a saved or new template appear in the list, sorted
-            // alphabetically.
-            Type t = typeof(TelvaRo.SDTemplateListForm);
-            if (t.IsInstanceOfType(m_Controller.GetCurrentForm()))
-            {
-                m_Controller.GetDataSet().GetSDTemplateDT().LoadTemplateData();
-                ((SDTemplateListForm)m_Controller.GetCurrentForm()).m_ObjTemplateTable = m_Controller.GetDataSet().GetSDTemplateDT();
-                ((SDTemplateListForm)m_Controller.GetCurrentForm()).UpdateTemplateList("Alphabetically");
-            }
-            m_Controller.UpdateListFormView();
-            CloseCurrentForm();
-            Cursor.Current = Cursors.Default;
-        }
-
 
 
         private void SDListForm_SelectedIndex_ClickEvent(PassValue e)
@@ -401,52 +365,6 @@ namespace SDController
                 string strTmp;
                 strTmp = exp.Message;
             }
-        }
-
-        private void SDListForm_AppearanceMenuItem_ClickEvent(PassValue e)
-        {
-            SDSettingsForm appearanceForm = new SDSettingsForm();
-            // Only the appearance tab is enabled and filled from the settings here. The other two
-            // tabs are disabled and keep their defaults.
-            appearanceForm.app = true;
-           
-            SDTabCtrl SDappearanceCtrlArea = (SDTabCtrl)appearanceForm.Controls[0];
-            SDappearanceCtrlArea.Controls[0].Enabled = true;
-            SDappearanceCtrlArea.Controls[1].Enabled = false;
-            SDappearanceCtrlArea.Controls[2].Enabled = false;
-
-            SDTabPage SDappearanceCtrlvalues = (SDTabPage)SDappearanceCtrlArea.Controls[0];
-            SDAppearenceUC SDappearenceUC = (SDAppearenceUC)SDappearanceCtrlvalues.Controls[0];
-
-            SDappearenceUC.BtnAlternatingColor.BackColor = System.Drawing.Color.FromArgb(Convert.ToInt32(m_Controller.ConfigData.Appearances["AlternateColor"].Value));
-            SDappearenceUC.BtnAlterTextColor.BackColor = System.Drawing.Color.FromArgb(Convert.ToInt32(m_Controller.ConfigData.Appearances["AlternateTextColor"].Value));
-            SDappearenceUC.BtnBckGroundColor.BackColor = System.Drawing.Color.FromArgb(Convert.ToInt32(m_Controller.ConfigData.Appearances["BackGroundColor"].Value));
-            SDappearenceUC.ChkAlternating.Checked = Convert.ToBoolean(m_Controller.ConfigData.Appearances["ShowAlternateColor"].Value);
-            SDappearenceUC.ChkBckGround.Checked = Convert.ToBoolean(m_Controller.ConfigData.Appearances["ShowBackGroundColor"].Value);
-            SDappearenceUC.ChkboxAlterText.Checked = Convert.ToBoolean(m_Controller.ConfigData.Appearances["ShowAlternateTextColor"].Value);           
-            SDappearanceCtrlArea.SelectedIndex = 0;
-            appearanceForm.Show();
-        }
-
-        private void SDListForm_PreferenceMenuItem_ClickEvent(PassValue e)
-        {
-            SDSettingsForm appearanceForm = new SDSettingsForm();
-            // Only the preference tab is enabled and filled. The form opens on it by index 1.
-            appearanceForm.pref = true;
-            SDTabCtrl SDappearanceCtrlArea = (SDTabCtrl)appearanceForm.Controls[0];
-            SDappearanceCtrlArea.Controls[0].Enabled = false;
-            SDappearanceCtrlArea.Controls[1].Enabled = true;
-            SDappearanceCtrlArea.Controls[2].Enabled = false;
-            SDTabPage SDPreferenceCtrlValues = (SDTabPage)SDappearanceCtrlArea.Controls[1];
-            SDPreferenceUC SDPreferenceUC = (SDPreferenceUC)SDPreferenceCtrlValues.Controls[0];         
-
-            SDPreferenceUC.CmbSort.Text = m_Controller.ConfigData.Preferences["Sorting"].Value;
-            SDPreferenceUC.ChkCategory.Checked = Convert.ToBoolean(m_Controller.ConfigData.Preferences["ShowCategory"].Value);
-            SDPreferenceUC.ChkCreationDate.Checked = Convert.ToBoolean(m_Controller.ConfigData.Preferences["ShowCreationDate"].Value);
-            SDPreferenceUC.ChkModificationDate.Checked = Convert.ToBoolean(m_Controller.ConfigData.Preferences["ShowModificationDate"].Value);
-            SDPreferenceUC.ChkAutoCheck.Checked = Convert.ToBoolean(m_Controller.ConfigData.Preferences["AutoCheck"].Value);
-            SDappearanceCtrlArea.SelectedIndex = 1;
-            appearanceForm.Show();
         }
 
         private void SDListForm_SecurityMenuItem_ClickEvent(PassValue e)
@@ -559,67 +477,6 @@ namespace SDController
             }
         }
 
-
-        private void SDListForm_EditFromTemplateMenuItem_ClickEvent(PassValue e)
-        {            
-            try
-            {
-                SDOutlineDT m_TemplateList = m_Controller.GetDataSet().GetSDTemplateDT();
-                // Templates are reloaded from disk before the list is built, so it reflects the
-                // current files.
-                m_TemplateList.LoadTemplateData();
-
-                FontFamily fontfamily = FontFamily.GenericSerif;
-                if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericMonospace.Name)
-                {
-                    fontfamily = FontFamily.GenericMonospace;
-                }
-                else if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericSansSerif.Name)
-                {
-                    fontfamily = FontFamily.GenericSansSerif;
-                }
-                else if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericSerif.Name)
-                {
-                    fontfamily = FontFamily.GenericSerif;
-                }
-                Single textSize = Convert.ToSingle(m_Controller.ConfigData.Font["Size"].Value);
-                bool isBoldSetting = Convert.ToBoolean(m_Controller.ConfigData.Font["Bold"].Value);
-                bool isItalicSetting = Convert.ToBoolean(m_Controller.ConfigData.Font["Italic"].Value);
-                bool isUnderLineSetting = Convert.ToBoolean(m_Controller.ConfigData.Font["Underline"].Value);
-                bool isStrikeOutSetting = Convert.ToBoolean(m_Controller.ConfigData.Font["StrikeOut"].Value);
-                FontStyle fontStyle = FontStyle.Regular;
-                if (Convert.ToBoolean(m_Controller.ConfigData.Font["Bold"].Value) == true)
-                {
-                    fontStyle = fontStyle | FontStyle.Bold;
-                }
-
-                if (Convert.ToBoolean(m_Controller.ConfigData.Font["Italic"].Value) == true)
-                {
-                    fontStyle = fontStyle | FontStyle.Italic;
-
-                }
-                if (Convert.ToBoolean(m_Controller.ConfigData.Font["Underline"].Value) == true)
-                {
-                    fontStyle = fontStyle | FontStyle.Underline;
-                }
-                if (Convert.ToBoolean(m_Controller.ConfigData.Font["StrikeOut"].Value) == true)
-                {
-                    fontStyle = fontStyle | FontStyle.Strikeout;
-                }
-
-                // This list opens in "Edit" mode and is registered with the controller through
-                // CreateForm.
-                m_TemplateListForm = new SDTemplateListForm(m_TemplateList, "Edit", fontfamily, textSize, fontStyle);
-                m_Controller.CreateForm(m_TemplateListForm);
-                m_TemplateListForm.Show();
-            }
-            catch (Exception exp)
-            {
-                string strtmp = "";
-                strtmp = exp.Message;
-            }
-        }
-
         private void SDListForm_DeleteOutlineMenuItem_ClickEvent(PassValue e)
         {
             try
@@ -651,76 +508,6 @@ namespace SDController
                 // The registration code is passed so the About form can show it.
                 SDAboutForm m_AboutForm = new SDAboutForm(m_Controller.RegCode);
                 m_AboutForm.Show(); 
-            }
-            catch (Exception exp)
-            {
-                string strtmp = "";
-                strtmp = exp.Message;
-            }
-        }
-
-        private void SDListForm_NewFromTemplateMenuItem_ClickEvent(PassValue e)
-        {
-            try
-            {
-                SDOutlineDT m_TemplateList = m_Controller.GetDataSet().GetSDTemplateDT(); 
-                m_TemplateList.LoadTemplateData();
-
-                FontFamily fontfamily = FontFamily.GenericSerif;
-                if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericMonospace.Name)
-                {
-                    fontfamily = FontFamily.GenericMonospace;
-                }
-                else if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericSansSerif.Name)
-                {
-                    fontfamily = FontFamily.GenericSansSerif;
-                }
-                else if (m_Controller.ConfigData.Font["Family"].Value == FontFamily.GenericSerif.Name)
-                {
-                    fontfamily = FontFamily.GenericSerif;
-                }
-                Single textSize = Convert.ToSingle(m_Controller.ConfigData.Font["Size"].Value);
-                bool isBoldSetting = Convert.ToBoolean(m_Controller.ConfigData.Font["Bold"].Value);
-                bool isItalicSetting = Convert.ToBoolean(m_Controller.ConfigData.Font["Italic"].Value);
-                bool isUnderLineSetting = Convert.ToBoolean(m_Controller.ConfigData.Font["Underline"].Value);
-                bool isStrikeOutSetting = Convert.ToBoolean(m_Controller.ConfigData.Font["StrikeOut"].Value);
-                FontStyle fontStyle = FontStyle.Regular;
-                if (Convert.ToBoolean(m_Controller.ConfigData.Font["Bold"].Value) == true)
-                {
-                    fontStyle = fontStyle | FontStyle.Bold;
-                }
-
-                if (Convert.ToBoolean(m_Controller.ConfigData.Font["Italic"].Value) == true)
-                {
-                    fontStyle = fontStyle | FontStyle.Italic;
-
-                }
-                if (Convert.ToBoolean(m_Controller.ConfigData.Font["Underline"].Value) == true)
-                {
-                    fontStyle = fontStyle | FontStyle.Underline;
-                }
-                if (Convert.ToBoolean(m_Controller.ConfigData.Font["StrikeOut"].Value) == true)
-                {
-                    fontStyle = fontStyle | FontStyle.Strikeout;
-                }
-
-                // This list opens in "New" mode. Unlike the Edit path, it is not passed to
-                // CreateForm.
-                SDTemplateListForm m_TemplateListForm = new SDTemplateListForm(m_TemplateList, "New", fontfamily, textSize, fontStyle);                
-                m_TemplateListForm.Show();
-            }
-             catch (Exception exp)
-            {
-                string strtmp = "";
-                strtmp = exp.Message;
-            }
-        }
-      
-        private void SDListForm_NewSubMenuItem_ClickEvent(PassValue e)
-        {
-            try
-            {
-                DisplayEditForm(e, 0);
             }
             catch (Exception exp)
             {

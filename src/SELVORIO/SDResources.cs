@@ -743,7 +743,7 @@ namespace SELVORIO {
         /// </summary>
         internal static string IDS_WORKING_DIR {
             get {
-                return ResourceManager.GetString("IDS_WORKING_DIR", resourceCulture);
+                return System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + ResourceManager.GetString("IDS_WORKING_DIR", resourceCulture);
             }
         }
         

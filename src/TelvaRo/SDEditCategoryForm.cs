@@ -16,7 +16,7 @@ namespace TelvaRo
     /// as they are made; Done or OK then saves the category file and hands the list back to the
     /// category manager.
     /// </summary>
-    public class SDEditCategoryForm : SDBaseForm
+    public partial class SDEditCategoryForm : SDBaseForm
     {
 
         private ListView LVEditCategory;
@@ -29,7 +29,6 @@ namespace TelvaRo
         private MenuItem NewMenuItem;
         private MenuItem RenameMenuItem;
         private MenuItem DeleteMenuItem;
-        private MenuItem OptionsMenuItem;
 
         /// <summary>
         /// Scratch item, replaced on every loop pass before it is added to the list view.
@@ -57,19 +56,6 @@ namespace TelvaRo
         /// </summary>
         public static bool m_bOnce;
          private int NewH, NewW;
-
-        
-        /// <summary>
-        /// m_CategoryList must be assigned before Initialize, which fills the list view from it.
-        /// </summary>
-        public SDEditCategoryForm(SDMainController mainController, SDBaseForm activeForm)
-        {
-            m_oldName = "";
-            m_mainController = mainController;
-            m_CategoryList = m_mainController.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList();
-            m_CategoryDB = m_mainController.GetDataModel().GetOutlineModel().GetCategoryMan().m_pCategoryDB;
-            this.Initialize();
-        }
 
         private void Initialize()
         {
@@ -199,79 +185,6 @@ namespace TelvaRo
             {
                 string mesg = ex.Message;
             }
-        }
-
-        private void RenameMenuItem_Click(object sender, EventArgs e)
-        {
-
-            if (LVEditCategory.SelectedIndices.Count == 0)
-            {
-                MessageBox.Show(SDResources.IDS_SELECT_CATEGORY);
-
-                return;
-            }
-
-            // Must be stored before the dialog opens. The dialog is modeless, so the new name
-            // comes back later through EditCategoryEvent, not from this call.
-            m_oldName = LVEditCategory.Items[LVEditCategory.SelectedIndices[0]].Text;  //Get the select index in List box
-            if (m_oldName.CompareTo("Unfiled") == 0)
-            {
-                m_bUnfiled = true;
-            }
-            SDRenameCategoryForm RenameCats = new SDRenameCategoryForm("Rename", m_oldName);
-            RenameCats.Show();
-        }
-
-        private void NewMenuItem_Click(object sender, EventArgs e)
-        {
-            // The category limit is checked here, before the dialog opens.
-            if (m_CategoryDB.isFull()) //Check the list is full
-            {
-                MessageBox.Show("Maximum count of categories is reached!\n");
-                return;
-            }
-
-            SDRenameCategoryForm RenameCats = new SDRenameCategoryForm("New", "");
-            RenameCats.Show();
-        }
-
-        /// <summary>
-        /// Order: refresh the list form's combo, save Categories.dat, give the list to the category
-        /// manager, hide, then refresh the caller.
-        /// </summary>
-        private void DoneMenuItem_Click(object sender, EventArgs e)
-        {
-            try
-            {
-                m_mainController.GetListForm().UpdateCategoryCombo(m_CategoryList);
-                Type optionType = typeof(SDOutlineOptionForm);
-
-                string dbFile = "";
-                dbFile = SDResources.IDS_WORKING_DIR + "Categories.dat";  // Hard coded
-                m_mainController.GetDataModel().GetOutlineModel().SaveCategoryFile(dbFile);
-                m_mainController.GetDataModel().GetOutlineModel().GetCategoryMan().SetCategoryList(m_CategoryList);
-                this.Hide();
-                // IsInstanceOfType is false for null, so without a prior ShowForm the list form
-                // view is refreshed instead.
-                if (optionType.IsInstanceOfType(m_activeForm))
-                {
-                    ((SDOutlineOptionForm)m_activeForm).UpdateCategoryCombo(m_mainController.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList());
-                }
-                else
-                {
-                    m_mainController.UpdateListFormView();
-                }
-            }
-            catch (Exception ex) { string mesg = ex.Message; }
-        }
-
-        /// <summary>
-        /// Use this rather than Show, so Done and OK know which form to refresh.
-        /// </summary>
-        public void ShowForm(SDBaseForm activeForm)
-        {
-            m_activeForm = activeForm;
-            base.Show();
         }
         /// <summary>
         /// Both handled orientations read the same working area. For any other orientation the

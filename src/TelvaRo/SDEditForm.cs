@@ -13,20 +13,11 @@ using System.Runtime.InteropServices;
 using Microsoft.WindowsMobile.PocketOutlook.MessageInterception;
 namespace TelvaRo
 {
-    public class SDEditForm : SDOutlineForm
+    public partial class SDEditForm : SDOutlineForm
     {
         //Methods that are present in SDFileIO.dll
         [DllImport("SDFileIO.dll", CharSet = CharSet.Auto)]
         public static extern IntPtr BitmapToDIB(string hBitmap, IntPtr hPal);
-
-        [DllImport("SDFileIO.dll")]
-        public static extern IntPtr DIBToBitmap(IntPtr hBitmap, IntPtr hPal);
-
-        [DllImport("SDFileIO.dll")]
-        public static extern IntPtr ConvertDIBtoBitmap(IntPtr hDib);
-
-        [DllImport("SDFileIO.dll")]
-        static extern IntPtr GetOutlineFontNew(IntPtr pDbObject);
 
         /// <summary>
         /// Mirrors the Win32 LOGFONT layout, so the field order and types must not change. It is a
@@ -68,12 +59,9 @@ namespace TelvaRo
         const int LAST = 3;
         private System.Drawing.FontFamily FFamily = System.Drawing.FontFamily.GenericSansSerif;
         private System.Drawing.FontStyle FStyle = System.Drawing.FontStyle.Bold;
-        public float FSize = 10;
         public bool bLoaded;
         public SDUCTreeView m_TreeView;
         public bool b_EditformActive;
-
-        public static event CloseFormEventHandler Close_ClickEvent;
 
         public static event CategoryListEventHandler GetCategoryListEvent;
 
@@ -84,8 +72,6 @@ namespace TelvaRo
         public static event EditFormEventHandler BeamEvent;
 
         public static event EditFormMenuEventHandler OptionsSettingsMenuItem_ClickEvent;
-
-        private MenuItem SaveMenuItem;
         private MenuItem OptionsMenuItem;
         private MenuItem CancelMenuItem;
         private MenuItem OptionsSettingsMenuItem;
@@ -94,7 +80,6 @@ namespace TelvaRo
         private MenuItem SaveAsTemplateSubMenuItem;
         private MenuItem ItemMenuItem;
         private MenuItem EditMenuItem;
-        private MenuItem SettingsMenuItem;
         private MenuItem DeleteCheckedMenuItem;
         private MenuItem UncheckAllMenuItem;
         private MenuItem ExpandAllMenuItem;
@@ -103,15 +88,12 @@ namespace TelvaRo
         private MenuItem DeleteItemMenuItem;
         private MenuItem AttachNoteMenuItem;
         private MenuItem AttachDrawingMenuItem;
-        private MenuItem UndoMenuItem;
         private MenuItem CutMenuItem;
         private MenuItem CopyMenuItem;
         private MenuItem PasteMenuItem;
         private MenuItem SelectAllMenuItem;
         private MenuItem PhoneLookupMenuItem;
-        private MenuItem FontMenuItem;
         private MenuItem PrintMenuItem;
-        private MenuItem BeamMenuItem;
         private MenuItem ExportMenuItem;
         private MenuItem PurgeFolderMenuItem;
         private MenuItem MoveItemUpMenuItem;
@@ -153,7 +135,6 @@ namespace TelvaRo
         private int NewH;
         private int NewW;
         private CyvoFen.SDOutlineMan OutlineMan;
-        public SDLineNrScheme m_lineNrScheme;
         public bool bShowBullet = true;
         public bool bShowChecked = false;
         public bool bHideChecked = false;
@@ -253,6 +234,8 @@ namespace TelvaRo
             }
             // Reset each showing so an earlier template save does not affect this outline.
             savedastemplate = false;
+            OptionsMenuItem = new MenuItem();
+            OptionsMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR3;
             AddMenus();
 
 
@@ -374,236 +357,16 @@ namespace TelvaRo
             this.Menu = BaseFormMainMenu;
         
         }
-
-
-        private void Initialize()
-        {
-            // The base form must be set up before the controls and menus below are added to it.
-            base.Initialize();
-          
-            OutlineTitleBox = new TextBox();
-            OutlineTitleBox.Text = this.Title;
-            OutlineTitleBox.Font = new Font(FontFamily.GenericSerif, 10, FontStyle.Bold);
-            OutlineTitleBox.BackColor = System.Drawing.Color.White;
-            OutlineTitleBox.TextAlign = HorizontalAlignment.Left;
-            // At most 32 characters, before the extension is added.
-            OutlineTitleBox.MaxLength = 32;
-            OutlineTitleBox.AcceptsReturn = false;
-            OutlineTitleBox.AcceptsTab = false;
-            OutlineTitleBox.TabIndex = 1;
-            OutlineTitleBox.BorderStyle = BorderStyle.None;
-            OutlineTitleBox.Multiline = false;
-            OutlineTitleBox.SelectAll();
-
-            this.OutlineTitleBox.GotFocus += new EventHandler(OutlineTitleBox_GotFocus);
-            this.OutlineTitleBox.LostFocus += new EventHandler(OutlineTitleBox_LostFocus);
-
-            this.OutlineTitleBox.TextChanged += new EventHandler(OutlineTitleBox_TextChanged);
-
             #region Menus
-            this.SaveMenuItem = new MenuItem();
-            this.OptionsMenuItem = new MenuItem();
-            this.CancelMenuItem = new MenuItem(); 
-            this.SaveSubMenuItem = new MenuItem();
-            this.SaveAsTemplateSubMenuItem = new MenuItem();
-            this.ItemMenuItem = new MenuItem();
-            this.EditMenuItem = new MenuItem();
-            this.SettingsMenuItem = new MenuItem();
-            this.DeleteCheckedMenuItem = new MenuItem();
-            this.UncheckAllMenuItem = new MenuItem();
-            this.ExpandAllMenuItem = new MenuItem();
-            this.CollapseAllMenuItem = new MenuItem();
-            this.DuplicateMenuItem = new MenuItem();
-            this.DeleteItemMenuItem = new MenuItem();
-            this.AttachNoteMenuItem = new MenuItem();
-            this.AttachDrawingMenuItem = new MenuItem();
-            this.UndoMenuItem = new MenuItem();
-            this.CutMenuItem = new MenuItem();
-            this.CopyMenuItem = new MenuItem();
-            this.PasteMenuItem = new MenuItem();
-            this.SelectAllMenuItem = new MenuItem();
-            this.PhoneLookupMenuItem = new MenuItem();
-            this.FontMenuItem = new MenuItem();
-            this.PrintMenuItem = new MenuItem();
-            this.BeamMenuItem = new MenuItem();
-            this.ExportMenuItem = new MenuItem();
-            this.PurgeFolderMenuItem = new MenuItem();
-            this.OptionsSettingsMenuItem = new MenuItem();
-            this.MoveItemUpMenuItem = new MenuItem();
-            this.MoveItemDownMenuItem = new MenuItem();
-            this.Seperator1MenuItem = new MenuItem();
-            this.Seperator2MenuItem = new MenuItem();
-            this.Seperator3MenuItem = new MenuItem();
-
-
-            //Localization changes
-            SaveMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR1;
-            OptionsMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR3;
-            SaveSubMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR1;
-            SaveAsTemplateSubMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR2;
-            ItemMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR10;
-            EditMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR9;
-            SettingsMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR8;
-            DeleteCheckedMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR7;
-            UncheckAllMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR6;
-            ExpandAllMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR5;
-            CollapseAllMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR4;
-            DuplicateMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR20;
-            DeleteItemMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR21;
-            AttachNoteMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR22;
-            AttachDrawingMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR23;
-            UndoMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR14;
-            CutMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR15;
-            CopyMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR16;
-            PasteMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR17;
-            SelectAllMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR18;
-            PhoneLookupMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR19;
-            FontMenuItem.Text = SELVORIO.SDResources.SDFONTSTR1;
-            PrintMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR11;
-            BeamMenuItem.Text = SELVORIO.SDResources.IDS_MENU_OPTIONS_BEAM;
-            ExportMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR13;
-            PurgeFolderMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR12;
-            OptionsSettingsMenuItem.Text = SELVORIO.SDResources.SDEDITFRMSTR3;
-            CancelMenuItem.Text = SELVORIO.SDResources.SDBEAMSTR7;
-            MoveItemUpMenuItem.Text = "Move Up";
-            MoveItemDownMenuItem.Text = "Move Down";
-            Seperator1MenuItem.Text = "-";
-            Seperator2MenuItem.Text = "-";
-            Seperator3MenuItem.Text = "-";
-            //End localization changes
-            this.CutMenuItem.Click += new EventHandler(this.CutMenuItem_Click);
-            this.CopyMenuItem.Click += new EventHandler(this.CopyMenuItem_Click);
-            this.PasteMenuItem.Click += new EventHandler(this.PasteMenuItem_Click);
-            this.SelectAllMenuItem.Click += new EventHandler(this.SelectAllMenuItem_Click);
-            this.AttachNoteMenuItem.Click += new EventHandler(this.AttachNoteMenuItem_Click);
-            this.AttachDrawingMenuItem.Click += new EventHandler(this.AttachDrawingMenuItem_Click);
-            this.SaveSubMenuItem.Click += new EventHandler(this.SaveSubMenuItem_Click);
-            this.SaveMenuItem.Click += new EventHandler(this.SaveMenuItem_Click);
-            this.SaveAsTemplateSubMenuItem.Click += new EventHandler(this.SaveAsTemplateSubMenuItem_Click);
-            this.DeleteItemMenuItem.Click += new EventHandler(this.DeleteItemMenuItem_Click);
-            this.DuplicateMenuItem.Click += new EventHandler(this.DuplicateMenuItem_Click);
-            this.CollapseAllMenuItem.Click += new EventHandler(this.CollapseAllMenuItem_Click);
-            this.ExpandAllMenuItem.Click += new EventHandler(this.ExpandAllMenuItem_Click);
-            this.DeleteCheckedMenuItem.Click += new EventHandler(this.DeleteCheckedMenuItem_Click);
-            this.UncheckAllMenuItem.Click += new EventHandler(this.UncheckAllMenuItem_Click);
-            this.FontMenuItem.Click += new EventHandler(this.FontMenuItem_Click);
-            this.BeamMenuItem.Click += new EventHandler(this.BeamMenuItem_Click);
-            this.PrintMenuItem.Click += new EventHandler(this.PrintMenuItem_Click);
-            this.CancelMenuItem.Click += new EventHandler(this.CancelMenuItem_Click);
-            this.MoveItemDownMenuItem.Click += new EventHandler(this.MoveItemDownMenuItem_Click);
-            this.MoveItemUpMenuItem.Click += new EventHandler(this.MoveItemUpMenuItem_Click);
-            this.OptionsSettingsMenuItem.Click += new EventHandler(this.OptionsSettingsMenuItem_Click);
-            this.ExportMenuItem.Click += new EventHandler(this.ExportMenuItem_Click);
-            this.UndoMenuItem.Click += new EventHandler(this.UndoMenuItem_Click);
             #endregion
             #region Categorymenu
-            this.CategoryMenuItem = new MenuItem();
-            this.CategoryMenuItem.Text = "Category";
-            this.CategoryMenuItem1 = new MenuItem();
-            this.CategoryMenuItem1.Click += new EventHandler(this.CategoryMenuItem1_Click);
-            this.CategoryMenuItem2 = new MenuItem();
-            this.CategoryMenuItem2.Click += new EventHandler(this.CategoryMenuItem2_Click);
-            this.CategoryMenuItem3 = new MenuItem();
-            this.CategoryMenuItem3.Click += new EventHandler(this.CategoryMenuItem3_Click);
-            this.CategoryMenuItem4 = new MenuItem();
-            this.CategoryMenuItem4.Click += new EventHandler(this.CategoryMenuItem4_Click);
-            this.CategoryMenuItem5 = new MenuItem();
-            this.CategoryMenuItem5.Click += new EventHandler(this.CategoryMenuItem5_Click);
-            this.CategoryMenuItem6 = new MenuItem();
-            this.CategoryMenuItem6.Click += new EventHandler(this.CategoryMenuItem6_Click);
-            this.CategoryMenuItem7 = new MenuItem();
-            this.CategoryMenuItem7.Click += new EventHandler(this.CategoryMenuItem7_Click);
-            this.CategoryMenuItem8 = new MenuItem();
-            this.CategoryMenuItem8.Click += new EventHandler(this.CategoryMenuItem8_Click);
-            this.CategoryMenuItem9 = new MenuItem();
-            this.CategoryMenuItem9.Click += new EventHandler(this.CategoryMenuItem9_Click);
-            this.CategoryMenuItem10 = new MenuItem();
-            this.CategoryMenuItem10.Click += new EventHandler(this.CategoryMenuItem10_Click);
-            this.CategoryMenuItem11 = new MenuItem();
-            this.CategoryMenuItem11.Click += new EventHandler(this.CategoryMenuItem11_Click);
-            this.CategoryMenuItem12 = new MenuItem();
-            this.CategoryMenuItem12.Click += new EventHandler(this.CategoryMenuItem12_Click);
-            this.CategoryMenuItem13 = new MenuItem();
-            this.CategoryMenuItem13.Click += new EventHandler(this.CategoryMenuItem13_Click);
-            this.CategoryMenuItem14 = new MenuItem();
-            this.CategoryMenuItem14.Click += new EventHandler(this.CategoryMenuItem14_Click);
-            this.CategoryMenuItem15 = new MenuItem();
-            this.CategoryMenuItem15.Click += new EventHandler(this.CategoryMenuItem15_Click);
-            this.CategoryMenuItem16 = new MenuItem();
-            this.CategoryMenuItem16.Click += new EventHandler(this.CategoryMenuItem16_Click);
             #endregion
-
-
-
-            this.AutoScroll = true;
-            this.Anchor = System.Windows.Forms.AnchorStyles.Left;
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-
-            this.Text = "BelroLin";
-            this.ControlBox = true;
-            this.MinimizeBox = false;
-
-
-            this.AutoScroll = false;
-
-            this.Resize += new EventHandler(this.SDEditForm_Resize);
-            this.Controls.Add(this.OutlineTitleBox);
-           
-            this.KeyUp += new KeyEventHandler(this.SDEditForm_KeyUp);
-            // These are static events, so this form receives them from items of any instance.
-            SDUCItem.UndoEvent += new SDUCItem.UndoDelegate(SDUCItem_UndoEvent);
-            SDUCTextBox.ScrollText += new SDUCTextBox.TextBoxEventHandler(SDUCTextBox_ScrollText);
-            // Static and shared; the most recently constructed edit form sets it.
-            Creategraphic = this.CreateGraphics();
-        }
 
         /// <summary>
         /// Static; the tree rows read it. See DuplicateMenuItem_Click for the values.
         /// </summary>
         public static int LeftOrRightIndent;
         Microsoft.WindowsCE.Forms.InputPanel m_SInputPanel;
-
-        /// <summary>
-        /// Adds up the heights of rows 1 to SelectedIndex to get the bottom edge of the selected
-        /// item. Example: three 20 px rows with row 3 selected give 60. The scrollbar is shown when
-        /// this exceeds the tree height and hidden and reset when it is smaller. Equal heights
-        /// leave it as it is.
-        /// </summary>
-        void SDUCTextBox_ScrollText()
-        {
-            int heightItem = 0;
-            for (int i = 1; i < m_TreeView.SelectedIndex + 1; i++)
-            {
-                heightItem += m_TreeView.Controls[i].Height;
-            }
-            if (m_TreeView.Scroller.Visible == true)
-            {
-                // The range grows by one line of the first item row each time the text scrolls.
-                m_TreeView.Scroller.Maximum = m_TreeView.Scroller.Maximum + (int)((SDUCItem)m_TreeView.Controls[1]).m_NodeText.TextHeight;
-                if (heightItem > m_TreeView.Size.Height && (m_TreeView.Scroller.Value != m_TreeView.Scroller.Maximum))
-                {
-                    m_TreeView.Scroller.Value += (int)((SDUCItem)m_TreeView.Controls[1]).m_NodeText.TextHeight;
-                }
-                // One line short of the end, the value is pushed to the end and the range is
-                // extended by one more line.
-                if (m_TreeView.Scroller.Value == m_TreeView.Scroller.Maximum - (int)((SDUCItem)m_TreeView.Controls[1]).m_NodeText.TextHeight)
-                {
-                    m_TreeView.Scroller.Value = m_TreeView.Scroller.Maximum;
-                    m_TreeView.Scroller.Maximum = m_TreeView.Scroller.Maximum + (int)((SDUCItem)m_TreeView.Controls[1]).m_NodeText.TextHeight;
-                }
-            }
-            if (heightItem > m_TreeView.Height && (m_TreeView.Scroller.Visible == false))
-            {
-                m_TreeView.Scroller.Enabled = true;
-                m_TreeView.Scroller.Visible = true;
-            }
-            if (heightItem < m_TreeView.Height && m_TreeView.Scroller.Visible == true)
-            {
-                m_TreeView.Scroller.Value = 0;
-                m_TreeView.Scroller.Enabled = false;
-                m_TreeView.Scroller.Visible = false;
-            }
-        }
 
         /// <summary>
         /// Only the character just before the caret is checked, which is the one just typed.
@@ -837,26 +600,6 @@ namespace TelvaRo
             CategoryMenuItem1.Checked = true;
         }
 
-        private void UncheckCategoryMenuItems()
-        {
-            this.CategoryMenuItem1.Checked = false;
-            this.CategoryMenuItem2.Checked = false;
-            this.CategoryMenuItem3.Checked = false;
-            this.CategoryMenuItem4.Checked = false;
-            this.CategoryMenuItem5.Checked = false;
-            this.CategoryMenuItem6.Checked = false;
-            this.CategoryMenuItem7.Checked = false;
-            this.CategoryMenuItem8.Checked = false;
-            this.CategoryMenuItem9.Checked = false;
-            this.CategoryMenuItem10.Checked = false;
-            this.CategoryMenuItem11.Checked = false;
-            this.CategoryMenuItem12.Checked = false;
-            this.CategoryMenuItem13.Checked = false;
-            this.CategoryMenuItem14.Checked = false;
-            this.CategoryMenuItem15.Checked = false;
-            this.CategoryMenuItem16.Checked = false;
-        }
-
         private void AddCategoryMenuItems()
         {
             this.CategoryMenuItem.MenuItems.Add(this.CategoryMenuItem1);
@@ -876,15 +619,7 @@ namespace TelvaRo
             this.CategoryMenuItem.MenuItems.Add(this.CategoryMenuItem15);
             this.CategoryMenuItem.MenuItems.Add(this.CategoryMenuItem16);
         }
-
         #endregion
-        void SDUCItem_UndoEvent(int iPos, int iundoAction, String sUndoText)
-        {
-            // Only the latest edit is kept; each event overwrites the previous undo information.
-            m_iPos = iPos;
-            m_iUndoAction = iundoAction;
-            m_sUndoText = sUndoText;
-        }
 
         /// <summary>
         /// Only one edit can be undone, and there is no redo. Every branch resets m_iUndoAction to
@@ -977,14 +712,6 @@ namespace TelvaRo
             }
         }
 
-        /// <summary>
-        /// Item and edit menus are enabled only while the title box does not have the focus.
-        /// </summary>
-        private void OutlineTitleBox_LostFocus(object sender, EventArgs e)
-        {
-            UpdateMenus(true);
-        }
-
         private void OutlineTitleBox_GotFocus(object sender, EventArgs e)
         {
             UpdateMenus(false);
@@ -1047,218 +774,6 @@ namespace TelvaRo
         bool MovetoNext = false;
         bool MovetoPrev = false;
         bool HideChkdClicked = false;
-
-        /// <summary>
-        /// Key codes: 40 Down, 38 Up, 37 Left, 39 Right, 13 Enter. The handler runs on key up,
-        /// after the text box has already moved the caret for that key.
-        /// </summary>
-        private void SDEditForm_KeyUp(object sender, KeyEventArgs e)
-        {
-            try
-            {
-                if (m_TreeView == null)
-                {
-                    return;
-                }
-              
-                    //move down
-                    if (e.KeyValue == 40)
-                    {
-                        if (m_TreeView.SelectedIndex > m_TreeView.Controls.Count - 1)
-                        {
-                            return;
-                        }
-                        if (this.OutlineTitleBox.Focused == true)
-                        {
-                            ((SDUCItem)m_TreeView.Controls[0]).m_NodeText.Focus();
-                        }
-                        else
-                        {
-                            SDUCItem next = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]);
-                            if (next.m_NodeText.LineCount == 1)
-                            {
-                                ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex + 1]).m_NodeText.Focus();
-                            }
-                            else
-                            {
-                                int line = next.m_NodeText.CaretLine;
-                                if (MovetoNext == true)
-                                {
-                                    ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex + 1]).m_NodeText.Focus();
-                                    MovetoNext = false;
-                                }
-                                else if (line == next.m_NodeText.LineCount - 1)
-                                {
-                                    MovetoNext = true;
-                                }
-                            }
-
-                        }
-                        // Every Down press scrolls one line of the first item row, whether or not
-                        // the focus moved. A Scroller.Value outside Minimum..Maximum throws, and
-                        // the catch at the end of the handler absorbs it.
-                        m_TreeView.Scroller.Value += (int)((SDUCItem)m_TreeView.Controls[1]).m_NodeText.TextHeight;
-                    }
-                    //move up
-                    if (e.KeyValue == 38)
-                    {
-                        SDUCItem next = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]);
-
-                        if (m_TreeView.SelectedIndex != 0)
-                        {
-                            if (next.m_NodeText.LineCount == 1)
-                            {
-                                ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex - 1]).m_NodeText.Focus();
-                            }
-                            else
-                            {
-                                int line = next.m_NodeText.CaretLine;
-
-                                if (MovetoPrev == true)
-                                {
-                                    if (m_TreeView.SelectedIndex == 0)
-                                    {
-                                        OutlineTitleBox.Focus();
-                                    }
-                                    else
-                                    {
-                                        ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex - 1]).m_NodeText.Focus();
-                                    }
-
-                                    MovetoPrev = false;
-                                }
-                                else if (line == 0)
-                                {
-                                    MovetoPrev = true;
-                                }
-                            }
-                        }
-                        m_TreeView.Scroller.Value -= (int)((SDUCItem)m_TreeView.Controls[1]).m_NodeText.TextHeight;
-                    }
-                    //move left
-                    if (e.KeyValue == 37)
-                    {
-                        // Focus order inside an item, left to right: check box (when visible),
-                        // indicator button (only with children), text, note (only if present),
-                        // drawing (only if present). Left and Right step along this order.
-                        SDUCItem mov = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]);
-
-                        if (mov.m_Note.Focused == true)
-                        {
-                            mov.m_NodeText.Focus();
-                            mov.m_NodeText.SelectionStart = mov.m_NodeText.TextLength;
-                        }
-                        else if (mov.m_Drawing.Focused == true && mov.HasNote == true)
-                        {
-                            mov.m_Note.Focus();
-                        }
-                        else if (mov.m_Drawing.Focused == true && mov.HasNote == false)
-                        {
-                            mov.m_NodeText.Focus();
-                            mov.m_NodeText.SelectionStart = mov.m_NodeText.TextLength;
-                        }
-                        else if (mov.m_NodeText.SelectionStart == 0 && mov.HasChildren == true)
-                        {
-                            mov.m_IndicatorBtn.Focus();
-                            mov.m_IndicatorBtn.BackColor = Color.Black;
-                        }
-                        else if (mov.m_NodeText.SelectionStart == 0 && mov.HasChildren == false)
-                        {
-                            if (mov.m_CheckBox.Visible == true)
-                            {
-                                mov.m_CheckBox.Focus();
-                            }
-                            else
-                            {
-                                if ((m_TreeView.SelectedIndex - 1) >= 0)
-                                {
-                                    ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex - 1]).m_NodeText.Focus();
-                                }
-                            }
-                        }
-                        else if (mov.m_IndicatorBtn.Focused == true && mov.m_CheckBox.Visible == true)
-                        {
-                            mov.m_CheckBox.Focus();
-                        }
-                    }
-                    //move right
-                    if (e.KeyValue == 39)
-                    {
-                        // Right from the last stop of an item moves to the next item's text. On
-                        // the last row the return keeps the focus where it is.
-                        SDUCItem mov = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]);
-                        if (mov.m_Drawing.Focused == true)
-                        {
-                            if (m_TreeView.SelectedIndex + 1 > m_TreeView.Controls.Count - 1)
-                            {
-                                return;
-                            }
-                            ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex + 1]).m_NodeText.Focus();
-                        }
-                        else if (mov.m_Note.Focused == true && mov.HasDrawing == true)
-                        {
-                            mov.m_Drawing.Focus();
-                        }
-                        else if (mov.m_Note.Focused == true && mov.HasDrawing == false)
-                        {
-                            if (m_TreeView.SelectedIndex + 1 > m_TreeView.Controls.Count - 1)
-                            {
-                                return;
-                            }
-                            ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex + 1]).m_NodeText.Focus();
-                        }
-                        else if (mov.m_IndicatorBtn.Focused == true)
-                        {
-                            mov.m_NodeText.Focus();
-                            mov.m_NodeText.SelectionStart = 0;
-                        }
-                        else if (mov.m_CheckBox.Focused == true && mov.HasChildren == true)
-                        {
-                            mov.m_IndicatorBtn.Focus();
-                        }
-                        else if (mov.m_CheckBox.Focused == true && mov.HasChildren == false)
-                        {
-                            mov.m_NodeText.Focus();
-                            mov.m_NodeText.SelectionStart = 0;
-                        }
-                        else if (mov.m_NodeText.SelectionStart == mov.m_NodeText.TextLength && mov.HasNote == true)
-                        {
-                            mov.m_Note.Focus();
-                        }
-                        else if (mov.m_NodeText.SelectionStart == mov.m_NodeText.TextLength && mov.HasNote == false && mov.HasDrawing == true)
-                        {
-                            mov.m_Drawing.Focus();
-                        }
-
-                    }
-                    //enter key
-                    if (e.KeyValue == 13)
-                    {
-                        // Enter opens the note or drawing that has the focus, or toggles expand
-                        // and collapse from the indicator button.
-                        SDUCItem mov = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]);
-                        if (mov.m_Note.Focused == true)
-                        {
-                            DisplayNoteForm();
-                        }
-                        if (mov.m_Drawing.Focused == true)
-                        {
-                            DisplayDrawingForm();
-                        }
-                        if (mov.m_IndicatorBtn.Focused == true)
-                        {
-                            m_TreeView.ChangeNodeState();
-                        }
-                    }
-               
-            }
-            catch (Exception ex)
-            {
-                //To avoid the null exception which is thrown when the focus was 
-              //on the textbox while switching the screens
-                string str = ex.Message;
-            }
-        }
         
         #endregion
 
@@ -1335,28 +850,6 @@ namespace TelvaRo
 
                 // Moving changes sibling numbers, so every row is renumbered. The loop starts at 1
                 // for the reason given in UncheckAllMenuItem_Click.
-                for (int i = 1; i < m_TreeView.Controls.Count; i++)
-                {
-                    SDUCItem listItem = ((SDUCItem)m_TreeView.Controls[i]);
-                    this.m_TreeView.UpdateNumbering(listItem);
-                }
-            }
-        }
-
-        /*
-         * The following methods are the Event Handlers for 
-         * Move Item down movement of the item  one position down
-         * than the current position
-         */
-        private void MoveItemDownMenuItem_Click(object sender, EventArgs e)
-        {
-            object pos = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]).Nodepos;
-            if (pos.Equals(0) == false && this.OutlineMan.canMoveDownItem(pos))
-            {
-                this.m_TreeView.MoveItemDown(m_TreeView.SelectedIndex);
-                this.OutlineMan.moveDownItem(pos);
-                this.OutlineMan.setModifiedFlag(true);
-
                 for (int i = 1; i < m_TreeView.Controls.Count; i++)
                 {
                     SDUCItem listItem = ((SDUCItem)m_TreeView.Controls[i]);
@@ -2329,50 +1822,7 @@ namespace TelvaRo
         protected override void SDBaseForm_Deactivate(object sender, EventArgs e)
         {
         }
-
         #region Initialize Outline Data
-        /*
-         * Initializes all the Outline items from the file including both the checked and unchecked
-         * items. It initializes the items parent,chilren,expand/collapse,checked/unchecked,drawing and
-         * note information
-         */
-        private void Init()
-        {
-            // The scheme starts as none and is replaced by the outline's own scheme in
-            // InitialUpdate.
-            m_lineNrScheme = new SDLineNrScheme(NumberingSelectionType.numberSelectionNone);
-            m_TreeView = new SDUCTreeView(OutlineMan, m_lineNrScheme);
-            // The tree sits at y 18, just below the title box. It is sized at 71.8 % of the form
-            // height until the first resize applies the 68 % or 76 % rule.
-            m_TreeView.Location = new System.Drawing.Point(0, 18);
-            m_TreeView.setSize(this.Width, (int)(this.Height * 0.718));
-            
-            // InitialUpdate must run before LoadUCTree. It sets the fonts, the check box mode and
-            // the numbering that the rows are built with.
-            InitialUpdate();
-            this.Controls.Add(m_TreeView);
-            // Mode 2 (checked items hidden) is loaded in two steps. The tree is first built with
-            // every item in mode 0, then HideCheckedItems removes the checked rows from it.
-            // HideChkdClicked is set so that the other view buttons know to bring those rows back.
-            // Mode 2 is restored afterwards.
-            if (m_ShowItemsMode == 2)
-            {
-                m_ShowItemsMode = 0;
-                OutlineMan.setShowCheckedItems(true);
-                this.m_TreeView.m_Row.SetShowCheckBox(true);
-                this.LoadUCTree();
-                HideChkdClicked = true;
-                m_TreeView.HideCheckedItems();
-                m_ShowItemsMode = 2;
-                OutlineMan.setShowCheckedItems(false);
-                this.m_TreeView.m_Row.SetShowCheckBox(true);
-            }
-            else
-            {
-                this.LoadUCTree();
-            }
-            this.UpdateTbar();
-        }
 
         //Get drawing click event
         void SDUCTreeNode_DrawingClickEvent(object NodePos)
@@ -2398,136 +1848,6 @@ namespace TelvaRo
             {
                 string str = ex.Message;
             }
-        }
-        /*
-         * Initializes the inital loading details.
-         */
-        private void InitialUpdate()
-        {
-            // The stored view mode is clamped to 0..2 before use. For example -1 becomes 0 and 5
-            // becomes 2.
-            if (OutlineMan.GetShowCheckedItems() < 0)
-            {
-                OutlineMan.SetShowCheckedItems(0);
-            }
-            else if (OutlineMan.GetShowCheckedItems() > 2)
-            {
-                OutlineMan.SetShowCheckedItems(2);
-            }
-
-            m_ShowItemsMode = OutlineMan.GetShowCheckedItems();
-
-            switch (m_ShowItemsMode)
-            {
-                case 0:
-                    OutlineMan.setShowCheckedItems(true);
-                    this.m_TreeView.m_Row.SetShowCheckBox(true);
-                    bShowBullet = false;
-                    bShowChecked = true;
-                    bHideChecked = false;
-                    break;
-                case 1:
-                    OutlineMan.setShowCheckedItems(true);
-                    this.m_TreeView.m_Row.SetShowCheckBox(false);
-                    bShowBullet = true;
-                    bShowChecked = false;
-                    bHideChecked = false;
-                    break;
-                case 2:
-                    OutlineMan.setShowCheckedItems(false);
-                    this.m_TreeView.m_Row.SetShowCheckBox(true);
-                    bShowBullet = false;
-                    bShowChecked = false;
-                    bHideChecked = true;
-                    break;
-            }
-            if (OutlineMan.isNew() == false)
-            {
-                // The outline font is read into a LOGFONT-shaped OLOGFONT. The pointer must point
-                // at a complete structure of that layout.
-                OLOGFONT lf = new OLOGFONT();
-                IntPtr ptrLf = OutlineMan.getOutlineFont();
-                Marshal.PtrToStructure(ptrLf, lf);
-
-                // A negative lfHeight is a character height and a positive one a cell height. Only
-                // the magnitude is used here.
-                if (lf.lfHeight < 0)
-                {
-                    lf.lfHeight = lf.lfHeight * -1;
-                }
-                switch (lf.lfFaceName)
-                {
-                    case "Tahoma":
-                        FFamily = System.Drawing.FontFamily.GenericSansSerif;
-                        break;
-                    case "Courier New":
-                        FFamily = System.Drawing.FontFamily.GenericMonospace;
-                        break;
-                    case "Times":
-                        FFamily = System.Drawing.FontFamily.GenericSerif;
-                        break;
-                    default:
-                        FFamily = System.Drawing.FontFamily.GenericSerif;
-                        break;
-                }
-
-                float fDPI = this.CreateGraphics().DpiY;
-                // Pixels are converted to points at the screen DPI: points = pixels * 72 / dpi.
-                // Example: 13 px at 96 dpi is 9.75, which rounds to 10 pt. setOutlineFont in
-                // LoadUCTreeView stores the font with the DPI, which makes this round trip
-                // possible.
-                FSize = (float)(lf.lfHeight * 72d / fDPI);
-                // Math.Round rounds halves to the even number, so 10.5 becomes 10 and 11.5 becomes
-                // 12.
-                FSize = (float)Math.Round(FSize, 0);
-             
-                // Loaded fonts are capped at 12 pt. A file stored at 16 pt opens at 12.
-                if (FSize > 12)
-                    FSize = 12;
-                FStyle = System.Drawing.FontStyle.Regular;
-                // Only a weight of exactly 700 counts as bold. Any other weight loads as regular.
-                if (lf.lfWeight == 700)
-                {
-                    FStyle |= System.Drawing.FontStyle.Bold;
-                }
-                // The LOGFONT flag bytes are compared with 1. Any other nonzero value is treated
-                // as off.
-                if (lf.lfItalic == 1)
-                {
-                    FStyle |= System.Drawing.FontStyle.Italic;
-                }
-                if (lf.lfUnderline == 1)
-                {
-                    FStyle |= System.Drawing.FontStyle.Underline;
-                }
-                if (lf.lfStrikeOut == 1)
-                {
-                    FStyle |= System.Drawing.FontStyle.Strikeout;
-                }
-            }
-            else
-            {
-                // New outlines always start at 10 pt bold serif, whatever the field defaults say.
-                FSize = 10;
-                FFamily = System.Drawing.FontFamily.GenericSerif;
-                FStyle = System.Drawing.FontStyle.Bold;
-            }
-            m_TreeView.FntFamily = FFamily;
-            m_TreeView.FntSize = FSize;
-            m_TreeView.FntStyle = FStyle;
-            // The numbering scheme has 10 bytes. getLevelSelection later reads one selection per
-            // level from it.
-            byte[] scheme = new byte[10];
-            OutlineMan.getNumbering(scheme);
-            if (!OutlineMan.validateNumbering(scheme))
-            {
-                OutlineMan.setNumbering(scheme);
-            }
-            m_lineNrScheme.setScheme(scheme);
-            // updateAllLineNrs must follow setScheme and setDivider so that the line numbers are
-            // built from the loaded scheme.
-            m_lineNrScheme.setDivider(OutlineMan.getNumberingDivider());            
-            OutlineMan.updateAllLineNrs();
         }
 
         /*

@@ -17,7 +17,7 @@ namespace TelvaRo
 	/// passed on through static events, so every one of them needs a subscriber before the user can
 	/// trigger it. Raising an event with no handler attached throws NullReferenceException.
 	/// </summary>
-	public class SDListForm : SDOutlineForm
+	public partial class SDListForm : SDOutlineForm
 	{
 		#region CategoryComboEventHandler
 
@@ -26,16 +26,8 @@ namespace TelvaRo
 
 		// Create an event using the delegate.
 		public static event CategoryComboEventHandler CategoryCombo_SelectedIndexChangedEvent;
-
 		#endregion
-
 		#region ListFormMenuEventHandler
-
-		// Create the delegate.
-		public delegate void ListFormMenuEventHandler(PassValue e);
-
-		// Create an event using the delegate.
-		public static event ListFormMenuEventHandler NewSubMenuItem_ClickEvent;
 		public static event ListFormMenuEventHandler NewFromTemplateMenuItem_ClickEvent;
 		public static event ListFormMenuEventHandler AboutMenuItem_ClickEvent;
 		public static event ListFormMenuEventHandler BeamMenuItem_ClickEvent;
@@ -93,8 +85,6 @@ namespace TelvaRo
 		MenuItem PreferenceMenuItem;
 		MenuItem SecurityMenuItem;
 		MenuItem ExitMenuItem;
-
-		ListView m_OutlineListView;
 		Label OutlineLabel;
 		ComboBox CategoryCombo;
 
@@ -105,25 +95,16 @@ namespace TelvaRo
 		public ColumnHeader columnHeaderCreDate;
 
 		ListViewItem m_ListViewItemRows;
-
-		int yDistance;
 		int NewH;
 		int NewW;
-
-		bool Catgry = false;
 		bool CDate = false;
 		bool MDate = false;
 		#endregion
-
-		public SDOutlineDT m_ObjOutlineTable;
 		public SplashForm m_Splash;
 		public List<string> m_CategoryList;
 
 		string m_sSelectedCategory = "All";
 		int index;
-
-		static bool movetocombo;
-		static bool Once;
 
 		public SDListForm()
 		{
@@ -143,21 +124,6 @@ namespace TelvaRo
 			m_Splash = new SplashForm();
 			Enabled = false;
 			Initialize();
-		}
-
-		/// <summary>
-		/// DoEvents lets the splash paint before LoadOutlineData blocks the UI thread. OnLoad
-		/// closes and disposes the splash afterwards.
-		/// </summary>
-		public void DisplaySplashScreen()
-		{
-			m_Splash.Owner = this;
-			m_Splash.Visible = true;
-			m_Splash.Show();
-			Application.DoEvents();
-			m_Splash.Enabled = true;
-			m_ObjOutlineTable.LoadOutlineData();
-			m_Splash.StartProgress();
 		}
 
 		private void Initialize()
@@ -315,54 +281,15 @@ namespace TelvaRo
 			this.Activated +=new EventHandler(this.SDListForm_Activated);
 		}
 
-        /// <summary>
-        /// The wait cursor covers the handler's work and is reset once it returns.
-        /// </summary>
-        private void RefreshMenuItem_Click(object sender, EventArgs e)
-        {
-            Cursor.Current = Cursors.WaitCursor;
-            RefreshMenuItem_ClickEvent(new PassValue("", ""));
-            Cursor.Current = Cursors.Default;
-        }
-
-		private void SDListForm_Activated(object sender,EventArgs e)
-		{
-			// Runs on every activation, not only the first, so returning from any dialog raises
-			// the trial check again.
-			Check_TrialPeriod();
-		}
-
         private void SettingsMenuItem_Click(object sender, EventArgs e)
         {
             SettingsMenuItem_ClickEvent(new PassValue("",""));
             
         }
 
-		protected override void OnLoad(EventArgs e)
-		{		
-			base.OnLoad(e);
-
-			if(m_Splash != null)
-			{
-				m_Splash.Close();
-
-				m_Splash.Dispose();
-				m_Splash = null;
-			}
-		}
-
 		private void SDListForm_Disposed(object sender, EventArgs e)
 		{
 
-		}
-
-		/// <summary>
-		/// Closing the window raises the same event as the Exit menu item, so the subscriber
-		/// handles both paths.
-		/// </summary>
-		private void SDListForm_Closed(object sender, EventArgs e)
-		{			
-            ExitMenuItem_ClickEvent(new PassValue("",""));
 		}
 
 		private void SDListForm_Closing(object sender, CancelEventArgs e)
@@ -449,130 +376,10 @@ namespace TelvaRo
 				}
 			}
 		}
-	
-		private void SDListForm_Resize(object sender, EventArgs e)
-		{
-			int placement =1;
-			int colwidth =0;
-			int fullscreenwidth =0;
-
-			// Only Angle0, Angle90 and Angle270 refresh the size. Angle180 keeps the values from
-			// the last resize, or 0 if there was none.
-			if(SystemSettings.ScreenOrientation == ScreenOrientation.Angle0)
-			{
-				yDistance = 0;
-				NewH = Screen.PrimaryScreen.WorkingArea.Height;
-				NewW = Screen.PrimaryScreen.WorkingArea.Width;
-			}
-			else if ((SystemSettings.ScreenOrientation == ScreenOrientation.Angle90) || 
-				(SystemSettings.ScreenOrientation == ScreenOrientation.Angle270))
-			{
-				yDistance = 7;
-				NewH = Screen.PrimaryScreen.WorkingArea.Height;
-				NewW = Screen.PrimaryScreen.WorkingArea.Width;
-			}
-
-			// Layout on a 240x268 working area: label at (0,0) sized 120x24. Combo at x=144, 96
-			// wide. List starts at y=24 (+7 when rotated) and is 268-25-24=219 high.
-			OutlineLabel.Location = new Point((NewW-NewW),(NewH - NewH));
-			OutlineLabel.Size = new Size((int)(NewW*0.5),(int)(NewH*0.09));
-
-			CategoryCombo.Location = new Point((int)(NewW*0.6), OutlineLabel.Location.Y);
-			CategoryCombo.Size = new Size(NewW - CategoryCombo.Location.X ,OutlineLabel.Height );
-
-			m_OutlineListView.Location = new Point(OutlineLabel.Location.X , OutlineLabel.Location.Y + OutlineLabel.Height + yDistance);
-			m_OutlineListView.Size = new Size(NewW ,NewH -25 - m_OutlineListView.Location.Y);
-
-			// These width rules repeat the ones in UpdateColumns so a rotation keeps the same
-			// proportions. Name and every shown optional column split the width minus 32 equally.
-			// Example: 240 wide with Category and CreDate gives (240-32)/3=69 each.
-			if(Catgry == true)
-			{
-				placement++;
-				Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-				fullscreenwidth = m_workingArea.Width;
-				colwidth = (fullscreenwidth -32) / placement;
-				columnHeaderName.Width = colwidth;
-				columnHeaderCategory.Width = colwidth;
-			}
-			if(CDate == true)
-			{
-					if(Catgry == true)
-					{
-							placement = 3;
-							Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-							fullscreenwidth = m_workingArea.Width;
-							colwidth = (fullscreenwidth -32) / placement;
-							columnHeaderName.Width = colwidth;
-							columnHeaderCategory.Width = colwidth;
-							columnHeaderCreDate.Width = colwidth;
-					}
-					if(Catgry == false )
-					{
-							placement = 2;
-							Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-							fullscreenwidth = m_workingArea.Width;
-							colwidth = (fullscreenwidth -32) / placement;
-							columnHeaderName.Width = colwidth;
-							columnHeaderCreDate.Width = colwidth;
-					}
-			}
-			else if (CDate == false && Catgry == true)
-			{
-				placement = 2;
-				Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-				fullscreenwidth = m_workingArea.Width;
-				colwidth = (fullscreenwidth -32) / placement;
-				columnHeaderName.Width = colwidth;
-				columnHeaderCategory.Width = colwidth;
-			}
-			if(MDate == true)
-			{
-					if(Catgry == true)
-					{
-							placement = 3;
-							Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-							fullscreenwidth = m_workingArea.Width;
-							colwidth = (fullscreenwidth -32) / placement;
-							columnHeaderName.Width = colwidth;
-							columnHeaderCategory.Width = colwidth;
-							columnHeaderModDate.Width = colwidth;
-					}
-					if(Catgry == false )
-					{
-							placement = 2;
-							Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-							fullscreenwidth = m_workingArea.Width;
-							colwidth = (fullscreenwidth -32) / placement;
-							columnHeaderName.Width = colwidth;
-							columnHeaderModDate.Width = colwidth;
-					}
-			}
-			if(Catgry == false && CDate == false && MDate == false)
-			{
-				placement = 1;
-				fullscreenwidth = Screen.PrimaryScreen.WorkingArea.Width;
-				// With no optional columns the Name column fills the rest: (240-32)/1+2=210.
-				colwidth = (fullscreenwidth -32) / placement + 2;
-				columnHeaderName.Width = colwidth;
-			}
-		}
 
 		private void ExitMenuItem_Click(object sender, EventArgs e)
 		{
             ExitMenuItem_ClickEvent(new PassValue("",""));
-		}
-
-		private void CategoryCombo_SelectedIndexChanged(object sender, EventArgs e)
-		{		
-
-			// "Edit Categories" is never stored as the filter, so the list keeps the previous
-			// category. Its text is still passed to subscribers.
-			if(CategoryCombo.Text.CompareTo("Edit Categories") != 0)
-			{
-				m_sSelectedCategory = CategoryCombo.Text;
-			}
-			CategoryCombo_SelectedIndexChangedEvent(CategoryCombo.Text);
 		}
 
 		public ListView GetList()
@@ -583,19 +390,6 @@ namespace TelvaRo
 		public ComboBox GetCategoryCombo()
 		{
 			return CategoryCombo;
-		}
-		
-		private void DeleteOutlineMenuItem_Click(object sender, EventArgs e)
-		{			
-			if(m_OutlineListView.SelectedIndices.Count != 0)
-			{
-				string FileName = m_OutlineListView.Items[m_OutlineListView.SelectedIndices[0]].SubItems[1].Text;
-				DeleteOutlineMenuItem_ClickEvent(new PassValue(FileName + ".tmo",""));
-			}
-			else
-			{
-				MessageBox.Show("Please Select an outline");
-			}
 		}
 
 		private void EditFromTemplateMenuItem_Click(object sender, EventArgs e)
@@ -725,20 +519,6 @@ namespace TelvaRo
 			}
 		}
 
-		private void m_OutlineListView_ItemActivate(object sender, EventArgs e)
-		{			
-			if(m_OutlineListView.SelectedIndices.Count > 0)
-			{
-				string FileName = m_OutlineListView.Items[m_OutlineListView.SelectedIndices[0]].SubItems[1].Text;
-				if(FileName.CompareTo("") == 0)
-				{
-					return;
-				}
-
-				SelectedIndex_ClickEvent(new PassValue(FileName + ".tmo","Unfiled"));
-			}			
-		}
-
 		/// <summary>
 		/// Rebuilds every row with all five subitems, so UpdateColumns must run afterwards to strip
 		/// the hidden ones. SortType is applied to the table before reading Sorted.
@@ -820,143 +600,6 @@ namespace TelvaRo
 						}
 					}					
 				}
-			}
-		}
-
-		/// <summary>
-		/// Existing rows are trimmed to match the new columns, and the order of removals matters.
-		/// Starting from No, Name, Category, CreDate, ModDate, dropping Category removes index 2,
-		/// after which CreDate sits at index 2. Calling this twice without an UpdateList in between
-		/// removes cells a second time.
-		/// </summary>
-		public void UpdateColumns(bool Category, bool CreationDate, bool ModificationDate)
-		{
-			int i=1;
-			int colwidth=0;
-			int fullscreenwidth=0;
-
-			Catgry = Category;
-			CDate = CreationDate;
-			MDate = ModificationDate;
-
-			m_OutlineListView.Columns.Clear();
-			m_OutlineListView.Columns.Add(columnHeaderNo);
-			m_OutlineListView.Columns.Add(columnHeaderName);
-
-			if(Category)
-			{
-				m_OutlineListView.Columns.Add(columnHeaderCategory);
-				i++;
-				Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-				fullscreenwidth = m_workingArea.Width;
-				// With Category only: (240-32)/2=104 for Name and Category on a 240-wide screen.
-				colwidth = (fullscreenwidth - 32)/i;
-				columnHeaderName.Width = colwidth;
-				columnHeaderCategory.Width = colwidth;
-
-			}            
-			else if(Category == false)
-			{
-				for(int k=0;k<m_OutlineListView.Items.Count;k++)
-				{
-					 m_OutlineListView.Items[k].SubItems.RemoveAt(2);
-				}				
-			}
-
-			if(CreationDate)
-			{
-				m_OutlineListView.Columns.Add(columnHeaderCreDate);
-
-				if(Category)
-				{
-					i=3;
-					Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-					fullscreenwidth = m_workingArea.Width;
-					colwidth = (fullscreenwidth - 32)/i;
-					columnHeaderName.Width = colwidth;
-					columnHeaderCategory.Width = colwidth;
-					columnHeaderCreDate.Width = colwidth;
-				}
-
-				if(Category == false)
-				{
-					i=2;
-					Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-					fullscreenwidth = m_workingArea.Width;
-					colwidth = (fullscreenwidth - 32)/i;
-					columnHeaderName.Width = colwidth;
-					columnHeaderCreDate.Width = colwidth;
-				}
-			}
-
-			else if(CreationDate == false)
-			{
-				if(Category == false)
-				{
-					//To remove Creation Date item present witin the subitems of each list								
-					for(int k=0; k<m_OutlineListView.Items.Count; k++)
-					{
-						// Runs only after the removal above. Index 2 here is CreDate, leaving No,
-						// Name, ModDate.
-						m_OutlineListView.Items[k].SubItems.RemoveAt(2);
-					}
-				}
-				else if(Category == true)
-				{
-					if(ModificationDate)
-					{
-						for(int k=0; k<m_OutlineListView.Items.Count; k++)
-						{
-							// Category kept and CreDate dropped: index 3 is CreDate, so ModDate
-							// moves under the fourth column.
-							m_OutlineListView.Items[k].SubItems.RemoveAt(3);
-						}
-					}
-				}
-				if(Category)
-				{
-					i=2;
-					Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-					fullscreenwidth = m_workingArea.Width;
-					colwidth = (fullscreenwidth - 32)/i;
-					columnHeaderName.Width = colwidth;
-					columnHeaderCategory.Width = colwidth;
-				}
-			}
-			if(ModificationDate)
-			{
-				m_OutlineListView.Columns.Add(columnHeaderModDate);
-
-				if(Category)
-				{
-					i=3;
-					Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-					fullscreenwidth = m_workingArea.Width;
-					colwidth = (fullscreenwidth - 32)/i;
-					columnHeaderName.Width = colwidth;
-					columnHeaderCategory.Width = colwidth;
-					columnHeaderModDate.Width = colwidth;
-				}
-				if(Category == false)
-				{
-					i=2;
-					Rectangle m_workingArea = Screen.PrimaryScreen.WorkingArea;
-					fullscreenwidth = m_workingArea.Width;
-					colwidth = (fullscreenwidth - 32)/i;
-					columnHeaderName.Width = colwidth;
-					columnHeaderModDate.Width = colwidth;
-				}
-			}
-			else if(ModificationDate == false)
-			{
-				m_OutlineListView.Columns.Remove(columnHeaderModDate);
-			}
-			if(Category == false && CreationDate == false && ModificationDate ==false)
-			{
-				i=1;
-				fullscreenwidth = Screen.PrimaryScreen.WorkingArea.Width;
-				colwidth = (fullscreenwidth - 32)/i;
-				columnHeaderName.Width = colwidth;
 			}
 		}
 
@@ -1090,71 +733,6 @@ namespace TelvaRo
 					}
 				}
 			}			
-		}
-
-		/// <summary>
-		/// Empty sCatName means all categories. Private rows stay in place blanked and still use a
-		/// number, like the mask branch of UpdateList.
-		/// </summary>
-		public void MaskPrivateRecords(string sCatName)
-		{
-			m_OutlineListView.Items.Clear();
-			if(sCatName.CompareTo("") == 0)
-			{
-				int iCount =1;
-				foreach(DataRow DR in m_ObjOutlineTable.Sorted.Rows)
-				{
-					m_ListViewItemRows = new ListViewItem();	
-					if(DR["Private"].ToString().CompareTo("False") ==0)
-					{
-						m_ListViewItemRows.Text = (iCount).ToString();
-						m_ListViewItemRows.SubItems.Add(DR["Name"].ToString());
-						m_ListViewItemRows.SubItems.Add(DR["Category"].ToString());
-						m_ListViewItemRows.SubItems.Add(DR["CreDate"].ToString());
-						m_ListViewItemRows.SubItems.Add(DR["ModDate"].ToString());
-					}
-					else
-					{
-						m_ListViewItemRows.Text = "";
-						m_ListViewItemRows.SubItems.Add("");
-						m_ListViewItemRows.SubItems.Add("");
-						m_ListViewItemRows.SubItems.Add("");
-						m_ListViewItemRows.SubItems.Add("");
-					}
-					m_OutlineListView.Items.Add(m_ListViewItemRows);
-					iCount++;
-				}
-			}
-			else
-			{
-				int iCount =1;
-				foreach(DataRow DR in m_ObjOutlineTable.Sorted.Rows)
-				{
-					if(DR["Category"].ToString().CompareTo(sCatName) == 0)
-					{
-						m_ListViewItemRows = new ListViewItem();	
-						if(DR["Private"].ToString().CompareTo("False") ==0)
-						{
-							m_ListViewItemRows.Text = (iCount).ToString();
-							m_ListViewItemRows.SubItems.Add(DR["Name"].ToString());
-							m_ListViewItemRows.SubItems.Add(DR["Category"].ToString());
-							m_ListViewItemRows.SubItems.Add(DR["CreDate"].ToString());
-							m_ListViewItemRows.SubItems.Add(DR["ModDate"].ToString());
-						}
-						else
-						{
-							m_ListViewItemRows.Text = "";
-							m_ListViewItemRows.SubItems.Add("");
-							m_ListViewItemRows.SubItems.Add("");
-							m_ListViewItemRows.SubItems.Add("");
-							m_ListViewItemRows.SubItems.Add("");
-						}
-						m_OutlineListView.Items.Add(m_ListViewItemRows);
-						iCount++;
-					}
-				}
-
-			}
 		}
 
 		public void SetCategoryIndex(string sCatName)

@@ -13,7 +13,7 @@ namespace TelvaRo
     /// handwritten notes, FormType 1 shows a picture. Each mode builds only its own menu items, so
     /// the other mode's fields stay null.
     /// </summary>
-    class SDOutlineNoteForm:SDBaseForm
+    partial class SDOutlineNoteForm:SDBaseForm
     {
         #region AddMethodsForSDBaseForm
         private MenuItem SaveMenuItem;
@@ -29,8 +29,6 @@ namespace TelvaRo
 
         [System.Runtime.InteropServices.DllImport("inkx.dll")]
         public static extern void InitInkX();
-
-        private SDInkCtrl m_ctlRichInk;
         private int Datalen;
         private IntPtr ptr;
         private byte[] Datainbytes;
@@ -143,40 +141,6 @@ namespace TelvaRo
                 }
             }
         }
-
-        private void InitializeDrawing()
-        {
-            base.Initialize();
-            this.SaveDrawingMenuItem = new MenuItem();
-            this.DrawingOptionsMenuItem = new MenuItem();
-            this.DeleteDrawingMenuItem = new MenuItem();
-            this.OpenDrawingMenuItem = new MenuItem();
-            this.OptionsMenuItem = new MenuItem();
-            this.SaveDrawingMenuItem.Text = "Save";
-            this.DrawingOptionsMenuItem.Text = "Options";
-            this.DeleteDrawingMenuItem.Text = "Delete Drawing";
-            this.OptionsMenuItem.Text = "Options";
-            this.OpenDrawingMenuItem.Text = "Open File";
-            this.SaveDrawingMenuItem.Click += new EventHandler(SaveDrawingMenuItem_Click);
-            this.DeleteDrawingMenuItem.Click += new EventHandler(DeleteDrawingMenuItem_Click);
-            this.OpenDrawingMenuItem.Click += new EventHandler(OpenDrawingMenuItem_Click);
-
-            this.OptionsMenuItem.MenuItems.Clear();
-            this.OptionsMenuItem.MenuItems.Add(this.OpenDrawingMenuItem);
-            this.OptionsMenuItem.MenuItems.Add(this.DeleteDrawingMenuItem);
-            this.BaseFormMainMenu.MenuItems.Clear();
-            this.BaseFormMainMenu.MenuItems.Add(this.SaveDrawingMenuItem);
-            this.BaseFormMainMenu.MenuItems.Add(this.OptionsMenuItem);
-            this.Menu = BaseFormMainMenu;
-            this.AutoScroll = true;
-            this.Text = "SplashNotes";
-            // Only drawing mode paints by hand; in note mode the ink control covers the form.
-            this.Paint += new PaintEventHandler(SDOutlineNoteForm_Paint);
-            this.ControlBox = false;
-            this.MinimizeBox = false;
-            this.m_Clear = false;
-            this.m_Modified = false;
-        }
         private void SDOutlineNoteForm_Paint(object sender, PaintEventArgs e)
         {
             
@@ -240,17 +204,6 @@ namespace TelvaRo
             }
 
         }
-        private void OpenDrawingMenuItem_Click(object sender, System.EventArgs e)
-        {
-            OpenFileDialog dlg = new OpenFileDialog();
-            dlg.Filter = "JPEG (*.JPG;*.JPEG)|*.JPG;*.JPEG|Bitmap Files(*.bmp)|*.bmp|GIF (*.gif)|*.gif";
-            dlg.InitialDirectory = @"\My Documents\My Pictures";
-
-            if (dlg.ShowDialog() == DialogResult.OK)
-                this.ImagePath = dlg.FileName;
-            // Set whatever the dialog returns, so Paint stops drawing Bmp after this menu is used.
-            m_Modified = true;
-        }
         private void DeleteDrawingMenuItem_Click (object sender, System.EventArgs e)
         {
             if (MessageBox.Show("Are you sure you want to delete this drawing", "Delete Drawing", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.OK)
@@ -292,20 +245,6 @@ namespace TelvaRo
             this.DialogResult = DialogResult.OK;
         }
         #endregion
-        // initialize Ink imput control 
-        private void InitInkCtrl()
-        {
-            // Must run before the window of class "InkX" is created below. If creation fails,
-            // SDInkCtrl throws OutOfMemoryException.
-            InitInkX();
-            m_ctlRichInk = new SDInkCtrl("InkX",0,0);
-            m_ctlRichInk.Height = this.Height;
-            m_ctlRichInk.Width = this.Width;
-            m_ctlRichInk.Dock = DockStyle.None;
-            m_ctlRichInk.Parent = this;
-            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x0609, 0, 0);
-            SetInkAttributes();
-        }
         private void ClearMenuItem_Click(object sender, System.EventArgs e)
         {
             ClearInkData();
@@ -313,14 +252,9 @@ namespace TelvaRo
             UpdateMenu(false);
         }
 
-        private void UndoMenuItem_Click(object sender, System.EventArgs e)
-        {
-            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x4EA, 0, 0);
-        }
-
         private void RedoMenuItem_Click(object sender, System.EventArgs e)
         {
-            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x4EB, 0, 0);
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.Handle, 0x4EB, 0, 0);
         }
 
         private void DeleteMenuItem_Click(object sender, System.EventArgs e)
@@ -347,50 +281,9 @@ namespace TelvaRo
         {
             // Sent at start-up and again after every clear, so both paths leave the control with
             // the same settings.
-            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x549, 1, 0);
-            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0X51C, 0, 0);
-            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0X51F, 32, 0);
-        }
-        private void SetInkData()
-        {
-            // The unmanaged buffer is freed right after SendMessage returns. SendMessage is
-            // synchronous, so the control must copy the data during the call. The pointer is
-            // passed as a 32-bit value.
-            ptr = Marshal.AllocHGlobal(Datalen);
-            Datainbytes = new byte[Datalen];
-            // Characters outside ASCII are replaced by '?', so they do not survive a load and
-            // save.
-            Datainbytes = ASCIIEncoding.ASCII.GetBytes(Data);
-            Marshal.Copy(Datainbytes, 0, ptr, Datainbytes.Length);
-            //SET_DATA
-            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x604, (uint)Datalen, (uint)(int)(IntPtr)ptr);
-            Marshal.FreeHGlobal(ptr);
-            return;
-        }
-        private void GetInkData()
-        {
-            //GET_DATALEN  0x602 inkx
-            Datalen = CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x602, 0, 0);
-            ptr = Marshal.AllocHGlobal(Datalen);
-            Datainbytes = new byte[Datalen];
-                // When the control is empty, Data keeps its previous value and only Datalen
-                // becomes 0. Callers that need "" rely on ResetData.
-                if (Datalen!=0)
-                {
-                    //GET_DATA 0x603 in Inkx
-                    CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x603, (uint)Datalen, (uint)(int)(IntPtr)ptr);
-                    Marshal.Copy(ptr, Datainbytes, 0, Datalen);
-                    Data = ASCIIEncoding.ASCII .GetString(Datainbytes, 0, Datalen);
-                }
-                Marshal.FreeHGlobal(ptr);
-                return;
-        }
-        private void ClearInkData()
-        {
-            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.NativeHandle, 0x607, 0, 0);
-            SetInkAttributes();
-            // Resets Data to "" and Datalen to 0 so the cached text matches the emptied control.
-            ResetData();
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.Handle, 0x549, 1, 0);
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.Handle, 0X51C, 0, 0);
+            CyvoFen.WindowsAPIs.SendMessage(m_ctlRichInk.Handle, 0X51F, 32, 0);
         }
         private void ResetData()
         {

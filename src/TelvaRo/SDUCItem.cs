@@ -11,7 +11,7 @@ namespace TelvaRo
 {
   #region class SDUCItem
 
-  public class SDUCItem : UserControl
+  public partial class SDUCItem : UserControl
   {
     #region delegates and events
 
@@ -31,7 +31,6 @@ namespace TelvaRo
 
     public bool bTextChanged, heightChanged, SelectedItem;
     public int difference;
-    public CheckBox m_CheckBox;
     public SDUCTextBox m_NodeText;
     public PictureBox m_IndicatorBtn;
     public PictureBox m_Note;
@@ -43,15 +42,8 @@ namespace TelvaRo
     public bool HasChildren, HasDrawing, HasNote, Expanded, Checked;
 
     public object Nodepos, Parentpos;
-
     #endregion
-
     #region constructor
-
-    public SDUCItem(int Formsize)
-    {
-      Initialize(Formsize);
-    }
 
     #endregion
 
@@ -358,36 +350,8 @@ namespace TelvaRo
       {
       }
     }
-
     #endregion
-
     #region paint events
-
-    //  paint the line numbering
-    private void m_IndicatorBtn_Paint(object sender, PaintEventArgs e)
-    {
-        // With empty numbering text the indicator is left unpainted.
-        if (NumberingText != "")
-        {
-            Graphics g = e.Graphics;
-            g.Clear(Color.White);
-            Font f; 
-            // A row not yet added to a tree view paints in 9-point sans serif.
-            if (this.Parent != null)
-            {
-                f = new Font(((SDUCTreeView)this.Parent).FntFamily, ((SDUCTreeView)this.Parent).FntSize, ((SDUCTreeView)this.Parent).FntStyle);
-            }
-            else
-            {
-                f = new Font(FontFamily.GenericSansSerif, 9, FontStyle.Regular);
-            }
-            SolidBrush fbrush = new SolidBrush(Color.Black);
-            // NumberingSize is refreshed only when the indicator paints.
-            NumberingSize = g.MeasureString(NumberingText, f);
-            // The number is clipped to the 16x16 indicator box.
-            g.DrawString(NumberingText, f, fbrush, new RectangleF(0, 0, this.m_IndicatorBtn.Width, this.m_IndicatorBtn.Height));
-        }
-    }
 
     //  set BackColor of all elements
     public void SetColors(Color color)

@@ -1,0 +1,1 @@
+int SDFileIO_placeholder;

@@ -1,0 +1,46 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace TelvaRo
+{
+    /// <summary>
+    /// Base of every dialog: holds the soft-key menu and wires the form events to the hooks that
+    /// the forms override.
+    /// </summary>
+    public class SDBaseForm : Form
+    {
+        // Exists from construction: some forms fill or clear it before, or without, Initialize.
+        protected MainMenu BaseFormMainMenu = new MainMenu();
+
+        public SDBaseForm()
+        {
+            this.KeyPreview = true;
+            this.Load += new EventHandler(Form_Load);
+            this.Closing += new CancelEventHandler(Form_Closed);
+            this.KeyPress += new KeyPressEventHandler(SDBaseForm_KeyPress);
+            this.Deactivate += new EventHandler(SDBaseForm_Deactivate);
+        }
+
+        protected void Initialize()
+        {
+            this.Menu = BaseFormMainMenu;
+        }
+
+        protected virtual void Form_Load(object sender, EventArgs e)
+        {
+        }
+
+        protected virtual void Form_Closed(object sender, CancelEventArgs e)
+        {
+        }
+
+        protected virtual void SDBaseForm_KeyPress(object sender, KeyPressEventArgs e)
+        {
+        }
+
+        protected virtual void SDBaseForm_Deactivate(object sender, EventArgs e)
+        {
+        }
+    }
+}

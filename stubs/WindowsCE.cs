@@ -1,0 +1,61 @@
+// Stand-in for the handheld's Microsoft.WindowsCE.Forms library (.NET Compact Framework):
+// the screen orientation, which is fixed here, and the soft keyboard (InputPanel), which a
+// user opens and closes through Enabled.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Microsoft.WindowsCE.Forms
+{
+    public enum ScreenOrientation
+    {
+        Angle0 = 0,
+        Angle90 = 1,
+        Angle180 = 2,
+        Angle270 = 3
+    }
+
+    public static class SystemSettings
+    {
+        public static ScreenOrientation ScreenOrientation
+        {
+            get { return ScreenOrientation.Angle0; }
+        }
+    }
+
+    public class InputPanel : System.ComponentModel.Component
+    {
+        // The height the soft keyboard takes at the bottom of the screen while it is open.
+        private const int PanelHeight = 80;
+        private bool m_enabled;
+
+        public event EventHandler EnabledChanged;
+
+        public bool Enabled
+        {
+            get { return m_enabled; }
+            set
+            {
+                if (m_enabled == value)
+                    return;
+                m_enabled = value;
+                if (EnabledChanged != null)
+                    EnabledChanged(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>
+        /// The part of the screen that the keyboard leaves free.
+        /// </summary>
+        public Rectangle VisibleDesktop
+        {
+            get
+            {
+                Rectangle screen = Screen.PrimaryScreen.WorkingArea;
+                if (m_enabled)
+                    screen.Height -= PanelHeight;
+                return screen;
+            }
+        }
+    }
+}
