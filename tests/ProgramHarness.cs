@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// Runs the program as Program.Main does after its single-instance check (new SDMainController,
+    /// which ends in Application.Run) on a UI thread of its own, in a fresh home folder, and lets a
+    /// test find its forms and act on them on that thread.
+    /// </summary>
+    public sealed class ProgramHarness : IDisposable
+    {
+        public readonly string Home;
+        public Exception Failure;
+        private readonly Thread m_thread;
+
+        /// <param name="fresh">A first start: no trial recorded and no Config.ini.</param>
+        public ProgramHarness(bool fresh = true)
+        {
+            Home = Path.Combine(Path.GetTempPath(), "sdtest-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Home);
+            Environment.SetEnvironmentVariable("HOME", Home);
+            if (fresh)
+            {
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(SELVORIO.SDResources.IDS_REGISTRY_PATH, false);
+                File.Delete(ConfigPath);
+            }
+            m_thread = new Thread(() =>
+            {
+                try { new SDController.SDMainController(); }
+                catch (Exception ex) { Failure = ex; }
+            });
+            m_thread.SetApartmentState(ApartmentState.STA);
+            m_thread.IsBackground = true;
+            m_thread.Start();
+        }
+
+        /// <summary>Config.ini, next to the executable.</summary>
+        public static string ConfigPath
+        {
+            get { return Path.Combine(Path.GetDirectoryName(typeof(SDController.SDMainController).Assembly.Location), "Config.ini"); }
+        }
+
+        /// <summary>The notes folder: SDResources.IDS_WORKING_DIR under this home.</summary>
+        public string NotesDir
+        {
+            get { return SELVORIO.SDResources.IDS_WORKING_DIR; }
+        }
+
+        public static T WaitFor<T>(Func<T, bool> match = null, int timeoutMs = 30000) where T : Form
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+            while (DateTime.Now < end)
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible && (match == null || match(f)));
+                if (form != null)
+                    return form;
+                Thread.Sleep(100);
+            }
+            throw new TimeoutException("no " + typeof(T).Name + " appeared");
+        }
+
+        /// <summary>Runs an action on the form's UI thread and waits for it.</summary>
+        public static void Ui(Control c, Action a)
+        {
+            c.Invoke(a);
+        }
+
+        public static R Ui<R>(Control c, Func<R> f)
+        {
+            return (R)c.Invoke(f);
+        }
+
+        /// <summary>Clicks a menu item, found by the texts along its path, from the form's menu.</summary>
+        public static void ClickMenu(Form form, params string[] path)
+        {
+            Ui(form, () =>
+            {
+                Menu menu = form.Menu;
+                MenuItem item = null;
+                foreach (string text in path)
+                {
+                    item = menu.MenuItems.Cast<MenuItem>().First(m => m.Text == text);
+                    menu = item;
+                }
+                item.PerformClick();
+            });
+        }
+
+        /// <summary>Starts and goes past the registration dialog with its Trial soft-key.</summary>
+        public TelvaRo.SDListForm StartOnTrial()
+        {
+            TelvaRo.SDRegistration registration = WaitFor<TelvaRo.SDRegistration>();
+            ClickMenu(registration, SELVORIO.SDResources.IDS_TRIALMENUITEM_REGISTRATION);
+            return WaitFor<TelvaRo.SDListForm>();
+        }
+
+        /// <summary>Leaves through Options ▸ Exit and waits for the message loop to end.</summary>
+        public bool Exit(int timeoutMs = 30000)
+        {
+            TelvaRo.SDListForm list = Application.OpenForms.OfType<TelvaRo.SDListForm>().FirstOrDefault();
+            if (list != null)
+                ClickMenu(list, SELVORIO.SDResources.IDS_MENU_OPTIONS, "Exit");
+            return m_thread.Join(timeoutMs);
+        }
+
+        public void Dispose()
+        {
+            if (m_thread.IsAlive)
+                Exit(10000);
+        }
+    }
+}
