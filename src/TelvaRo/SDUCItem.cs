@@ -255,7 +255,7 @@ namespace TelvaRo
             // Replaces the text with the capital letter and puts the caret after it. Marking the
             // key as handled stops the lowercase letter from being inserted too.
             FirstChar = true;
-            m_NodeText.Text = e.KeyChar.ToString().ToUpper();
+            m_NodeText.Text = e.KeyChar.ToString().ToUpper() + m_NodeText.Text.Substring(m_NodeText.SelectionLength);
             m_NodeText.SelectionStart = 1;
             e.Handled = true;
         }

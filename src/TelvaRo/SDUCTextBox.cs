@@ -191,6 +191,16 @@ namespace TelvaRo
 				CheckLines();
 		}
 
+		/// <summary>
+		/// Enter splits or adds rows (SDUCItem's KeyPress handler); it never goes into the text.
+		/// </summary>
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			base.OnKeyPress(e);
+			if (e.KeyChar == '\r' || e.KeyChar == '\n')
+				e.Handled = true;
+		}
+
 		protected override void OnFontChanged(EventArgs e)
 		{
 			base.OnFontChanged(e);

@@ -951,8 +951,8 @@ namespace TelvaRo
 				{
 					// The scroll range shrinks by the line spacing of the deleted row only, not by
 					// its children.
-					this.Scroller.Maximum = this.Scroller.Maximum - (int)LineSpace;
-					this.Scroller.Value -= (int)LineSpace;
+					this.Scroller.Maximum = Math.Max(0, this.Scroller.Maximum - (int)LineSpace);
+					this.Scroller.Value = Math.Max(0, this.Scroller.Value - (int)LineSpace);
 				}
 			}
 			catch(Exception)
