@@ -32,6 +32,10 @@ namespace SDController
 		}
 		public void ExitApplication()
 		{
+			// Application.Exit closes the list form, whose Closed handler calls this again after
+			// everything below was cleared: the second call has nothing left to do.
+			if (this.m_ConfigData == null)
+				return;
 			if (this.m_EditForm != null)
 			{
 				this.m_EditForm.Dispose();
