@@ -110,7 +110,7 @@ namespace CyvoFen
 					for (int i = 3; i < lines.Count; i++)
 					{
 						row.FromRow(lines[i]);
-						row.DeleteBitmap();
+						row.FreeDib();
 					}
 					m_fileShared = lines[1];
 					m_filePrivate = lines[2];
@@ -148,7 +148,7 @@ namespace CyvoFen
 			m_path = null;
 			foreach (SDOutlineRecord r in m_all)
 			{
-				r.DeleteBitmap();
+				r.FreeDib();
 				GCHandle.FromIntPtr(r.BaseObj).Free();
 			}
 			m_all.Clear();
@@ -425,7 +425,7 @@ namespace CyvoFen
 		public void DeleteDBRecord(IntPtr rec)
 		{
 			SDOutlineRecord r = SDOutlineRecord.FromHandle(rec);
-			r.DeleteBitmap();
+			r.FreeDib();
 			m_all.Remove(r);
 			GCHandle.FromIntPtr(rec).Free();
 		}

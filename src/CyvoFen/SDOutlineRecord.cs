@@ -86,17 +86,21 @@ namespace CyvoFen
 			{
 				return;
 			}
-			r.DeleteBitmap();
+			r.FreeDib();
 			r.m_dib = dib;
 		}
 
 		public void DeleteBitmap()
 		{
-			SDOutlineRecord r = R;
-			if (r.m_dib != IntPtr.Zero)
+			R.FreeDib();
+		}
+
+		internal void FreeDib()
+		{
+			if (m_dib != IntPtr.Zero)
 			{
-				Marshal.FreeHGlobal(r.m_dib);
-				r.m_dib = IntPtr.Zero;
+				Marshal.FreeHGlobal(m_dib);
+				m_dib = IntPtr.Zero;
 			}
 		}
 
@@ -141,7 +145,7 @@ namespace CyvoFen
 
 		internal void SetDrawingBytes(byte[] bytes)
 		{
-			DeleteBitmap();
+			FreeDib();
 			if (bytes.Length != 0)
 			{
 				m_dib = Marshal.AllocHGlobal(bytes.Length);
