@@ -15,6 +15,11 @@ namespace TelvaRo
 
         public SDBaseForm()
         {
+            // Screens fill the display, as they do on the handheld; their Resize handlers lay them
+            // out when the size is set on Load.
+            this.StartPosition = FormStartPosition.Manual;
+            this.Location = Screen.PrimaryScreen.WorkingArea.Location;
+            this.Load += delegate { this.Size = Screen.PrimaryScreen.WorkingArea.Size; };
             this.KeyPreview = true;
             this.Load += new EventHandler(Form_Load);
             this.Closing += new CancelEventHandler(Form_Closed);
