@@ -41,6 +41,9 @@ namespace TelvaRo
 			// The panels' own layout methods are not hooked to Resize.
 			PreferenceUC.Resize += delegate { PreferenceUC.SDPreferenceUC_Resize(); };
 			SecurityUC.Resize += delegate { SecurityUC.SDSecurityUC_Resize(); };
+			// Its 15 px high labels show no 10 pt text under Mono; 9 pt fits.
+			foreach (Label lbl in new Label[] { PreferenceUC.LblSort, PreferenceUC.LblColumns, PreferenceUC.LblAutoCheck })
+				lbl.Font = new System.Drawing.Font(lbl.Font.FontFamily, 9F, lbl.Font.Style);
 			this.Controls.Add(TabCtrl);
 
 			DoneMenuItem = new MenuItem();
