@@ -449,6 +449,8 @@ namespace TelvaRo
 
 
 			m_OutlineListView = new ListView();
+			// Its own font: UpdateView disposes it, which must not be the shared default font.
+			m_OutlineListView.Font = new Font(m_OutlineListView.Font, m_OutlineListView.Font.Style);
 			this.SuspendLayout();
 			
 			// Then add the columns
