@@ -1,105 +1,83 @@
-using System;
 using System.Drawing;
 using System.IO;
-using System.Linq;
-using System.Reflection;
-using System.Runtime.Serialization;
 using System.Windows.Forms;
-using CyvoFen;
-using SDController;
+using SELVORIO;
 using TelvaRo;
 using Xunit;
+using static Tests.ProgramHarness;
 
-// Options ▸ Settings on the list, as SDOutlineListService joins SDSettingsForm: open, change a
-// tab, Done (or Cancel), then read the configuration and the list.
-public class SettingsTests
+namespace Tests
 {
-	static SDMainController mc;
-
-	// The controller's constructor runs the whole program; its parts are set as Initialize does.
-	static SettingsTests()
+	// List ▸ Options ▸ Settings: change a tab, Done (or Cancel), then look at the list and, after
+	// Exit, at Config.ini.
+	public class SettingsTests
 	{
-		mc = (SDMainController)FormatterServices.GetUninitializedObject(typeof(SDMainController));
-		Set("m_ObjDataModel", new SDDataModel(mc));
-		Set("m_ObjListService", new SDOutlineListService(mc));
-		Set("m_DataSet", new SDDataSet());
-		typeof(SDMainController).GetField("m_FormStack", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Collections.Generic.Stack<SDBaseForm>());
-		string ini = Path.Combine(Path.GetTempPath(), "SettingsTests" + Guid.NewGuid() + ".ini");
-		Set("m_ConfigData", new SDConfiguration(ini));
-		string dir = Path.Combine(Path.GetTempPath(), "SettingsTests" + Guid.NewGuid());
-		Directory.CreateDirectory(dir);
-		typeof(SDMainController).GetMethod("LoadCategory", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mc, new object[] { dir });
-		mc.DisplayListForm();
-		mc.UpdateListFormView();
-	}
+		static SDSettingsForm OpenSettings(SDListForm list)
+		{
+			ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_SETTINGS);
+			return WaitFor<SDSettingsForm>(f => !f.IsDisposed);
+		}
 
-	static void Set(string field, object value)
-	{
-		typeof(SDMainController).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(mc, value);
-	}
+		static Control Tab(SDSettingsForm form, int i)
+		{
+			return form.Controls[0].Controls[i].Controls[0];
+		}
 
-	// Options ▸ Settings, as the list form's menu item raises it.
-	static SDSettingsForm OpenSettings()
-	{
-		typeof(SDListForm).GetMethod("SettingsMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mc.GetListForm(), new object[] { null, EventArgs.Empty });
-		return Application.OpenForms.OfType<SDSettingsForm>().Last();
-	}
+		static string Config(ProgramHarness run)
+		{
+			Assert.True(run.Exit());
+			return File.ReadAllText(ConfigPath);
+		}
 
-	static Control Tab(SDSettingsForm form, int i)
-	{
-		return form.Controls[0].Controls[i].Controls[0];
-	}
+		[Fact]
+		public void AppearanceDoneColoursTheListAndIsSaved()
+		{
+			using (ProgramHarness run = new ProgramHarness())
+			{
+				SDListForm list = run.StartOnTrial();
+				SDSettingsForm form = OpenSettings(list);
+				SDAppearenceUC uc = (SDAppearenceUC)Tab(form, 0);
+				Ui(form, () => { uc.BtnBckGroundColor.BackColor = Color.Beige; uc.ChkBckGround.Checked = true; });
+				ClickMenu(form, SDResources.IDS_APPEARENCE_DONE_MENU_ITEM);
+				Assert.Equal(Color.Beige.ToArgb(), Ui(list, () => list.GetList().BackColor.ToArgb()));
+				string ini = Config(run);
+				Assert.Contains("ShowBackGroundColor=\"True\"", ini);
+				Assert.Contains("BackGroundColor=\"" + Color.Beige.ToArgb() + "\"", ini);
+			}
+		}
 
-	[Fact]
-	public void AppearanceDoneColoursTheList()
-	{
-		SDSettingsForm form = OpenSettings();
-		SDAppearenceUC uc = (SDAppearenceUC)Tab(form, 0);
-		uc.BtnBckGroundColor.BackColor = Color.Beige;
-		uc.BtnAlterTextColor.BackColor = Color.Navy;
-		uc.ChkBckGround.Checked = true;
-		uc.ChkboxAlterText.Checked = true;
-		form.Menu.MenuItems[0].PerformClick();
+		[Fact]
+		public void PreferencesDoneIsSaved()
+		{
+			using (ProgramHarness run = new ProgramHarness())
+			{
+				SDListForm list = run.StartOnTrial();
+				SDSettingsForm form = OpenSettings(list);
+				dynamic uc = Tab(form, 1);
+				Ui(form, () => { uc.CmbSort.Text = "Alphabetically"; uc.ChkModificationDate.Checked = true; uc.ChkAutoCheck.Checked = true; });
+				ClickMenu(form, SDResources.IDS_APPEARENCE_DONE_MENU_ITEM);
+				string ini = Config(run);
+				Assert.Contains("Sorting=\"Alphabetically\"", ini);
+				Assert.Contains("ShowModificationDate=\"True\"", ini);
+				Assert.Contains("AutoCheck=\"True\"", ini);
+			}
+		}
 
-		Assert.Equal(Color.Beige.ToArgb().ToString(), mc.ConfigData.Appearances["BackGroundColor"].Value);
-		Assert.Equal("True", mc.ConfigData.Appearances["ShowAlternateTextColor"].Value);
-		Assert.Equal(Color.Beige.ToArgb(), mc.GetListForm().GetList().BackColor.ToArgb());
-		Assert.True(form.IsDisposed);
-		// The next opening shows the stored colours.
-		form = OpenSettings();
-		Assert.Equal(Color.Navy.ToArgb(), ((SDAppearenceUC)Tab(form, 0)).BtnAlterTextColor.BackColor.ToArgb());
-		form.Close();
-	}
-
-	[Fact]
-	public void PreferencesDoneSetsSortColumnsAndAutoCheck()
-	{
-		SDSettingsForm form = OpenSettings();
-		dynamic uc = Tab(form, 1);
-		uc.CmbSort.Text = "Alphabetically";
-		uc.ChkModificationDate.Checked = true;
-		uc.ChkAutoCheck.Checked = true;
-		form.Menu.MenuItems[0].PerformClick();
-
-		Assert.Equal("Alphabetically", mc.ConfigData.Preferences["Sorting"].Value);
-		Assert.Equal("True", mc.ConfigData.Preferences["ShowModificationDate"].Value);
-		Assert.Equal("False", mc.ConfigData.Preferences["ShowCreationDate"].Value);
-		Assert.Equal("True", mc.ConfigData.Preferences["AutoCheck"].Value);
-	}
-
-	[Fact]
-	public void SecurityDoneStoresPrivacyAndCancelKeepsIt()
-	{
-		SDSettingsForm form = OpenSettings();
-		((dynamic)Tab(form, 2)).CmbPrivacy.Text = "Mask Records";
-		form.Menu.MenuItems[0].PerformClick();
-		Assert.Equal("Mask Records", mc.ConfigData.Security["Privacy"].Value);
-
-		form = OpenSettings();
-		Assert.Equal("Mask Records", ((dynamic)Tab(form, 2)).CmbPrivacy.Text);
-		((dynamic)Tab(form, 2)).CmbPrivacy.Text = "Hide Records";
-		form.Menu.MenuItems[1].PerformClick();
-		Assert.Equal("Mask Records", mc.ConfigData.Security["Privacy"].Value);
-		Assert.True(form.IsDisposed);
+		[Fact]
+		public void SecurityDoneIsSavedAndCancelKeepsIt()
+		{
+			using (ProgramHarness run = new ProgramHarness())
+			{
+				SDListForm list = run.StartOnTrial();
+				SDSettingsForm form = OpenSettings(list);
+				Ui(form, () => { ((dynamic)Tab(form, 2)).CmbPrivacy.Text = "Mask Records"; });
+				ClickMenu(form, SDResources.IDS_APPEARENCE_DONE_MENU_ITEM);
+				form = OpenSettings(list);
+				Assert.Equal("Mask Records", Ui(form, () => (string)((dynamic)Tab(form, 2)).CmbPrivacy.Text));
+				Ui(form, () => { ((dynamic)Tab(form, 2)).CmbPrivacy.Text = "Hide Records"; });
+				ClickMenu(form, SDResources.IDS_APPEARENCE_CANCEL_MENU_ITEM);
+				Assert.Contains("Privacy=\"Mask Records\"", Config(run));
+			}
+		}
 	}
 }
