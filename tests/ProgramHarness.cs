@@ -111,6 +111,12 @@ namespace Tests
         {
             if (m_thread.IsAlive)
                 Exit(10000);
+            // A user's process starts once: the services subscribe to the forms' static events in
+            // their constructors. Before the next start in this process, drop what this run added.
+            foreach (Type type in typeof(SDController.SDMainController).Assembly.GetTypes())
+                foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+                    if (typeof(Delegate).IsAssignableFrom(field.FieldType) && !field.IsLiteral && !field.IsInitOnly)
+                        field.SetValue(null, null);
         }
     }
 }
