@@ -42,6 +42,8 @@ namespace Tests
                 registration.BeginInvoke((Action)(() => registration.Menu.MenuItems[0].PerformClick()));
                 Form message = WaitFor<Form>(f => !(f is TelvaRo.SDRegistration) && !(f is TelvaRo.SDListForm) && !(f is TelvaRo.SplashForm));
                 Ui(message, () => message.Close());
+                for (int i = 0; i < 50 && Ui(registration, () => code.Text) != ""; i++)
+                    System.Threading.Thread.Sleep(100);
                 Assert.Equal("", Ui(registration, () => code.Text));
                 Assert.True(Ui(registration, () => registration.Visible));
                 ClickMenu(registration, SELVORIO.SDResources.IDS_TRIALMENUITEM_REGISTRATION);
@@ -59,7 +61,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ExitWritesConfigIniAndTheNextStartReadsIt()
+        public void AStartReadsConfigIniAndExitWritesIt()
         {
             using (ProgramHarness run = new ProgramHarness())
             {
@@ -67,15 +69,18 @@ namespace Tests
                 Assert.True(run.Exit());
                 Assert.Null(run.Failure);
             }
-            Assert.True(File.Exists(ConfigPath));
-            string config = File.ReadAllText(ConfigPath).Replace("Size=\"10\"", "Size=\"14\"");
-            File.WriteAllText(ConfigPath, config);
+            string config = File.ReadAllText(ConfigPath);
+            Assert.Contains("Size=\"10\"", config);
+            File.WriteAllText(ConfigPath, config.Replace("Size=\"10\"", "Size=\"14\""));
 
             using (ProgramHarness run = new ProgramHarness(false))
             {
                 TelvaRo.SDListForm list = run.StartOnTrial();
                 Assert.Equal(14f, Ui(list, () => list.GetList().Font.Size));
+                Assert.True(run.Exit());
+                Assert.Null(run.Failure);
             }
+            Assert.Contains("Size=\"14\"", File.ReadAllText(ConfigPath));
         }
     }
 }
