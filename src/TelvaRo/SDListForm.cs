@@ -832,6 +832,7 @@ namespace TelvaRo
 
 			// The old font is disposed before being replaced so each call does not leave a font
 			// behind.
+			m_OutlineListView.Font.Dispose();
 			m_OutlineListView.Font = new Font(m_FontFamily,fSize,m_FontStyle);
 			SetCategoryIndex(m_sSelectedCategory);
 			// The main menu is reset to just New and Options and reassigned to the form.
