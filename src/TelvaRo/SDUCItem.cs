@@ -62,7 +62,7 @@ namespace TelvaRo
       m_CheckBox.Location = new Point(0, 0);
       m_CheckBox.Size = new Size(16, 16);
       m_CheckBox.BackColor = System.Drawing.Color.White;
-      m_CheckBox.CheckStateChanged += new EventHandler(m_CheckBox_CheckStateChanged);
+      m_CheckBox.CheckedChanged += new EventHandler(m_CheckBox_CheckStateChanged);
 
       m_IndicatorBtn = new PictureBox();
       m_IndicatorBtn.Location = new Point(16, 0);

@@ -2545,20 +2545,22 @@ namespace TelvaRo
 
 			int  l = 0;
 			l = Index - 1;
-			for(;l >= 0;--l)
+			for(;l >= 1;--l)
 			{
 				if(((SDUCItem)this.Controls[Index]).Level > ((SDUCItem)this.Controls[l]).Level)
 				{
 					break;
 				}
 			}
+			if(l < 1)
+				return;
 
 			int           InParent		= l;
 			// GetTotalChildCount counts all descendants, so the scan covers the whole subtree.
 			uint CChildren				= this.OutlineMgr.GetTotalChildCount(((SDUCItem)this.Controls[l]).Nodepos);
 
 			l=InParent+1;
-			for(;l<(InParent+(int)CChildren);l++)
+			for(;l<=(InParent+(int)CChildren);l++)
 			{
 				if(!((SDUCItem)this.Controls[l]).m_CheckBox.Checked)
 				{
@@ -2578,13 +2580,15 @@ namespace TelvaRo
 
 			int l=0;
 			l = Index - 1;
-			for(;l>=0;--l)
+			for(;l>=1;--l)
 			{
 				if(((SDUCItem)this.Controls[Index]).Level > ((SDUCItem)this.Controls[l]).Level)
 				{
 					break;
 				}
 			}
+			if(l < 1)
+				return;
 
 			int InParent				= l;
 			uint CChildren				= this.OutlineMgr.GetTotalChildCount(((SDUCItem)this.Controls[l]).Nodepos);

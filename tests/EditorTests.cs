@@ -1,0 +1,456 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CyvoFen;
+using SELVORIO;
+using TelvaRo;
+using Xunit;
+using static Tests.ProgramHarness;
+
+namespace Tests
+{
+    /// <summary>
+    /// The outline editor's jobs, run in the program as the list's New ▸ New opens the editor.
+    /// Keys reach the rows and the form as their KeyPress and KeyUp events; typed text goes in
+    /// at the caret as the text box puts it.
+    /// </summary>
+    public class EditorTests
+    {
+        static readonly string Options = SDResources.SDEDITFRMSTR3, Item = SDResources.SDEDITFRMSTR10,
+            Edit = SDResources.SDEDITFRMSTR9, Settings = SDResources.SDEDITFRMSTR8;
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+        static SDEditForm OpenNew(ProgramHarness run)
+        {
+            SDListForm list = run.StartOnTrial();
+            ClickMenu(list, SDResources.IDS_MENU_NEW, SDResources.IDS_MENU_NEW);
+            return WaitFor<SDEditForm>();
+        }
+
+        /// <summary>Starts the program, opens a new outline, does the job and leaves with Cancel.</summary>
+        static void Run(Action<SDEditForm> job, bool fresh = true)
+        {
+            using (ProgramHarness run = new ProgramHarness(fresh))
+            {
+                SDEditForm ef = OpenNew(run);
+                job(ef);
+                if (Ui(ef, () => ef.Visible))
+                    Leave(ef);
+            }
+        }
+
+        static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, Any).GetValue(o);
+        }
+
+        static void Raise(Control c, string method, EventArgs e)
+        {
+            c.GetType().GetMethod(method, Any, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+
+        static SDUCTextBox Box(SDEditForm ef, int row)
+        {
+            return ((SDUCItem)ef.m_TreeView.Controls[row]).m_NodeText;
+        }
+
+        static void Type(SDEditForm ef, int row, string text)
+        {
+            Ui(ef, () => { SDUCTextBox box = Box(ef, row); box.Focus(); box.SelectionStart = box.TextLength; box.SelectedText = text; });
+        }
+
+        static void Press(SDEditForm ef, int row, int caret, char key)
+        {
+            Ui(ef, () => { SDUCTextBox box = Box(ef, row); box.Focus(); box.Select(caret, 0); Raise(box, "OnKeyPress", new KeyPressEventArgs(key)); });
+        }
+
+        static void Key(SDEditForm ef, Keys key)
+        {
+            Ui(ef, () => Raise(ef, "OnKeyUp", new KeyEventArgs(key)));
+        }
+
+        static void Click(SDEditForm ef, string picture)
+        {
+            Ui(ef, () => Raise(Field<Control>(ef, picture), "OnClick", EventArgs.Empty));
+        }
+
+        static void Select(SDEditForm ef, int row)
+        {
+            Ui(ef, () => Box(ef, row).Focus());
+        }
+
+        /// <summary>The rows shown: level as leading spaces, then the text.</summary>
+        static string[] Rows(SDEditForm ef)
+        {
+            return Ui(ef, () => ef.m_TreeView.Controls.OfType<SDUCItem>().Where(r => r.Visible).Select(r => new string(' ', r.Level) + r.m_NodeText.Text).ToArray());
+        }
+
+        /// <summary>The visible items of the outline itself, the same way.</summary>
+        static string[] Items(SDEditForm ef)
+        {
+            return Ui(ef, () =>
+            {
+                SDOutlineMan om = ef.m_TreeView.OutlineMgr;
+                System.Collections.Generic.List<string> items = new System.Collections.Generic.List<string>();
+                for (object pos = om.getFirstVisible(); !pos.Equals(0); pos = om.getNextVisible(pos))
+                    items.Add(new string(' ', (int)om.getAt(pos).getLevel()) + om.getAt(pos).GetItemText());
+                return items.ToArray();
+            });
+        }
+
+        /// <summary>Answers the message box that an action opened with one of its buttons.</summary>
+        static void Answer(string button)
+        {
+            Form box = WaitFor<Form>(f => f.GetType().Namespace == "System.Windows.Forms");
+            Ui(box, () => { var b = box.Controls.OfType<Button>().FirstOrDefault(x => x.Text == button); if (b == null) throw new Exception("DBG " + box.GetType().GetField("msgbox_text", Any)?.GetValue(box) + " " + box.Text + " " + string.Join("|", box.Controls.Cast<Control>().Select(c => c.Text))); b.PerformClick(); });
+        }
+
+        /// <summary>Clicks a menu item from a menu path without waiting: for items that open a modal box.</summary>
+        static void Start(Form form, params string[] path)
+        {
+            form.BeginInvoke((Action)(() =>
+            {
+                Menu menu = form.Menu;
+                foreach (string text in path)
+                    menu = menu.MenuItems.Cast<MenuItem>().First(m => m.Text == text);
+                ((MenuItem)menu).PerformClick();
+            }));
+        }
+
+        /// <summary>Cancel, which asks whether to save; No leaves the editor.</summary>
+        static void Leave(SDEditForm ef)
+        {
+            Start(ef, Options, SDResources.SDBEAMSTR7);
+            Answer("No");
+            Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
+        }
+
+        static bool SpinUntil(Func<bool> done)
+        {
+            return System.Threading.SpinWait.SpinUntil(done, 10000);
+        }
+
+        /// <summary>Builds the rows from texts, "  b" being b one level in.</summary>
+        static void Build(SDEditForm ef, params string[] rows)
+        {
+            for (int i = 0; i < rows.Length; i++)
+            {
+                if (i > 0)
+                    Press(ef, i, Ui(ef, () => Box(ef, i).TextLength), '\r');
+                Type(ef, i + 1, rows[i].Trim());
+                int level = rows[i].Length - rows[i].TrimStart().Length;
+                for (int at = Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[i + 1]).Level); at != level; at += Math.Sign(level - at))
+                    Click(ef, level > at ? "ImgIndentRight" : "ImgIndentLeft");
+            }
+        }
+
+        [Fact]
+        public void TitleTypingEnterAndBackspace()
+        {
+            Run(ef =>
+            {
+                TextBox title = Field<TextBox>(ef, "OutlineTitleBox");
+                Ui(ef, () => { title.Text = "Shop 2"; title.SelectionStart = 6; });
+                Ui(ef, () => title.Text = "Shop 2!");
+                ef.BeginInvoke((Action)(() => { title.SelectionStart = 7; Raise(title, "OnTextChanged", EventArgs.Empty); }));
+                Answer("OK");
+                Assert.True(SpinUntil(() => Ui(ef, () => title.Text) == "Shop 2"));
+
+                // A long text wraps; the row grows to its lines and the outline takes the text.
+                string text = "Bread, butter, cheese and a few more things for the weekend";
+                Type(ef, 1, text);
+                Assert.True(Ui(ef, () => Box(ef, 1).LineCount) > 1);
+                Assert.Equal(Ui(ef, () => (int)(Box(ef, 1).TextHeight + 3) * Box(ef, 1).LineCount), Ui(ef, () => ef.m_TreeView.Controls[1].Height));
+                Assert.Equal(new[] { text }, Items(ef));
+
+                Press(ef, 1, text.Length, '\r');
+                Type(ef, 2, "milk and eggs");
+                Press(ef, 2, 5, '\r');
+                Assert.Equal(new[] { text, "milk ", "and eggs" }, Items(ef));
+                Assert.Equal(Items(ef), Rows(ef));
+                Assert.True(Ui(ef, () => ef.m_TreeView.Controls[3].Top) >= Ui(ef, () => ef.m_TreeView.Controls[2].Bottom));
+
+                Press(ef, 3, 0, '\b');
+                Assert.Equal(new[] { text, "milk and eggs" }, Items(ef));
+                Press(ef, 2, 13, '\r');
+                Press(ef, 3, 0, '\b');
+                Assert.Equal(new[] { text, "milk and eggs" }, Rows(ef));
+                Assert.Equal(Rows(ef), Items(ef));
+            });
+        }
+
+        [Fact]
+        public void ToolbarAndItemMenuReshapeTheOutline()
+        {
+            Run(ef =>
+            {
+                Build(ef, "a", " b", "c");
+                Assert.Equal(new[] { "a", " b", "c" }, Items(ef));
+                Select(ef, 2);
+                Click(ef, "ImgIndentLeft");
+                Assert.Equal(new[] { "a", "b", "c" }, Items(ef));
+                Click(ef, "ImgAddItem");
+                Type(ef, 3, "new");
+                Assert.Equal(new[] { "a", "b", "new", "c" }, Items(ef));
+
+                ClickMenu(ef, Options, Item, "Move Up");
+                Assert.Equal(new[] { "a", "new", "b", "c" }, Items(ef));
+                Select(ef, 1);
+                ClickMenu(ef, Options, Item, "Move Down");
+                Assert.Equal(new[] { "new", "a", "b", "c" }, Items(ef));
+                ClickMenu(ef, Options, Item, SDResources.SDEDITFRMSTR20);
+                Assert.Equal(new[] { "new", "a", "a", "b", "c" }, Items(ef));
+                Select(ef, 4);
+                ClickMenu(ef, Options, Item, SDResources.SDEDITFRMSTR21);
+                Assert.Equal(new[] { "new", "a", "a", "c" }, Items(ef));
+                Assert.Equal(Items(ef), Rows(ef));
+            });
+        }
+
+        [Fact]
+        public void ChecksAutoCheckUncheckAllAndDeleteChecked()
+        {
+            Run(ef =>
+            {
+                Build(ef, "trip", " tickets", " bags", "home");
+                Func<int, CheckBox> check = i => Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[i]).m_CheckBox);
+                Func<int, bool> isChecked = i => Ui(ef, () => ef.m_TreeView.OutlineMgr.getAt(((SDUCItem)ef.m_TreeView.Controls[i]).Nodepos).isChecked());
+
+                Ui(ef, () => check(2).Checked = true);
+                Assert.True(isChecked(2));
+                Assert.False(isChecked(1));
+                // With Auto-Check on, the parent follows once all its children are checked.
+                Ui(ef, () => { ef.AutoChk = true; check(3).Checked = true; });
+                Assert.True(isChecked(1));
+                Ui(ef, () => check(3).Checked = false);
+                Assert.False(isChecked(1));
+
+                ClickMenu(ef, Options, SDResources.SDEDITFRMSTR6);
+                Assert.False(isChecked(2));
+                Ui(ef, () => { check(2).Checked = true; check(4).Checked = true; });
+                ef.BeginInvoke((Action)(() => ef.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == Options)
+                    .MenuItems.Cast<MenuItem>().First(m => m.Text == SDResources.SDEDITFRMSTR7).PerformClick()));
+                Answer("Yes");
+                System.Threading.Thread.Sleep(500);
+                Assert.Equal(new[] { "trip", " bags" }, Items(ef));
+                Assert.Equal(Items(ef), Rows(ef));
+            });
+        }
+
+        [Fact]
+        public void ExpandAndCollapseOneAndAll()
+        {
+            Run(ef =>
+            {
+                Build(ef, "a", " a1", "b", " b1");
+                Ui(ef, () => Raise(((SDUCItem)ef.m_TreeView.Controls[1]).m_IndicatorBtn, "OnClick", EventArgs.Empty));
+                Assert.Equal(new[] { "a", "b", " b1" }, Rows(ef));
+                Assert.Equal(Rows(ef), Items(ef));
+                ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
+                Assert.Equal(new[] { "a", " a1", "b", " b1" }, Rows(ef));
+                ClickMenu(ef, Options, SDResources.SDEDITFRMSTR4);
+                Assert.Equal(new[] { "a", "b" }, Rows(ef));
+                Assert.Equal(Rows(ef), Items(ef));
+            });
+        }
+
+        [Fact]
+        public void ViewModesFontAndSaveAreKeptWithTheOutline()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                SDEditForm ef = OpenNew(run);
+                Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text = "Packing");
+                Build(ef, "a", "b", "c");
+                Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[2]).m_CheckBox.Checked = true);
+                Func<int, bool> boxShown = i => Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[i]).m_CheckBox.Visible);
+                Click(ef, "ImgShowBullet");
+                Assert.False(boxShown(1));
+                Click(ef, "ImgShowChkbox");
+                Assert.True(boxShown(1));
+                Click(ef, "ImgHideChkdItem");
+                Assert.Equal(new[] { "a", "c" }, Items(ef));
+                Assert.False(Ui(ef, () => ef.m_TreeView.Controls[2].Visible));
+
+                Start(ef, Options, Settings, SDResources.SDFONTSTR1);
+                SDFontDialogForm font = WaitFor<SDFontDialogForm>();
+                Ui(font, () => { Field<ComboBox>(font, "CmbFontSize").SelectedItem = Field<ComboBox>(font, "CmbFontSize").Items.Cast<object>().First(o => o.ToString() == "12"); font.Menu.MenuItems[0].PerformClick(); });
+                Assert.True(SpinUntil(() => Ui(ef, () => Box(ef, 1).Font.Size) == 12f));
+
+                Start(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR2);
+                Answer("OK");
+                Assert.True(System.IO.File.Exists(run.NotesDir + "Packing.tmt"));
+                Start(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR1);
+                Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
+                Assert.True(System.IO.File.Exists(run.NotesDir + "Packing.tmo"));
+
+                // Opened again from the list, it shows what was saved.
+                SDListForm list = WaitFor<SDListForm>();
+                Ui(list, () =>
+                {
+                    ListView view = list.GetList();
+                    view.Items.Cast<ListViewItem>().First(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(c => c.Text == "Packing")).Selected = true;
+                    Raise(view, "OnItemActivate", EventArgs.Empty);
+                });
+                ef = WaitFor<SDEditForm>();
+                Assert.Equal("Packing", Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text));
+                Assert.Equal(new[] { "a", "c" }, Items(ef));
+                Assert.Equal(12f, Ui(ef, () => Box(ef, 1).Font.Size));
+                Leave(ef);
+            }
+        }
+
+        [Fact]
+        public void UndoCutCopyPasteAndSelectAll()
+        {
+            Run(ef =>
+            {
+                Type(ef, 1, "abc");
+                Press(ef, 1, 3, 'x');
+                Type(ef, 1, "x");
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
+                Assert.Equal("abc", Ui(ef, () => Box(ef, 1).Text));
+
+                Ui(ef, () => Box(ef, 1).Select(0, 2));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR16);
+                Ui(ef, () => Box(ef, 1).Select(3, 0));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR17);
+                Assert.Equal("abcab", Ui(ef, () => Box(ef, 1).Text));
+                Ui(ef, () => Box(ef, 1).Select(1, 2));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR15);
+                Assert.Equal("aab", Ui(ef, () => Box(ef, 1).Text));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR18);
+                Assert.Equal(3, Ui(ef, () => Box(ef, 1).SelectionLength));
+                Assert.Equal(new[] { "aab" }, Items(ef));
+            });
+        }
+
+        [Fact]
+        public void ArrowKeysMoveBetweenAndInsideItems()
+        {
+            Run(ef =>
+            {
+                Build(ef, "one", "a text long enough to wrap over two or three lines of the row", "three");
+                Func<string> at = () => Ui(ef, () => ef.m_TreeView.SelectedIndex + ":" + Box(ef, ef.m_TreeView.SelectedIndex).CaretLine);
+                Ui(ef, () => { Box(ef, 1).Focus(); Box(ef, 1).Select(0, 0); });
+                Key(ef, Keys.Down);
+                Assert.Equal("2:0", at());
+                Key(ef, Keys.Down);
+                Assert.Equal("2:1", at());
+                Key(ef, Keys.Up);
+                Assert.Equal("2:0", at());
+                Key(ef, Keys.Up);
+                Assert.Equal("1:0", at());
+                Key(ef, Keys.Right);
+                Assert.Equal(1, Ui(ef, () => Box(ef, 1).SelectionStart));
+                Key(ef, Keys.Left);
+                Assert.Equal(0, Ui(ef, () => Box(ef, 1).SelectionStart));
+            });
+        }
+
+        [Fact]
+        public void CategoryMenuAndOptionsNumberEveryItem()
+        {
+            Run(ef =>
+            {
+                Build(ef, "a", " a1", " a2", "b");
+                ClickMenu(ef, Options, "Category", "Business");
+                Assert.Equal("Business", Ui(ef, () => ef.m_TreeView.OutlineMgr.getCategoryName()));
+
+                ClickMenu(ef, Options, Settings, Options);
+                SDOutlineOptionForm options = WaitFor<SDOutlineOptionForm>();
+                Assert.False(Ui(ef, () => ef.b_EditformActive));
+                ComboBox[] combos = Ui(options, () => options.Controls.OfType<ComboBox>().ToArray());
+                Assert.Equal("Business", Ui(options, () => combos[0].Text));
+                Assert.Equal(SDResources.IDS_OPTIONS_CMBEDITCATEGORY, Ui(options, () => combos[0].Items[combos[0].Items.Count - 1]));
+                Ui(options, () =>
+            {
+                    combos[0].SelectedItem = "Personal";
+                    options.Controls.OfType<CheckBox>().First().Checked = true;
+                    combos[1].SelectedIndex = (int)NumberingSelectionType.numberSelectionLegal;
+                    combos[2].SelectedItem = "-";
+            });
+            ClickMenu(options, SDResources.IDS_APPEARENCE_DONE_MENU_ITEM);
+            Assert.Equal(new[] { "1", "1-1", "1-2", "2" }, Ui(ef, () => ef.m_TreeView.Controls.OfType<SDUCItem>().Select(r => r.NumberingText).ToArray()));
+            SDOutlineMan om = ef.m_TreeView.OutlineMgr;
+            Assert.Equal("Personal", Ui(ef, () => om.getCategoryName()));
+            Assert.True(Ui(ef, () => om.GetPrivate()));
+            Assert.Equal('-', Ui(ef, () => (char)om.getNumberingDivider()));
+            Assert.True(Ui(ef, () => ef.b_EditformActive));
+
+            // Reopened, the form shows the scheme; Cancel changes nothing.
+            ClickMenu(ef, Options, Settings, Options);
+            options = WaitFor<SDOutlineOptionForm>(f => f != options);
+            combos = Ui(options, () => options.Controls.OfType<ComboBox>().ToArray());
+            Assert.Equal((int)NumberingSelectionType.numberSelectionLegal, Ui(options, () => combos[1].SelectedIndex));
+            Assert.Equal("-", Ui(options, () => combos[2].Text));
+            ClickMenu(options, SDResources.IDS_MENU_CANCEL);
+            Assert.True(Ui(ef, () => ef.b_EditformActive));
+            Assert.Equal("1-2", Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[3]).NumberingText));
+            });
+        }
+
+        [Fact]
+        public void SoftKeyboardShrinksTheViewAndClosingItGrowsItBack()
+        {
+            Run(ef =>
+            {
+                Microsoft.WindowsCE.Forms.InputPanel panel = Field<Microsoft.WindowsCE.Forms.InputPanel>(ef, "m_SInputPanel");
+                int height = Ui(ef, () => ef.m_TreeView.Height);
+                Ui(ef, () => panel.Enabled = true);
+                Assert.True(Ui(ef, () => ef.m_TreeView.Height) < height);
+                Ui(ef, () => panel.Enabled = false);
+                Assert.Equal(height, Ui(ef, () => ef.m_TreeView.Height));
+            });
+        }
+
+        [Fact]
+        public void RowsShowTheAppearanceColours()
+        {
+            CyvoFen.SDConfiguration config = new CyvoFen.SDConfiguration(ConfigPath);
+            config.Appearances["ShowBackGroundColor"].Value = "True";
+            config.Appearances["BackGroundColor"].Value = Color.Beige.ToArgb().ToString();
+            config.Appearances["ShowAlternateColor"].Value = "True";
+            config.Appearances["AlternateColor"].Value = Color.LightBlue.ToArgb().ToString();
+            config.Appearances["ShowAlternateTextColor"].Value = "True";
+            config.Appearances["AlternateTextColor"].Value = Color.Navy.ToArgb().ToString();
+            config.StoreConfigurationData(ConfigPath);
+            Run(ef =>
+            {
+                    Build(ef, "a", "b", "c");
+                    Func<int, string> colours = i => Ui(ef, () => { SDUCItem r = (SDUCItem)ef.m_TreeView.Controls[i]; return r.BackColor.ToArgb() + "/" + r.m_NodeText.ForeColor.ToArgb(); });
+                    string alternate = Color.LightBlue.ToArgb() + "/" + Color.Navy.ToArgb(), plain = Color.Beige.ToArgb() + "/" + Color.Black.ToArgb();
+                    Assert.Equal(new[] { alternate, plain, alternate }, new[] { colours(1), colours(2), colours(3) });
+                    Assert.Equal(Color.Beige.ToArgb(), Ui(ef, () => ef.m_TreeView.BackColor.ToArgb()));
+            }, false);
+            System.IO.File.Delete(ConfigPath);
+        }
+
+        [Fact]
+        public void NumberingLevelTypesAndPresets()
+        {
+            SDLineNrScheme scheme = new SDLineNrScheme(NumberingSelectionType.numberSelectionNone);
+            scheme.setScheme(new byte[] { 0, 1, 2, 3, 4, 5, 6, 9, 4, 4 });
+            int[] nrs = { 27, 1, 0 };
+            Assert.Equal(new[] { "", "1.2.28", "ab.", "AB.", "28.", "xxviii.", "XXVIII.", "" },
+                Enumerable.Range(0, 8).Select(level => scheme.getLineNr(level, nrs, level == 1 ? 3 : 1)).ToArray());
+            Assert.Equal(0, scheme.getLevelSelection(7));
+            Assert.Equal(0, scheme.getLevelSelection(10));
+            scheme.setDivider(')');
+            Assert.Equal("1)2)28", scheme.getLineNr(1, nrs, 3));
+            Assert.Equal("MCMXCIV)", scheme.getLineNr(6, new[] { 1993 }, 1));
+            Assert.Equal("z)", scheme.getLineNr(2, new[] { 25 }, 1));
+
+            Func<NumberingSelectionType, string> preset = t => { byte[] b = new byte[10]; scheme.loadScheme(t, b); return string.Concat(b); };
+            Assert.Equal("0000000000", preset(NumberingSelectionType.numberSelectionNone));
+            Assert.Equal("4444444444", preset(NumberingSelectionType.numberSelectionNumeric));
+            Assert.Equal("3232323232", preset(NumberingSelectionType.numberSelectionAlpha));
+            Assert.Equal("1111111111", preset(NumberingSelectionType.numberSelectionLegal));
+            Assert.Equal("6565656565", preset(NumberingSelectionType.numberSelectionRoman));
+            Assert.Equal("6342563425", preset(NumberingSelectionType.numberSelectionMixed));
+            Assert.Equal("0123456044", preset(NumberingSelectionType.numberSelectionCustom));
+        }
+    }
+}
