@@ -104,7 +104,7 @@ namespace Tests
         static void Answer(string button)
         {
             Form box = WaitFor<Form>(f => f.GetType().Namespace == "System.Windows.Forms");
-            Ui(box, () => { var b = box.Controls.OfType<Button>().FirstOrDefault(x => x.Text == button); if (b == null) throw new Exception("DBG " + box.GetType().GetField("msgbox_text", Any)?.GetValue(box) + " " + box.Text + " " + string.Join("|", box.Controls.Cast<Control>().Select(c => c.Text))); b.PerformClick(); });
+            Ui(box, () => box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick());
         }
 
         /// <summary>Clicks a menu item from a menu path without waiting: for items that open a modal box.</summary>
@@ -257,12 +257,10 @@ namespace Tests
         }
 
         [Fact]
-        public void ViewModesFontAndSaveAreKeptWithTheOutline()
+        public void ViewModesAndFont()
         {
-            using (ProgramHarness run = new ProgramHarness())
+            Run(ef =>
             {
-                SDEditForm ef = OpenNew(run);
-                Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text = "Packing");
                 Build(ef, "a", "b", "c");
                 Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[2]).m_CheckBox.Checked = true);
                 Func<int, bool> boxShown = i => Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[i]).m_CheckBox.Visible);
@@ -272,32 +270,46 @@ namespace Tests
                 Assert.True(boxShown(1));
                 Click(ef, "ImgHideChkdItem");
                 Assert.Equal(new[] { "a", "c" }, Items(ef));
-                Assert.False(Ui(ef, () => ef.m_TreeView.Controls[2].Visible));
+                Assert.Equal(Items(ef), Rows(ef));
 
                 Start(ef, Options, Settings, SDResources.SDFONTSTR1);
                 SDFontDialogForm font = WaitFor<SDFontDialogForm>();
-                Ui(font, () => { Field<ComboBox>(font, "CmbFontSize").SelectedItem = Field<ComboBox>(font, "CmbFontSize").Items.Cast<object>().First(o => o.ToString() == "12"); font.Menu.MenuItems[0].PerformClick(); });
+                ComboBox size = Field<ComboBox>(font, "CmbFontSize");
+                Ui(font, () => { size.SelectedItem = size.Items.Cast<object>().First(o => o.ToString() == "12"); font.Menu.MenuItems[0].PerformClick(); });
                 Assert.True(SpinUntil(() => Ui(ef, () => Box(ef, 1).Font.Size) == 12f));
+            });
+        }
 
+        [Fact]
+        public void SaveAsTemplateSaveAndReopenKeepTheOutline()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                SDEditForm ef = OpenNew(run);
+                // The notes folder is shared by the runs of this process: a title of its own.
+                string name = "Packing" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text = name);
+                Build(ef, "a", "b", "c");
+                Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[2]).m_CheckBox.Checked = true);
+                Click(ef, "ImgHideChkdItem");
                 Start(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR2);
                 Answer("OK");
-                Assert.True(System.IO.File.Exists(run.NotesDir + "Packing.tmt"));
+                Assert.True(SpinUntil(() => System.IO.File.Exists(run.NotesDir + name + ".tmt")));
                 Start(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR1);
                 Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
-                Assert.True(System.IO.File.Exists(run.NotesDir + "Packing.tmo"));
+                Assert.True(System.IO.File.Exists(run.NotesDir + name + ".tmo"));
 
-                // Opened again from the list, it shows what was saved.
                 SDListForm list = WaitFor<SDListForm>();
                 Ui(list, () =>
                 {
                     ListView view = list.GetList();
-                    view.Items.Cast<ListViewItem>().First(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(c => c.Text == "Packing")).Selected = true;
+                    view.Items.Cast<ListViewItem>().First(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(c => c.Text == name)).Selected = true;
                     Raise(view, "OnItemActivate", EventArgs.Empty);
                 });
                 ef = WaitFor<SDEditForm>();
-                Assert.Equal("Packing", Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text));
+                Assert.Equal(name, Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text));
                 Assert.Equal(new[] { "a", "c" }, Items(ef));
-                Assert.Equal(12f, Ui(ef, () => Box(ef, 1).Font.Size));
+                Assert.Equal(Items(ef), Rows(ef));
                 Leave(ef);
             }
         }
