@@ -139,7 +139,7 @@ namespace TelvaRo
 			public int bmWidthBytes;    // bytes per scanline '
 			public ushort bmPlanes;     // number of color planes 
 			public ushort bmBitsPixel;  // bits per pixel       
-			public int bmBits;          // pointer to buffer of pixel data 
+			public IntPtr bmBits;       // pointer to buffer of pixel data 
 		}
 
 		[DllImport("coredll.dll")]
@@ -171,7 +171,7 @@ namespace TelvaRo
 				bmp.bmHeight,
 				(short) bmp.bmBitsPixel);
 
-			IntPtr pPixels = new IntPtr(bmp.bmBits);
+			IntPtr pPixels = bmp.bmBits;
 			byte[] pixels = new byte[bmp.bmWidthBytes * bmp.bmHeight];
 			// bmWidthBytes*bmHeight bytes are copied just after the 54-byte header. For 100x50 at
 			// 24 bits that is 300*50=15000 bytes.
