@@ -17,7 +17,8 @@ typedef struct { int32_t bmType, bmWidth, bmHeight, bmWidthBytes;
 /* libgdiplus */
 typedef struct { uint32_t GdiplusVersion; void *DebugEventCallback; int SuppressBackgroundThread, SuppressExternalCodecs; } GdiplusStartupInput;
 typedef struct { int X, Y, Width, Height; } GpRect;
-typedef struct { uint32_t Width, Height; int32_t Stride; int32_t PixelFormat; void *Scan0; uintptr_t Reserved; } BitmapData;
+/* libgdiplus fills its own longer record behind the public BitmapData fields: room for it. */
+typedef struct { uint32_t Width, Height; int32_t Stride; int32_t PixelFormat; void *Scan0; uintptr_t Reserved; char Private[128]; } BitmapData;
 #define PixelFormat24bppRGB 0x00021808
 #define ImageLockModeRead 1
 static int (*pStartup)(uintptr_t *, const GdiplusStartupInput *, void *);

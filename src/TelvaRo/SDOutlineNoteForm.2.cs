@@ -201,6 +201,7 @@ namespace TelvaRo
         private void ClearInkData()
         {
             this.m_ctlRichInk.Text = "";
+            ResetData();
         }
 
       

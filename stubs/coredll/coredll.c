@@ -46,3 +46,33 @@ int GetSystemMetrics(int index)
     default: return 0;
     }
 }
+
+/* Bitmap handles are the blocks that SDFileIO's ConvertDIBtoBitmap makes: a BITMAP (the layout
+ * of TelvaRo/BitmapBuffer.cs) followed by its pixel rows. */
+typedef struct {
+    int32_t bmType, bmWidth, bmHeight, bmWidthBytes;
+    uint16_t bmPlanes, bmBitsPixel;
+    void *bmBits;
+} BITMAP;
+
+int GetObject(void *handle, int cb, void *buffer)
+{
+    if (!handle || !buffer || cb <= 0)
+        return 0;
+    if (cb > (int)sizeof(BITMAP))
+        cb = sizeof(BITMAP);
+    memcpy(buffer, handle, cb);
+    return cb;
+}
+
+int DeleteObject(void *handle)
+{
+    free(handle);
+    return handle != 0;
+}
+
+/* The note form's ink-control messages mean nothing to its TextBox: a plain stand-in. */
+int SendMessage(void *hwnd, int msg, uint32_t wParam, uint32_t lParam)
+{
+    return 0;
+}
