@@ -2,8 +2,12 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 using TelvaRo;
+using static Tests.ProgramHarness;
 
 namespace Tests
 {
@@ -51,27 +55,86 @@ namespace Tests
             Assert.Equal(IntPtr.Zero, SDEditForm.BitmapToDIB(path + ".missing", IntPtr.Zero));
         }
 
+        static Form WaitForOther()
+        {
+            return WaitFor<Form>(f => !(f is SDBaseForm) && !(f is SplashForm), 10000);
+        }
+
+        /// <summary>Focuses the first row's text, as a tap on it does, and runs Item ▸ the given entry.</summary>
+        static SDOutlineNoteForm OpenFromItemMenu(SDEditForm editor, string entry)
+        {
+            SDUCItem row = Ui(editor, () => (SDUCItem)editor.m_TreeView.Controls[1]);
+            Ui(editor, () => row.m_NodeText.Focus());
+            editor.BeginInvoke((Action)(() => editor.Menu.MenuItems[1].MenuItems.Cast<MenuItem>().First(m => m.Text == "Item")
+                .MenuItems.Cast<MenuItem>().First(m => m.Text == entry).PerformClick()));
+            return WaitFor<SDOutlineNoteForm>();
+        }
+
+        /// <summary>Saves the note form and waits until the editor has stored its result and disposed it.</summary>
+        static void Save(SDOutlineNoteForm form)
+        {
+            ClickMenu(form, "Save");
+            WaitClosed(form);
+        }
+
+        static void WaitClosed(Form form)
+        {
+            while (!form.IsDisposed)
+                System.Threading.Thread.Sleep(50);
+        }
+
         [Fact]
         public void ANoteAndADrawingSurviveSaveAndReopen()
         {
             Bitmap picture;
             string picturePath = WritePicture(out picture);
-            string file = Path.Combine(Path.GetTempPath(), "sdnote-" + Guid.NewGuid().ToString("N") + ".sdo");
-            CyvoFen.SDOutlineMan outline = new CyvoFen.SDOutlineMan();
-            outline.initNewOutline(true);
-            object pos = outline.getRootPosition();
-            outline.setNote(pos, "a note\r\nline two");
-            outline.setDrawing(pos, SDEditForm.BitmapToDIB(picturePath, IntPtr.Zero));
-            Assert.True(outline.saveFile(file));
+            string title = "Pictures " + Environment.TickCount;
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                SDListForm list = run.StartOnTrial();
+                list.BeginInvoke((Action)(() => list.Menu.MenuItems[0].MenuItems[1].PerformClick()));
+                SDEditForm editor = WaitFor<SDEditForm>();
+                Ui(editor, () => editor.Controls.OfType<TextBox>().First(t => !(t is SDUCTextBox)).Text = title);
 
-            CyvoFen.SDOutlineMan reopened = new CyvoFen.SDOutlineMan();
-            Assert.True(reopened.loadOutlineFile(file));
-            pos = reopened.getRootPosition();
-            using (SDOutlineNoteForm note = new SDOutlineNoteForm(reopened.getAt(pos).getNoteText()))
-                Assert.Equal("a note\r\nline two", note.GetNotesData());
-            Assert.True(reopened.getAt(pos).hasDrawing());
-            using (SDOutlineNoteForm drawing = new SDOutlineNoteForm(SDEditForm.ConvertDIBtoBitmap(reopened.getAt(pos).getDrawing())))
+                SDOutlineNoteForm note = OpenFromItemMenu(editor, "Attach Note");
+                Ui(note, () => note.Controls.OfType<TextBox>().Single().Text = "a note\r\nline two");
+                Save(note);
+
+                SDOutlineNoteForm drawing = OpenFromItemMenu(editor, "Attach Drawing");
+                drawing.BeginInvoke((Action)(() => drawing.Menu.MenuItems[1].MenuItems[0].PerformClick()));
+                Form dialog = WaitForOther();
+                Ui(dialog, () =>
+                {
+                    dialog.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = picturePath;
+                    dialog.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                });
+                Save(drawing);
+                SDUCItem row = Ui(editor, () => (SDUCItem)editor.m_TreeView.Controls[1]);
+                Assert.True(Ui(editor, () => row.m_Note.Image != null && row.m_Drawing.Image != null));
+                ClickMenu(editor, "Save", "Save");
+
+                list = WaitFor<SDListForm>();
+                Ui(list, () =>
+                {
+                    ListView view = list.GetList();
+                    view.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == title).Selected = true;
+                    typeof(ListView).GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { EventArgs.Empty });
+                });
+                editor = WaitFor<SDEditForm>();
+                note = OpenFromItemMenu(editor, "Attach Note");
+                Assert.Equal("a note\r\nline two", Ui(note, () => note.Controls.OfType<TextBox>().Single().Text));
+                // Delete Note, after its question, takes the note and its icon away.
+                note.BeginInvoke((Action)(() => note.Menu.MenuItems[1].MenuItems[0].PerformClick()));
+                Form question = WaitForOther();
+                Ui(question, () => question.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick());
+                WaitClosed(note);
+                row = Ui(editor, () => (SDUCItem)editor.m_TreeView.Controls[1]);
+                Assert.True(Ui(editor, () => row.m_Note.Image == null));
+                drawing = OpenFromItemMenu(editor, "Attach Drawing");
                 AssertSamePicture(picture, drawing.Bmp);
+                Save(drawing);
+                Assert.Null(run.Failure);
+            }
         }
     }
 }

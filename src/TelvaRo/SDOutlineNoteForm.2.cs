@@ -57,7 +57,7 @@ namespace TelvaRo
         {
             
             OpenFileDialog Dial = new OpenFileDialog();
-            Dial.Filter = "*.JPG|*.JPEG|*.bmp|*.gif";
+            Dial.Filter = "JPEG (*.JPG;*.JPEG)|*.JPG;*.JPEG|Bitmap Files(*.bmp)|*.bmp|GIF (*.gif)|*.gif";
             Dial.InitialDirectory = "\\My Documents";            
             if (Dial.ShowDialog() == DialogResult.OK)
             {
