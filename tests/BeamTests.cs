@@ -69,13 +69,104 @@ namespace Tests
             return File.ReadAllText(path);
         }
 
+        static TelvaRo.SDEditForm NewOutline(TelvaRo.SDListForm list)
+        {
+            ClickMenu(list, R.IDS_MENU_NEW, R.IDS_MENU_NEW);
+            return WaitFor<TelvaRo.SDEditForm>();
+        }
+
+        [Fact]
+        public void OutlookMailPutsOneMessageAPerAccountInTheOutbox()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                Environment.SetEnvironmentVariable("HANDHELD_OUTBOX", Outbox(run));
+                Environment.SetEnvironmentVariable("HANDHELD_MAIL_ACCOUNTS", "Work;Home");
+                Beam(StartWithPlan(run), "Outlook Mail");
+                Assert.Equal("Account: Work\nAttachment: Plan.tmo\n", WaitForFile(Path.Combine(Outbox(run), "Mail 1", "message.txt")));
+                Assert.Equal("plan bytes", File.ReadAllText(Path.Combine(Outbox(run), "Mail 1", "Plan.tmo")));
+                // The program reuses the message, so the second account's has the file twice.
+                Assert.StartsWith("Account: Home\nAttachment: Plan.tmo\nAttachment: Plan.tmo", File.ReadAllText(Path.Combine(Outbox(run), "Mail 2", "message.txt")));
+            }
+        }
+
         [Fact]
         public void SmsHandsTheOutlineToTheMessagingProgram()
         {
             using (ProgramHarness run = new ProgramHarness())
             {
+                Environment.SetEnvironmentVariable("HANDHELD_OUTBOX", Outbox(run));
                 Beam(StartWithPlan(run), "SMS");
                 Assert.Equal("plan bytes", WaitForFile(Path.Combine(Outbox(run), "MMS 1", "Plan.tmo")));
+            }
+        }
+
+        [Fact]
+        public void InfraredReportsThatTheDeviceHasNoIrDA()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                Beam(StartWithPlan(run), "Infrared");
+                Assert.StartsWith("Device Doesn't support IrDA", Answer());
+            }
+        }
+
+        [Fact]
+        public void BluetoothStartsBeamExeOnlyWithTheRadioOn()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                // The handheld finds Beam.exe in \Windows, where .ci/run installs the stand-in.
+                Environment.SetEnvironmentVariable("PATH", "/Windows:" + Environment.GetEnvironmentVariable("PATH"));
+                Environment.SetEnvironmentVariable("HANDHELD_OUTBOX", Outbox(run));
+                Environment.SetEnvironmentVariable("HANDHELD_BLUETOOTH", "1");
+                TelvaRo.SDListForm list = StartWithPlan(run);
+                Beam(list, "Bluetooth");
+                Assert.Equal("plan bytes", WaitForFile(Path.Combine(Outbox(run), "Beam 1", "Plan.tmo")));
+
+                Environment.SetEnvironmentVariable("HANDHELD_BLUETOOTH", "0");
+                Beam(list, "Bluetooth");
+                Assert.StartsWith("Bluetooth is currently switched OFF", Answer());
+                Assert.Single(Directory.GetDirectories(Outbox(run)));
+            }
+        }
+
+        [Fact]
+        public void BeamWithNoOutlineSelectedAsksForOne()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                Beam(StartWithPlan(run, false), null);
+                Assert.Equal("Please Select an Outline", Answer());
+            }
+        }
+
+        [Fact]
+        public void PrintWithoutAPrinterSaysNoPrintLibrary()
+        {
+            // No print server: the print system lists no printer.
+            Environment.SetEnvironmentVariable("CUPS_SERVER", "/nonexistent/cups.sock");
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                TelvaRo.SDEditForm editor = NewOutline(run.StartOnTrial());
+                editor.BeginInvoke((Action)(() => ClickMenu(editor, R.SDEDITFRMSTR3, R.SDEDITFRMSTR8, R.SDEDITFRMSTR11)));
+                Assert.StartsWith("No supported print library is installed", Answer());
+            }
+        }
+
+        [Fact]
+        public void ExportWritesTheOutlineAsRtfInTheNotesFolder()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                TelvaRo.SDEditForm editor = NewOutline(run.StartOnTrial());
+                Ui(editor, () => editor.Controls.OfType<TextBox>().First().Text = "Plan");
+                editor.BeginInvoke((Action)(() => ClickMenu(editor, R.SDEDITFRMSTR3, R.SDEDITFRMSTR8, R.SDEDITFRMSTR13)));
+                Answer("Yes");
+                Assert.Equal("Outline exported", Answer());
+                string rtf = File.ReadAllText(run.NotesDir + "Plan.rtf");
+                Assert.StartsWith(@"{\rtf1", rtf);
+                Assert.Contains(@"\outlinelevel0", rtf);
             }
         }
     }
