@@ -23,7 +23,7 @@ namespace SDConnectivity
             if (File.Exists(@"\Windows\Beam.exe"))
             {
                 // Use the Process.Start method execute the subject file.
-                Process.Start("Beam.exe", Attachment);
+                Process.Start("Beam.exe", "\"" + Attachment + "\"");
             }
         }
     }
