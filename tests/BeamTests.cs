@@ -21,11 +21,11 @@ namespace Tests
             return Path.Combine(run.Home, "Outbox");
         }
 
-        /// <summary>Starts with an outline "Plan" in the notes folder and selects it in the list.</summary>
+        /// <summary>Starts with an outline "Trip Plan" in the notes folder and selects it in the list.</summary>
         static TelvaRo.SDListForm StartWithPlan(ProgramHarness run, bool select = true)
         {
             TelvaRo.SDListForm list = run.StartOnTrial();
-            File.WriteAllText(run.NotesDir + "Plan.tmo", "plan bytes");
+            File.WriteAllText(run.NotesDir + "Trip Plan.tmo", "plan bytes");
             ClickMenu(list, R.IDS_MENU_OPTIONS, "Refresh");
             if (select)
                 Ui(list, () => { ListViewItem row = list.GetList().Items[0]; row.Selected = true; row.Focused = true; });
@@ -35,7 +35,7 @@ namespace Tests
         /// <summary>Options ▸ Beam, then the option and Done in the beam form.</summary>
         static void Beam(TelvaRo.SDListForm list, string option)
         {
-            list.BeginInvoke((Action)(() => list.Menu.MenuItems[1].MenuItems.Cast<MenuItem>().First(m => m.Text == R.IDS_MENU_OPTIONS_BEAM).PerformClick()));
+            list.BeginInvoke((Action)(() => ClickMenu(list, R.IDS_MENU_OPTIONS, R.IDS_MENU_OPTIONS_BEAM)));
             if (option == null)
                 return;
             TelvaRo.SDBeamForm form = WaitFor<TelvaRo.SDBeamForm>();
@@ -76,17 +76,17 @@ namespace Tests
         }
 
         [Fact]
-        public void OutlookMailPutsOneMessageAPerAccountInTheOutbox()
+        public void OutlookMailPutsAMessagePerAccountInTheOutbox()
         {
             using (ProgramHarness run = new ProgramHarness())
             {
                 Environment.SetEnvironmentVariable("HANDHELD_OUTBOX", Outbox(run));
                 Environment.SetEnvironmentVariable("HANDHELD_MAIL_ACCOUNTS", "Work;Home");
                 Beam(StartWithPlan(run), "Outlook Mail");
-                Assert.Equal("Account: Work\nAttachment: Plan.tmo\n", WaitForFile(Path.Combine(Outbox(run), "Mail 1", "message.txt")));
-                Assert.Equal("plan bytes", File.ReadAllText(Path.Combine(Outbox(run), "Mail 1", "Plan.tmo")));
+                Assert.Equal("Account: Work\nAttachment: Trip Plan.tmo\n", WaitForFile(Path.Combine(Outbox(run), "Mail 1", "message.txt")));
+                Assert.Equal("plan bytes", File.ReadAllText(Path.Combine(Outbox(run), "Mail 1", "Trip Plan.tmo")));
                 // The program reuses the message, so the second account's has the file twice.
-                Assert.StartsWith("Account: Home\nAttachment: Plan.tmo\nAttachment: Plan.tmo", File.ReadAllText(Path.Combine(Outbox(run), "Mail 2", "message.txt")));
+                Assert.StartsWith("Account: Home\nAttachment: Trip Plan.tmo\nAttachment: Trip Plan.tmo", File.ReadAllText(Path.Combine(Outbox(run), "Mail 2", "message.txt")));
             }
         }
 
@@ -97,7 +97,7 @@ namespace Tests
             {
                 Environment.SetEnvironmentVariable("HANDHELD_OUTBOX", Outbox(run));
                 Beam(StartWithPlan(run), "SMS");
-                Assert.Equal("plan bytes", WaitForFile(Path.Combine(Outbox(run), "MMS 1", "Plan.tmo")));
+                Assert.Equal("plan bytes", WaitForFile(Path.Combine(Outbox(run), "MMS 1", "Trip Plan.tmo")));
             }
         }
 
@@ -122,7 +122,7 @@ namespace Tests
                 Environment.SetEnvironmentVariable("HANDHELD_BLUETOOTH", "1");
                 TelvaRo.SDListForm list = StartWithPlan(run);
                 Beam(list, "Bluetooth");
-                Assert.Equal("plan bytes", WaitForFile(Path.Combine(Outbox(run), "Beam 1", "Plan.tmo")));
+                Assert.Equal("plan bytes", WaitForFile(Path.Combine(Outbox(run), "Beam 1", "Trip Plan.tmo")));
 
                 Environment.SetEnvironmentVariable("HANDHELD_BLUETOOTH", "0");
                 Beam(list, "Bluetooth");
