@@ -66,6 +66,7 @@ namespace TelvaRo
             // Set even when the dialog is cancelled, which stops the constructor's bitmap from
             // being painted from then on.
             m_Modified = true;
+            Invalidate();
         }
 
         //Ink Control methods
