@@ -594,6 +594,7 @@ namespace SDController
                 // The current screen orientation is passed to the form as its integer value.
                 EditView.CurrentOrientation = (int)SystemSettings.ScreenOrientation;
                 EditView.ShowEditForm(m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan(), mode, backgroundColor, alterateTextColor, alterateColor, Convert.ToBoolean(m_Controller.ConfigData.Preferences["AutoCheck"].Value));
+                EditView.BringToFront();
 
 
             }

@@ -153,6 +153,7 @@ namespace TelvaRo
             this.ClientSize = new System.Drawing.Size(240, 268);
             this.Controls.Add(this.LVEditCategory);
             this.Controls.Add(this.CategoryLabel);
+            this.Controls.AddRange(new Control[] { this.BtnOK, this.BtnNew, this.BtnRename, this.BtnDelete });
             this.Menu = this.BaseFormMainMenu;
             // Every control's bounds come from this handler, so the form has no usable layout
             // until it fires.

@@ -1,0 +1,281 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CyvoFen;
+using SELVORIO;
+using TelvaRo;
+using Xunit;
+using static Tests.ProgramHarness;
+
+namespace Tests
+{
+	// Categories (list combo ▸ Edit Categories) and templates (Options ▸ Edit Templates, New ▸ From
+	// Template), driven through the forms as a user drives them; message boxes are answered.
+	public class CategoryTemplateTests
+	{
+		const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+		/// <summary>Clicks a menu item without waiting, for a click that opens a message box.</summary>
+		static void ClickLater(Form form, params string[] path)
+		{
+			form.BeginInvoke((Action)(() =>
+			{
+				Menu menu = form.Menu;
+				MenuItem item = null;
+				foreach (string text in path)
+					menu = item = menu.MenuItems.Cast<MenuItem>().First(m => m.Text == text);
+				item.PerformClick();
+			}));
+		}
+
+		/// <summary>Answers the next message box and returns its text.</summary>
+		static string Answer(DialogResult result = DialogResult.OK)
+		{
+			Form box = WaitFor<Form>(f => f.GetType().Name == "MessageBoxForm");
+			string text = (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
+			Ui(box, () => box.DialogResult = result);
+			while (Application.OpenForms.Cast<Form>().Contains(box))
+				Thread.Sleep(50);
+			// Let the code that asked go on past the box before the test looks again.
+			Thread.Sleep(300);
+			return text;
+		}
+
+		static T Get<T>(object o, string field)
+		{
+			return (T)o.GetType().GetField(field, Any).GetValue(o);
+		}
+
+		static string[] Names(Form form, ListView lv, int column = 0)
+		{
+			return Ui(form, () => lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray());
+		}
+
+		static void Select(Form form, ListView lv, string text, int column = 0)
+		{
+			Ui(form, () => lv.Items.Cast<ListViewItem>().First(i => i.SubItems[column].Text == text).Selected = true);
+		}
+
+		static SDRenameCategoryForm NameDialog(string name)
+		{
+			SDRenameCategoryForm dialog = WaitFor<SDRenameCategoryForm>();
+			Ui(dialog, () => dialog.Controls.OfType<TextBox>().First().Text = name);
+			return dialog;
+		}
+
+		static void WriteOutline(string path, string title, string category, params string[] items)
+		{
+			SDOutlineMan man = new SDOutlineMan();
+			man.initNewOutline(true);
+			object pos = man.getRootPosition();
+			man.getAt(pos).SetItemText(items[0]);
+			for (int i = 1; i < items.Length; i++)
+				man.getAt(pos = man.insertNew(pos)).SetItemText(items[i]);
+			man.SetOutlineTitle(title);
+			man.SetCategoryName(category);
+			Assert.True(man.saveFile(path));
+			man.DeleteOutlineMan();
+		}
+
+		static SDOutlineMan ReadOutline(string path)
+		{
+			SDOutlineMan man = new SDOutlineMan();
+			Assert.True(man.loadOutlineFile(path));
+			return man;
+		}
+
+		static SDEditForm Editor()
+		{
+			return WaitFor<SDEditForm>(f => f.b_EditformActive);
+		}
+
+		static void SaveEditor(SDEditForm editor, string title = null)
+		{
+			if (title != null)
+				Ui(editor, () => Get<TextBox>(editor, "OutlineTitleBox").Text = title);
+			ClickMenu(editor, SDResources.SDEDITFRMSTR1);
+		}
+
+		/// <summary>Starts on the default categories; the notes folder is shared by the runs.</summary>
+		static ProgramHarness Start(out SDListForm list)
+		{
+			Directory.CreateDirectory(SDResources.IDS_WORKING_DIR);
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			ProgramHarness run = new ProgramHarness();
+			list = run.StartOnTrial();
+			return run;
+		}
+
+		[Fact]
+		public void CategoriesFromTheListCombo_NewRenameDelete_DoneSavesAndRefreshesTheCombo()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list))
+			{
+				WriteOutline(run.NotesDir + "Trip.tmo", "Trip", "Business", "Tickets");
+				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_REFRESH);
+				Ui(list, () => list.GetCategoryCombo().SelectedItem = "Edit Categories");
+				SDEditCategoryForm form = WaitFor<SDEditCategoryForm>();
+				ListView cats = Ui(form, () => form.Controls.OfType<ListView>().First());
+				Assert.Equal(new[] { "Business", "Personal" }, Names(form, cats));
+
+				ClickMenu(form, "Options", "New");
+				SDRenameCategoryForm dialog = NameDialog("");
+				ClickLater(dialog, SDResources.IDS_OKMENUITEM_REGISTRATION);
+				Assert.Equal(SDResources.IDS_INVALID_CATEGORY_NAME, Answer());
+				Ui(dialog, () => dialog.Controls.OfType<TextBox>().First().Text = "Work");
+				ClickMenu(dialog, SDResources.IDS_OKMENUITEM_REGISTRATION);
+				Assert.Equal(new[] { "Business", "Personal", "Work" }, Names(form, cats));
+
+				ClickMenu(form, "Options", "New");
+				ClickLater(NameDialog("Work"), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				Assert.Equal(SDResources.IDS_SAME_CATEGORY_NAME, Answer());
+
+				Select(form, cats, "Work");
+				ClickMenu(form, "Options", "Rename");
+				ClickLater(NameDialog("Job"), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				Assert.Equal(SDResources.IDS_MSG_RENAME_CATEGORY, Answer());
+				Assert.Equal(new[] { "Business", "Personal", "Job" }, Names(form, cats));
+
+				// Delete asks first; Cancel keeps the category, OK moves its outlines to Unfiled.
+				Select(form, cats, "Business");
+				ClickLater(form, "Options", "Delete");
+				Assert.Equal(SDResources.IDS_MSG_DELETE_CATEGORY, Answer(DialogResult.Cancel));
+				ClickLater(form, "Options", "Delete");
+				Answer();
+				Assert.Equal(new[] { "Personal", "Job" }, Names(form, cats));
+				Assert.Equal("Unfiled", ReadOutline(run.NotesDir + "Trip.tmo").getCategoryName());
+
+				ClickMenu(form, "Done");
+				Assert.False(Ui(form, () => form.Visible));
+				Assert.Equal("SDCATEGORIES 1\nPersonal\nUnfiled\nJob\n", File.ReadAllText(run.NotesDir + "Categories.dat"));
+				Assert.Equal(new[] { "All", "Personal", "Unfiled", "Job", "Edit Categories" },
+					Ui(list, () => list.GetCategoryCombo().Items.Cast<object>().Select(o => o.ToString()).ToArray()));
+				Assert.Contains("Trip|Unfiled", Ui(list, () => list.GetList().Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text + "|" + i.SubItems[2].Text).ToArray()));
+				Assert.Null(run.Failure);
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+		}
+
+		[Fact]
+		public void CategoryButtons_NeedASelection_RefuseTheSeventeenth_RenameDeleteAndOk()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list))
+			{
+				Ui(list, () => list.GetCategoryCombo().SelectedItem = "Edit Categories");
+				SDEditCategoryForm form = WaitFor<SDEditCategoryForm>();
+				ListView cats = Ui(form, () => form.Controls.OfType<ListView>().First());
+				Func<string, Button> button = text => Ui(form, () => form.Controls.OfType<Button>().First(b => b.Text == text));
+
+				form.BeginInvoke((Action)(() => button(SDResources.IDS_EDITCATEGORY_BTNRENAME).PerformClick()));
+				Assert.Equal(SDResources.IDS_SELECT_CATEGORY, Answer());
+				// Business, Personal and Unfiled are there: 13 more fill the 16 places.
+				for (int i = 1; i <= 13; i++)
+				{
+					Ui(form, () => button(SDResources.IDS_MENU_NEW).PerformClick());
+					ClickMenu(NameDialog("Cat " + i), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				}
+				form.BeginInvoke((Action)(() => button(SDResources.IDS_MENU_NEW).PerformClick()));
+				Assert.Equal("Maximum count of categories is reached!\n", Answer());
+
+				Select(form, cats, "Cat 1");
+				Ui(form, () => button(SDResources.IDS_EDITCATEGORY_BTNRENAME).PerformClick());
+				ClickLater(NameDialog("First"), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				Answer();
+				Select(form, cats, "Cat 2");
+				form.BeginInvoke((Action)(() => button(SDResources.IDS_EDITCATEGORY_BTNDELETE).PerformClick()));
+				Answer();
+				Ui(form, () => button(SDResources.IDS_OKMENUITEM_REGISTRATION).PerformClick());
+
+				string[] saved = File.ReadAllLines(run.NotesDir + "Categories.dat");
+				Assert.Equal(16, saved.Length);
+				Assert.Contains("First", saved);
+				Assert.DoesNotContain("Cat 1", saved);
+				Assert.DoesNotContain("Cat 2", saved);
+				Assert.Contains("First", Ui(list, () => list.GetCategoryCombo().Items.Cast<object>().Select(o => o.ToString()).ToArray()));
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+		}
+
+		[Fact]
+		public void EditTemplates_NewSavesATmt_DoubleClickAndEnterOpenIt_DoneClosesTheList()
+		{
+			using (ProgramHarness run = new ProgramHarness())
+			{
+				SDListForm list = run.StartOnTrial();
+				File.Delete(run.NotesDir + "Packing.tmt");
+				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_EDIT_FROM_TEMPLATE);
+				SDTemplateListForm templates = WaitFor<SDTemplateListForm>();
+				Assert.False(Ui(list, () => list.Enabled));
+				ListView lv = Get<ListView>(templates, "m_TemplateListView");
+
+				ClickMenu(templates, SDResources.IDS_MENU_NEW);
+				SaveEditor(Editor(), "Packing");
+				Assert.True(File.Exists(run.NotesDir + "Packing.tmt"));
+				Assert.Contains("Packing", Names(templates, lv, 1));
+
+				// A double-click activates the row; Enter reaches the form through its key preview.
+				Select(templates, lv, "Packing", 1);
+				Ui(templates, () => lv.GetType().GetMethod("OnItemActivate", Any).Invoke(lv, new object[] { EventArgs.Empty }));
+				SDEditForm editor = Editor();
+				Assert.Equal("Packing", Ui(editor, () => Get<TextBox>(editor, "OutlineTitleBox").Text));
+				SaveEditor(editor);
+				Select(templates, lv, "Packing", 1);
+				Ui(templates, () => typeof(Form).GetMethod("OnKeyPress", Any).Invoke(templates, new object[] { new KeyPressEventArgs('\r') }));
+				SaveEditor(Editor());
+
+				ClickMenu(templates, SDResources.SDBEAMSTR6);
+				Assert.True(Ui(list, () => list.Enabled));
+				Assert.False(Application.OpenForms.Cast<Form>().Contains(templates));
+				Assert.False(File.Exists(run.NotesDir + "Packing.tmo"));
+				Assert.Null(run.Failure);
+			}
+		}
+
+		[Fact]
+		public void NewFromTemplate_OkOpensItsItemsAsANewOutline_DeleteAsksFirst_CancelCloses()
+		{
+			using (ProgramHarness run = new ProgramHarness())
+			{
+				SDListForm list = run.StartOnTrial();
+				File.Delete(run.NotesDir + "Camping.tmo");
+				WriteOutline(run.NotesDir + "Camping.tmt", "Camping", "Unfiled", "Socks", "Shirt");
+				ClickMenu(list, SDResources.IDS_MENU_NEW, SDResources.IDS_MENU_NEW_FROM_TEMPLATES);
+				SDTemplateListForm picker = WaitFor<SDTemplateListForm>();
+				ListView lv = Get<ListView>(picker, "m_TemplateListView");
+				ClickLater(picker, SDResources.IDS_OKMENUITEM_REGISTRATION);
+				Assert.Equal("Please select a template", Answer());
+
+				Select(picker, lv, "Camping", 1);
+				ClickMenu(picker, SDResources.IDS_OKMENUITEM_REGISTRATION);
+				SaveEditor(Editor());
+				SDOutlineMan saved = ReadOutline(run.NotesDir + "Camping.tmo");
+				Assert.Equal("Socks", saved.getAt(saved.getRootPosition()).GetItemText());
+				Assert.Equal("Shirt", saved.getAt(saved.getNextPosition(saved.getRootPosition())).GetItemText());
+				Assert.Contains("Camping", Ui(list, () => list.GetList().Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray()));
+				Assert.True(File.Exists(run.NotesDir + "Camping.tmt"));
+
+				ClickMenu(list, SDResources.IDS_MENU_NEW, SDResources.IDS_MENU_NEW_FROM_TEMPLATES);
+				picker = WaitFor<SDTemplateListForm>(f => !f.IsDisposed);
+				lv = Get<ListView>(picker, "m_TemplateListView");
+				Select(picker, lv, "Camping", 1);
+				ClickLater(picker, "Menu", "Delete");
+				Assert.Equal("Permanently delete this template? This operation cannot be undone.", Answer(DialogResult.Cancel));
+				Assert.True(File.Exists(run.NotesDir + "Camping.tmt"));
+				Select(picker, lv, "Camping", 1);
+				ClickLater(picker, "Menu", "Delete");
+				Answer();
+				Assert.False(File.Exists(run.NotesDir + "Camping.tmt"));
+				Assert.DoesNotContain("Camping", Names(picker, lv, 1));
+
+				ClickMenu(picker, "Menu", SDResources.IDS_MENU_CANCEL);
+				Assert.False(Application.OpenForms.Cast<Form>().Contains(picker));
+				Assert.Null(run.Failure);
+			}
+		}
+	}
+}
