@@ -104,6 +104,7 @@ namespace Tests
 		{
 			Directory.CreateDirectory(SDResources.IDS_WORKING_DIR);
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			File.Delete(SDResources.IDS_WORKING_DIR + "Trip.tmo");
 			ProgramHarness run = new ProgramHarness();
 			list = run.StartOnTrial();
 			return run;
@@ -115,7 +116,8 @@ namespace Tests
 			SDListForm list;
 			using (ProgramHarness run = Start(out list))
 			{
-				WriteOutline(run.NotesDir + "Trip.tmo", "Trip", "Business", "Tickets");
+				WriteOutline(run.NotesDir + "CatTrip.tmo", "CatTrip", "Business", "Tickets");
+				WriteOutline(run.NotesDir + "CatNote.tmo", "CatNote", "Personal", "Call");
 				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_REFRESH);
 				Ui(list, () => list.GetCategoryCombo().SelectedItem = "Edit Categories");
 				SDEditCategoryForm form = WaitFor<SDEditCategoryForm>();
@@ -134,11 +136,13 @@ namespace Tests
 				ClickLater(NameDialog("Work"), SDResources.IDS_OKMENUITEM_REGISTRATION);
 				Assert.Equal(SDResources.IDS_SAME_CATEGORY_NAME, Answer());
 
-				Select(form, cats, "Work");
+				// A renamed category goes to the end of the list, and its outlines go with it.
+				Select(form, cats, "Personal");
 				ClickMenu(form, "Options", "Rename");
-				ClickLater(NameDialog("Job"), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				ClickLater(NameDialog("Home"), SDResources.IDS_OKMENUITEM_REGISTRATION);
 				Assert.Equal(SDResources.IDS_MSG_RENAME_CATEGORY, Answer());
-				Assert.Equal(new[] { "Business", "Personal", "Job" }, Names(form, cats));
+				Assert.Equal(new[] { "Business", "Work", "Home" }, Names(form, cats));
+				Assert.Equal("Home", ReadOutline(run.NotesDir + "CatNote.tmo").getCategoryName());
 
 				// Delete asks first; Cancel keeps the category, OK moves its outlines to Unfiled.
 				Select(form, cats, "Business");
@@ -146,15 +150,17 @@ namespace Tests
 				Assert.Equal(SDResources.IDS_MSG_DELETE_CATEGORY, Answer(DialogResult.Cancel));
 				ClickLater(form, "Options", "Delete");
 				Answer();
-				Assert.Equal(new[] { "Personal", "Job" }, Names(form, cats));
-				Assert.Equal("Unfiled", ReadOutline(run.NotesDir + "Trip.tmo").getCategoryName());
+				Assert.Equal(new[] { "Work", "Home" }, Names(form, cats));
+				Assert.Equal("Unfiled", ReadOutline(run.NotesDir + "CatTrip.tmo").getCategoryName());
 
 				ClickMenu(form, "Done");
 				Assert.False(Ui(form, () => form.Visible));
-				Assert.Equal("SDCATEGORIES 1\nPersonal\nUnfiled\nJob\n", File.ReadAllText(run.NotesDir + "Categories.dat"));
-				Assert.Equal(new[] { "All", "Personal", "Unfiled", "Job", "Edit Categories" },
+				Assert.Equal("SDCATEGORIES 1\nHome\nUnfiled\nWork\n", File.ReadAllText(run.NotesDir + "Categories.dat"));
+				Assert.Equal(new[] { "All", "Unfiled", "Work", "Home", "Edit Categories" },
 					Ui(list, () => list.GetCategoryCombo().Items.Cast<object>().Select(o => o.ToString()).ToArray()));
-				Assert.Contains("Trip|Unfiled", Ui(list, () => list.GetList().Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text + "|" + i.SubItems[2].Text).ToArray()));
+				string[] rows = Ui(list, () => list.GetList().Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text + "|" + i.SubItems[2].Text).ToArray());
+				Assert.Contains("CatTrip|Unfiled", rows);
+				Assert.Contains("CatNote|Home", rows);
 				Assert.Null(run.Failure);
 			}
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
@@ -232,6 +238,7 @@ namespace Tests
 				Assert.True(Ui(list, () => list.Enabled));
 				Assert.False(Application.OpenForms.Cast<Form>().Contains(templates));
 				Assert.False(File.Exists(run.NotesDir + "Packing.tmo"));
+				File.Delete(run.NotesDir + "Packing.tmt");
 				Assert.Null(run.Failure);
 			}
 		}
@@ -274,6 +281,7 @@ namespace Tests
 
 				ClickMenu(picker, "Menu", SDResources.IDS_MENU_CANCEL);
 				Assert.False(Application.OpenForms.Cast<Form>().Contains(picker));
+				File.Delete(run.NotesDir + "Camping.tmo");
 				Assert.Null(run.Failure);
 			}
 		}

@@ -407,6 +407,7 @@ namespace TelvaRo
                         m_CategoryDB.RenameCategory(m_oldName, catName, 0);
                         m_CategoryList.Remove(m_oldName);
                         m_CategoryList.Add(catName);
+                        m_mainController.GetListService().RenameCategory(m_oldName, catName);
                     }
                 }
                 else
