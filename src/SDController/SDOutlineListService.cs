@@ -629,6 +629,7 @@ namespace SDController
                     m_Controller.SetEditForm(EditView);
                 }
                 m_Controller.GetCurrentForm().Show();
+                m_Controller.GetCurrentForm().Focus();
             }
             catch (Exception exp)
             {
