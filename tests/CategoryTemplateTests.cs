@@ -92,11 +92,12 @@ namespace Tests
 			return WaitFor<SDEditForm>(f => f.b_EditformActive);
 		}
 
-		static void SaveEditor(SDEditForm editor, string title = null)
+		/// <summary>Save; an outline's Save is a submenu, a template's a single item.</summary>
+		static void SaveEditor(SDEditForm editor, string title = null, params string[] sub)
 		{
 			if (title != null)
 				Ui(editor, () => Get<TextBox>(editor, "OutlineTitleBox").Text = title);
-			ClickMenu(editor, SDResources.SDEDITFRMSTR1);
+			ClickMenu(editor, new[] { SDResources.SDEDITFRMSTR1 }.Concat(sub).ToArray());
 		}
 
 		/// <summary>Starts on the default categories; the notes folder is shared by the runs.</summary>
@@ -205,6 +206,36 @@ namespace Tests
 				Assert.Contains("First", Ui(list, () => list.GetCategoryCombo().Items.Cast<object>().Select(o => o.ToString()).ToArray()));
 			}
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+		}
+
+		[Fact]
+		public void CategoriesFromTheEditorsOptionsForm_DoneRefreshesItsCombo()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list))
+			{
+				ClickMenu(list, SDResources.IDS_MENU_NEW, SDResources.IDS_MENU_NEW);
+				SDEditForm editor = Editor();
+				ClickMenu(editor, SDResources.SDEDITFRMSTR3, SDResources.SDEDITFRMSTR8, SDResources.SDEDITFRMSTR3);
+				SDOutlineOptionForm options = WaitFor<SDOutlineOptionForm>();
+				ComboBox combo = Ui(options, () => options.Controls.OfType<ComboBox>().First());
+				Ui(options, () => combo.SelectedItem = "Edit Categories");
+				SDEditCategoryForm form = WaitFor<SDEditCategoryForm>();
+				ClickMenu(form, "Options", "New");
+				ClickMenu(NameDialog("Travel"), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				ClickMenu(form, "Done");
+
+				Assert.Equal(new[] { "Business", "Personal", "Unfiled", "Travel", "Edit Categories" }, Ui(options, () => combo.Items.Cast<object>().Select(o => o.ToString()).ToArray()));
+				Assert.Contains("Travel", Ui(list, () => list.GetCategoryCombo().Items.Cast<object>().Select(o => o.ToString()).ToArray()));
+				Assert.EndsWith("Travel\n", File.ReadAllText(run.NotesDir + "Categories.dat"));
+				// The new category is the outline's once the options are done and the outline saved.
+				Ui(options, () => combo.SelectedItem = "Travel");
+				ClickMenu(options, SDResources.IDS_APPEARENCE_DONE_MENU_ITEM);
+				SaveEditor(editor, "CatOpt", SDResources.SDEDITFRMSTR1);
+				Assert.Equal("Travel", ReadOutline(run.NotesDir + "CatOpt.tmo").getCategoryName());
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			File.Delete(SDResources.IDS_WORKING_DIR + "CatOpt.tmo");
 		}
 
 		[Fact]
