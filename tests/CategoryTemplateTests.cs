@@ -105,7 +105,6 @@ namespace Tests
 		{
 			Directory.CreateDirectory(SDResources.IDS_WORKING_DIR);
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
-			File.Delete(SDResources.IDS_WORKING_DIR + "Trip.tmo");
 			ProgramHarness run = new ProgramHarness();
 			list = run.StartOnTrial();
 			return run;
@@ -165,6 +164,8 @@ namespace Tests
 				Assert.Null(run.Failure);
 			}
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			File.Delete(SDResources.IDS_WORKING_DIR + "CatTrip.tmo");
+			File.Delete(SDResources.IDS_WORKING_DIR + "CatNote.tmo");
 		}
 
 		[Fact]
