@@ -153,6 +153,7 @@ namespace TelvaRo
             this.ClientSize = new System.Drawing.Size(240, 268);
             this.Controls.Add(this.LVEditCategory);
             this.Controls.Add(this.CategoryLabel);
+            this.Controls.AddRange(new Control[] { this.BtnOK, this.BtnNew, this.BtnRename, this.BtnDelete });
             this.Menu = this.BaseFormMainMenu;
             // Every control's bounds come from this handler, so the form has no usable layout
             // until it fires.
@@ -406,6 +407,7 @@ namespace TelvaRo
                         m_CategoryDB.RenameCategory(m_oldName, catName, 0);
                         m_CategoryList.Remove(m_oldName);
                         m_CategoryList.Add(catName);
+                        m_mainController.GetListService().RenameCategory(m_oldName, catName);
                     }
                 }
                 else
