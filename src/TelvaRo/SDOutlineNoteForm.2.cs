@@ -57,7 +57,7 @@ namespace TelvaRo
         {
             
             OpenFileDialog Dial = new OpenFileDialog();
-            Dial.Filter = "*.JPG|*.JPEG|*.bmp|*.gif";
+            Dial.Filter = "JPEG (*.JPG;*.JPEG)|*.JPG;*.JPEG|Bitmap Files(*.bmp)|*.bmp|GIF (*.gif)|*.gif";
             Dial.InitialDirectory = "\\My Documents";            
             if (Dial.ShowDialog() == DialogResult.OK)
             {
@@ -66,6 +66,7 @@ namespace TelvaRo
             // Set even when the dialog is cancelled, which stops the constructor's bitmap from
             // being painted from then on.
             m_Modified = true;
+            Invalidate();
         }
 
         //Ink Control methods
@@ -201,6 +202,7 @@ namespace TelvaRo
         private void ClearInkData()
         {
             this.m_ctlRichInk.Text = "";
+            ResetData();
         }
 
       
