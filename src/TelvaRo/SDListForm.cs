@@ -483,6 +483,12 @@ namespace TelvaRo
 		/// </summary>
 		private void m_OutlineListView_ColumnClick(object sender, ColumnClickEventArgs e)
 		{			
+			// The modification date column comes last, at index 3 or 4 when both dates are shown.
+			if(m_OutlineListView.Columns[e.Column] == columnHeaderModDate)
+			{
+				Column_SetSortTypeEvent("Modification Date");
+				return;
+			}
 			if(e.Column == 0)
 				return;			
 
