@@ -62,9 +62,14 @@ namespace Tests
 			Ui(c, () => target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, new object[] { e }));
 		}
 
+		// A tap on the row: the list takes the focus and the row is selected.
 		static void Select(SDListForm list, string name)
 		{
-			Ui(list, () => list.GetList().Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == name).Selected = true);
+			Ui(list, () =>
+			{
+				list.GetList().Focus();
+				list.GetList().Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == name).Selected = true;
+			});
 		}
 
 		// Clicks an item of the list's context menu after its popup, without waiting (it may ask).
@@ -87,8 +92,7 @@ namespace Tests
 
 		static SDEditForm Editor(string title)
 		{
-			SDEditForm edit = WaitFor<SDEditForm>(f => f.Controls.OfType<TextBox>().Any(t => t.Text == title));
-			return edit;
+			return WaitFor<SDEditForm>(f => f.Controls.OfType<TextBox>().Any(t => t.Text == title));
 		}
 
 		static void CloseEditor(SDEditForm edit)
@@ -225,7 +229,6 @@ namespace Tests
 			using (ProgramHarness run = new ProgramHarness())
 			{
 				SDListForm list = Start(run);
-				Ui(list, () => list.GetCategoryCombo().SelectedItem = "All");
 				Raise(list, list.GetList(), "OnColumnClick", new ColumnClickEventArgs(1));
 				Assert.Equal(new[] { "Diary", "Memo", "Work" }, Names(list));
 				foreach (string privacy in new[] { "Hide Records", "Mask Records" })
