@@ -80,14 +80,16 @@ namespace Tests
 			list.BeginInvoke((Action)(() => menu.MenuItems.Cast<MenuItem>().First(m => m.Text == text).PerformClick()));
 		}
 
-		// Answers a message box with the given caption by its button.
-		static void Answer(string caption, string button)
+		// Answers a message box with the given caption by its button, then waits for the handler
+		// that asked to finish on the UI thread of the form it came from.
+		static void Answer(Form from, string caption, string button)
 		{
 			Form box = WaitFor<Form>(f => f.Text == caption);
 			Button b = Ui(box, () => box.Controls.OfType<Button>().First(x => x.Text == button));
 			box.BeginInvoke((Action)b.PerformClick);
-			for (int i = 0; i < 50 && Application.OpenForms.Cast<Form>().Contains(box); i++)
+			for (int i = 0; i < 50 && !box.IsDisposed && box.Visible; i++)
 				System.Threading.Thread.Sleep(100);
+			Ui(from, () => { });
 		}
 
 		static SDEditForm Editor(string title)
@@ -98,7 +100,7 @@ namespace Tests
 		static void CloseEditor(SDEditForm edit)
 		{
 			edit.BeginInvoke((Action)(() => edit.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == SDResources.SDEDITFRMSTR3).MenuItems.Cast<MenuItem>().First(m => m.Text == SDResources.SDBEAMSTR7).PerformClick()));
-			Answer("Outline Alert", "No");
+			Answer(edit, "Outline Alert", "No");
 			for (int i = 0; i < 50 && Ui(edit, () => edit.Visible); i++)
 				System.Threading.Thread.Sleep(100);
 		}
@@ -117,7 +119,7 @@ namespace Tests
 
 				Select(list, "Memo");
 				ContextClick(list, "Open");
-				Editor("Memo");
+				CloseEditor(Editor("Memo"));
 				Assert.Null(run.Failure);
 			}
 		}
@@ -149,19 +151,19 @@ namespace Tests
 				SDListForm list = Start(run);
 				Select(list, "Memo");
 				ContextClick(list, "Delete");
-				Answer("Delete Outline", "Cancel");
+				Answer(list, "Delete Outline", "Cancel");
 				Assert.True(File.Exists(SDResources.IDS_WORKING_DIR + "Memo.tmo"));
 				Assert.Contains("Memo", Names(list));
 
 				Select(list, "Memo");
 				ContextClick(list, "Delete");
-				Answer("Delete Outline", "OK");
+				Answer(list, "Delete Outline", "OK");
 				Assert.False(File.Exists(SDResources.IDS_WORKING_DIR + "Memo.tmo"));
 				Assert.DoesNotContain("Memo", Names(list));
 
 				Select(list, "Work");
 				list.BeginInvoke((Action)(() => ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_DELETE_OUTLINE)));
-				Answer("Delete Outline", "OK");
+				Answer(list, "Delete Outline", "OK");
 				Assert.False(File.Exists(SDResources.IDS_WORKING_DIR + "Work.tmo"));
 				Assert.Equal(new[] { "Diary" }, Names(list));
 			}
