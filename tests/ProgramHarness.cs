@@ -56,22 +56,32 @@ namespace Tests
             while (DateTime.Now < end)
             {
                 T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible && (match == null || match(f)));
-                if (form != null)
+                // A screen is ready once Load has given it the display's size.
+                if (form != null && (!(form is TelvaRo.SDBaseForm) || Ui(form, () => form.Size) == Screen.PrimaryScreen.WorkingArea.Size))
+                {
+                    Ui(form, () => Application.DoEvents());
                     return form;
+                }
                 Thread.Sleep(100);
             }
             throw new TimeoutException("no " + typeof(T).Name + " appeared");
         }
 
-        /// <summary>Runs an action on the form's UI thread and waits for it.</summary>
+        /// <summary>Runs an action on the form's UI thread and waits for it; a UI thread that
+        /// doesn't answer fails the test instead of hanging it.</summary>
         public static void Ui(Control c, Action a)
         {
-            c.Invoke(a);
+            Ui<object>(c, () => { a(); return null; });
         }
 
         public static R Ui<R>(Control c, Func<R> f)
         {
-            return (R)c.Invoke(f);
+            if (!c.InvokeRequired)
+                return f();
+            IAsyncResult call = c.BeginInvoke(f);
+            if (!call.AsyncWaitHandle.WaitOne(30000))
+                throw new TimeoutException("the UI thread did not answer");
+            return (R)c.EndInvoke(call);
         }
 
         /// <summary>Clicks a menu item, found by the texts along its path, from the form's menu.</summary>
@@ -103,14 +113,25 @@ namespace Tests
         {
             TelvaRo.SDListForm list = Application.OpenForms.OfType<TelvaRo.SDListForm>().FirstOrDefault();
             if (list != null)
-                ClickMenu(list, SELVORIO.SDResources.IDS_MENU_OPTIONS, "Exit");
+                list.BeginInvoke((Action)(() => ((Menu)list.Menu).MenuItems.Cast<MenuItem>()
+                    .First(m => m.Text == SELVORIO.SDResources.IDS_MENU_OPTIONS).MenuItems.Cast<MenuItem>()
+                    .First(m => m.Text == "Exit").PerformClick()));
             return m_thread.Join(timeoutMs);
         }
 
         public void Dispose()
         {
             if (m_thread.IsAlive)
-                Exit(10000);
+            {
+                try { Exit(10000); }
+                catch (Exception) { }
+            }
+            // Two programs' UI threads must never run at once: end a run that is stuck.
+            if (m_thread.IsAlive)
+            {
+                m_thread.Abort();
+                m_thread.Join(10000);
+            }
             // A user's process starts once: the services subscribe to the forms' static events in
             // their constructors. Before the next start in this process, drop what this run added.
             foreach (Type type in typeof(SDController.SDMainController).Assembly.GetTypes())
