@@ -32,6 +32,21 @@ namespace TelvaRo
             this.Menu = BaseFormMainMenu;
         }
 
+        /// <summary>
+        /// The Done and Cancel soft-keys of a dialog.
+        /// </summary>
+        protected void AddDoneCancelMenu(EventHandler done, EventHandler cancel)
+        {
+            MenuItem doneItem = new MenuItem();
+            doneItem.Text = SELVORIO.SDResources.IDS_APPEARENCE_DONE_MENU_ITEM;
+            doneItem.Click += done;
+            MenuItem cancelItem = new MenuItem();
+            cancelItem.Text = SELVORIO.SDResources.IDS_APPEARENCE_CANCEL_MENU_ITEM;
+            cancelItem.Click += cancel;
+            BaseFormMainMenu.MenuItems.Add(doneItem);
+            BaseFormMainMenu.MenuItems.Add(cancelItem);
+        }
+
         protected virtual void Form_Load(object sender, EventArgs e)
         {
         }

@@ -38,8 +38,6 @@ namespace TelvaRo
         public byte[] m_nm = new byte[10];
         public char m_div;
 
-        private MenuItem DoneMenuItem;
-        private MenuItem CancelMenuItem;
         private Label LblCategory;
         private ComboBox CmbCategory;
         private CheckBox ChkPrivate;
@@ -71,8 +69,6 @@ namespace TelvaRo
         private void Initialize()
         {
             base.Initialize();
-            this.DoneMenuItem = new MenuItem();
-            this.CancelMenuItem = new MenuItem();
             this.LblCategory = new Label();
             this.CmbCategory = new ComboBox();
             this.ChkPrivate = new CheckBox();
@@ -82,12 +78,7 @@ namespace TelvaRo
             this.CmbDivider = new ComboBox();
             this.SuspendLayout();
 
-            this.BaseFormMainMenu.MenuItems.Add(this.DoneMenuItem);
-            this.BaseFormMainMenu.MenuItems.Add(this.CancelMenuItem);
-            this.DoneMenuItem.Text = SDResources.IDS_APPEARENCE_DONE_MENU_ITEM;
-            this.DoneMenuItem.Click += new EventHandler(this.DoneMenuItem_Click);
-            this.CancelMenuItem.Text = SDResources.IDS_MENU_CANCEL;
-            this.CancelMenuItem.Click += new EventHandler(this.CancelMenuItem_Click);
+            this.AddDoneCancelMenu(new EventHandler(this.DoneMenuItem_Click), new EventHandler(this.CancelMenuItem_Click));
 
             this.LblCategory.Location = new Point(5, 8);
             this.LblCategory.Size = new Size(90, 20);

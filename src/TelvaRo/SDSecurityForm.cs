@@ -16,7 +16,6 @@ namespace TelvaRo
 
 		public ComboBox SecurityCmbPrivacy;
 		Label SecurityLblPrivacy;
-		MenuItem DoneMenuItem, CancelMenuItem;
 
 		public SDSecurityForm()
 		{
@@ -33,14 +32,7 @@ namespace TelvaRo
 			SecurityCmbPrivacy.Items.Add(SDResources.IDS_SECURITY_HIDERECORDS);
 			SecurityCmbPrivacy.Items.Add(SDResources.IDS_SECURITY_MASKRECORDS);
 
-			DoneMenuItem = new MenuItem();
-			DoneMenuItem.Text = SDResources.IDS_APPEARENCE_DONE_MENU_ITEM;
-			DoneMenuItem.Click += new EventHandler(DoneMenuItem_Click);
-			CancelMenuItem = new MenuItem();
-			CancelMenuItem.Text = SDResources.IDS_APPEARENCE_CANCEL_MENU_ITEM;
-			CancelMenuItem.Click += new EventHandler(CancelMenuItem_Click);
-			BaseFormMainMenu.MenuItems.Add(DoneMenuItem);
-			BaseFormMainMenu.MenuItems.Add(CancelMenuItem);
+			AddDoneCancelMenu(new EventHandler(DoneMenuItem_Click), new EventHandler(CancelMenuItem_Click));
 			Initialize();
 
 			this.Controls.Add(SecurityLblPrivacy);

@@ -27,7 +27,6 @@ namespace TelvaRo
 		SDAppearenceUC AppearenceUC;
 		SDPreferenceUC PreferenceUC;
 		SDSecurityUC SecurityUC;
-		MenuItem DoneMenuItem, CancelMenuItem;
 
 		public SDSettingsForm()
 		{
@@ -46,14 +45,7 @@ namespace TelvaRo
 				lbl.Font = new System.Drawing.Font(lbl.Font.FontFamily, 9F, lbl.Font.Style);
 			this.Controls.Add(TabCtrl);
 
-			DoneMenuItem = new MenuItem();
-			DoneMenuItem.Text = SDResources.IDS_APPEARENCE_DONE_MENU_ITEM;
-			DoneMenuItem.Click += new EventHandler(DoneMenuItem_Click);
-			CancelMenuItem = new MenuItem();
-			CancelMenuItem.Text = SDResources.IDS_APPEARENCE_CANCEL_MENU_ITEM;
-			CancelMenuItem.Click += new EventHandler(CancelMenuItem_Click);
-			BaseFormMainMenu.MenuItems.Add(DoneMenuItem);
-			BaseFormMainMenu.MenuItems.Add(CancelMenuItem);
+			AddDoneCancelMenu(new EventHandler(DoneMenuItem_Click), new EventHandler(CancelMenuItem_Click));
 			Initialize();
 
 			this.BackColor = System.Drawing.Color.White;
