@@ -8,24 +8,33 @@ namespace SDController
     public partial class SDOutlineListService
     {
         /// <summary>
-        /// A renamed category is renamed in every outline filed under it, as the rename dialog
-        /// tells the user; the editor can only open an outline whose category is in the list.
+        /// Every outline filed under catName is moved to newName by
+        /// rewriting its shared header. A renamed category takes its outlines along, and a deleted
+        /// one leaves them Unfiled: the editor can only open an outline whose category is listed.
         /// </summary>
-        public void RenameCategory(String oldName, String newName)
+        public void RenameCategory(String catName, String newName)
         {
-            foreach (DataRow R in m_Controller.GetDataSet().GetSDOutlineDT().Sorted.Rows)
+            SDOutlineDT m_Outline = m_Controller.GetDataSet().GetSDOutlineDT();
+            foreach (DataRow R in m_Outline.Sorted.Rows)
             {
-                if (R["Category"].ToString().CompareTo(oldName) == 0)
+                if (R["Category"].ToString().CompareTo(catName) == 0)
                 {
-                    SDOutlineDB outlineDB = new SDOutlineDB();
-                    outlineDB.Open(SDResources.IDS_WORKING_DIR + R["Name"].ToString() + ".tmo", 2);
-                    outlineDB.ReadSharedHeader();
-                    outlineDB.SetCategoryName(newName);
-                    outlineDB.WriteSharedHeader();
-                    outlineDB.Close();
-                    outlineDB.DeleteOutlineDB();
+                    string outlineName = SDResources.IDS_WORKING_DIR + R["Name"].ToString() + ".tmo";
+                    SDOutlineDB m_OutlineDB = new SDOutlineDB();
+                    m_OutlineDB.Open(outlineName, 2);
+
+                    // The header is read first, so the header written back is the file's own with
+                    // only the category replaced.
+                    m_OutlineDB.ReadSharedHeader();                  
+                    m_OutlineDB.SetCategoryName(newName);
+                    m_OutlineDB.WriteSharedHeader();
+                    m_OutlineDB.Close();
+                    m_OutlineDB.DeleteOutlineDB();
+                    m_OutlineDB = null;
                 }
             }
+            // The table is reloaded only after the loop, so the rows being iterated do not change
+            // underneath it.
             m_Controller.GetDataSet().GetSDOutlineDT().LoadOutlineData();
         }
     }

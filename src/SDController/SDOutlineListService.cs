@@ -654,28 +654,7 @@ namespace SDController
         /// </summary>
         public void RenameCatUnfiled(String catName)
         {
-            SDOutlineDT m_Outline = m_Controller.GetDataSet().GetSDOutlineDT();
-            foreach (DataRow R in m_Outline.Sorted.Rows)
-            {
-                if (R["Category"].ToString().CompareTo(catName) == 0)
-                {
-                    string outlineName = SDResources.IDS_WORKING_DIR + R["Name"].ToString() + ".tmo";
-                    SDOutlineDB m_OutlineDB = new SDOutlineDB();
-                    m_OutlineDB.Open(outlineName, 2);
-
-                    // The header is read first, so the header written back is the file's own with
-                    // only the category replaced.
-                    m_OutlineDB.ReadSharedHeader();                  
-                    m_OutlineDB.SetCategoryName("Unfiled");
-                    m_OutlineDB.WriteSharedHeader();
-                    m_OutlineDB.Close();
-                    m_OutlineDB.DeleteOutlineDB();
-                    m_OutlineDB = null;
-                }
-            }
-            // The table is reloaded only after the loop, so the rows being iterated do not change
-            // underneath it.
-            m_Controller.GetDataSet().GetSDOutlineDT().LoadOutlineData();
+            RenameCategory(catName, "Unfiled");
         }
 
     }
