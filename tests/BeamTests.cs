@@ -35,7 +35,7 @@ namespace Tests
         /// <summary>Options ▸ Beam, then the option and Done in the beam form.</summary>
         static void Beam(TelvaRo.SDListForm list, string option)
         {
-            list.BeginInvoke((Action)(() => ClickMenu(list, R.IDS_MENU_OPTIONS, R.IDS_MENU_OPTIONS_BEAM)));
+            ClickMenuLater(list, R.IDS_MENU_OPTIONS, R.IDS_MENU_OPTIONS_BEAM);
             if (option == null)
                 return;
             TelvaRo.SDBeamForm form = WaitFor<TelvaRo.SDBeamForm>();
@@ -45,21 +45,6 @@ namespace Tests
                     item.Selected = item.Text == option;
             });
             ClickMenu(form, R.SDBEAMSTR6);
-        }
-
-        /// <summary>Waits for a message box and answers it; returns its text.</summary>
-        static string Answer(string button = null)
-        {
-            Form box = WaitFor<Form>(f => f.GetType().Name == "MessageBoxForm");
-            string text = Ui(box, () => (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-            Ui(box, () =>
-            {
-                if (button == null)
-                    box.Close();
-                else
-                    box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-            });
-            return text;
         }
 
         static string WaitForFile(string path)
@@ -149,7 +134,7 @@ namespace Tests
             using (ProgramHarness run = new ProgramHarness())
             {
                 TelvaRo.SDEditForm editor = NewOutline(run.StartOnTrial());
-                editor.BeginInvoke((Action)(() => ClickMenu(editor, R.SDEDITFRMSTR3, R.SDEDITFRMSTR8, R.SDEDITFRMSTR11)));
+                ClickMenuLater(editor, R.SDEDITFRMSTR3, R.SDEDITFRMSTR8, R.SDEDITFRMSTR11);
                 Assert.StartsWith("No supported print library is installed", Answer());
             }
         }
@@ -161,7 +146,7 @@ namespace Tests
             {
                 TelvaRo.SDEditForm editor = NewOutline(run.StartOnTrial());
                 Ui(editor, () => editor.Controls.OfType<TextBox>().First().Text = "Plan");
-                editor.BeginInvoke((Action)(() => ClickMenu(editor, R.SDEDITFRMSTR3, R.SDEDITFRMSTR8, R.SDEDITFRMSTR13)));
+                ClickMenuLater(editor, R.SDEDITFRMSTR3, R.SDEDITFRMSTR8, R.SDEDITFRMSTR13);
                 Answer("Yes");
                 Assert.Equal("Outline exported", Answer());
                 string rtf = File.ReadAllText(run.NotesDir + "Plan.rtf");

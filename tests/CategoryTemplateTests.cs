@@ -31,19 +31,6 @@ namespace Tests
 			}));
 		}
 
-		/// <summary>Answers the next message box and returns its text.</summary>
-		static string Answer(DialogResult result = DialogResult.OK)
-		{
-			Form box = WaitFor<Form>(f => f.GetType().Name == "MessageBoxForm");
-			string text = (string)box.GetType().GetField("msgbox_text", Any).GetValue(box);
-			Ui(box, () => box.DialogResult = result);
-			while (Application.OpenForms.Cast<Form>().Contains(box))
-				Thread.Sleep(50);
-			// Let the code that asked go on past the box before the test looks again.
-			Thread.Sleep(300);
-			return text;
-		}
-
 		static T Get<T>(object o, string field)
 		{
 			return (T)o.GetType().GetField(field, Any).GetValue(o);
@@ -147,7 +134,7 @@ namespace Tests
 				// Delete asks first; Cancel keeps the category, OK moves its outlines to Unfiled.
 				Select(form, cats, "Business");
 				ClickLater(form, "Options", "Delete");
-				Assert.Equal(SDResources.IDS_MSG_DELETE_CATEGORY, Answer(DialogResult.Cancel));
+				Assert.Equal(SDResources.IDS_MSG_DELETE_CATEGORY, Answer("Cancel"));
 				ClickLater(form, "Options", "Delete");
 				Answer();
 				Assert.Equal(new[] { "Work", "Home" }, Names(form, cats));
@@ -303,7 +290,7 @@ namespace Tests
 				lv = Get<ListView>(picker, "m_TemplateListView");
 				Select(picker, lv, "Camping", 1);
 				ClickLater(picker, "Menu", "Delete");
-				Assert.Equal("Permanently delete this template? This operation cannot be undone.", Answer(DialogResult.Cancel));
+				Assert.Equal("Permanently delete this template? This operation cannot be undone.", Answer("Cancel"));
 				Assert.True(File.Exists(run.NotesDir + "Camping.tmt"));
 				Select(picker, lv, "Camping", 1);
 				ClickLater(picker, "Menu", "Delete");

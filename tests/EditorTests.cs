@@ -100,29 +100,10 @@ namespace Tests
             });
         }
 
-        /// <summary>Answers the message box that an action opened with one of its buttons.</summary>
-        static void Answer(string button)
-        {
-            Form box = WaitFor<Form>(f => f.GetType().Namespace == "System.Windows.Forms");
-            Ui(box, () => box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick());
-        }
-
-        /// <summary>Clicks a menu item from a menu path without waiting: for items that open a modal box.</summary>
-        static void Start(Form form, params string[] path)
-        {
-            form.BeginInvoke((Action)(() =>
-            {
-                Menu menu = form.Menu;
-                foreach (string text in path)
-                    menu = menu.MenuItems.Cast<MenuItem>().First(m => m.Text == text);
-                ((MenuItem)menu).PerformClick();
-            }));
-        }
-
         /// <summary>Cancel, which asks whether to save; No leaves the editor.</summary>
         static void Leave(SDEditForm ef)
         {
-            Start(ef, Options, SDResources.SDBEAMSTR7);
+            ClickMenuLater(ef, Options, SDResources.SDBEAMSTR7);
             Answer("No");
             Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
         }
@@ -272,7 +253,7 @@ namespace Tests
                 Assert.Equal(new[] { "a", "c" }, Items(ef));
                 Assert.Equal(Items(ef), Rows(ef));
 
-                Start(ef, Options, Settings, SDResources.SDFONTSTR1);
+                ClickMenuLater(ef, Options, Settings, SDResources.SDFONTSTR1);
                 SDFontDialogForm font = WaitFor<SDFontDialogForm>();
                 ComboBox size = Field<ComboBox>(font, "CmbFontSize");
                 Ui(font, () => { size.SelectedItem = size.Items.Cast<object>().First(o => o.ToString() == "12"); font.Menu.MenuItems[0].PerformClick(); });
@@ -292,10 +273,10 @@ namespace Tests
                 Build(ef, "a", "b", "c");
                 Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[2]).m_CheckBox.Checked = true);
                 Click(ef, "ImgHideChkdItem");
-                Start(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR2);
+                ClickMenuLater(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR2);
                 Answer("OK");
                 Assert.True(SpinUntil(() => System.IO.File.Exists(run.NotesDir + name + ".tmt")));
-                Start(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR1);
+                ClickMenuLater(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR1);
                 Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
                 Assert.True(System.IO.File.Exists(run.NotesDir + name + ".tmo"));
 
@@ -410,7 +391,13 @@ namespace Tests
             Run(ef =>
             {
                 Microsoft.WindowsCE.Forms.InputPanel panel = Field<Microsoft.WindowsCE.Forms.InputPanel>(ef, "m_SInputPanel");
-                int height = Ui(ef, () => ef.m_TreeView.Height);
+                // The view is measured once the editor's own layout has settled.
+                int height = -1;
+                while (height != Ui(ef, () => ef.m_TreeView.Height))
+                {
+                    height = Ui(ef, () => ef.m_TreeView.Height);
+                    System.Threading.Thread.Sleep(300);
+                }
                 Ui(ef, () => panel.Enabled = true);
                 Assert.True(Ui(ef, () => ef.m_TreeView.Height) < height);
                 Ui(ef, () => panel.Enabled = false);

@@ -80,18 +80,6 @@ namespace Tests
 			list.BeginInvoke((Action)(() => menu.MenuItems.Cast<MenuItem>().First(m => m.Text == text).PerformClick()));
 		}
 
-		// Answers a message box with the given caption by its button, then waits for the handler
-		// that asked to finish on the UI thread of the form it came from.
-		static void Answer(Form from, string caption, string button)
-		{
-			Form box = WaitFor<Form>(f => f.Text == caption);
-			Button b = Ui(box, () => box.Controls.OfType<Button>().First(x => x.Text == button));
-			box.BeginInvoke((Action)b.PerformClick);
-			for (int i = 0; i < 50 && !box.IsDisposed && box.Visible; i++)
-				System.Threading.Thread.Sleep(100);
-			Ui(from, () => { });
-		}
-
 		static SDEditForm Editor(string title)
 		{
 			return WaitFor<SDEditForm>(f => f.Controls.OfType<TextBox>().Any(t => t.Text == title));
@@ -100,7 +88,7 @@ namespace Tests
 		static void CloseEditor(SDEditForm edit)
 		{
 			edit.BeginInvoke((Action)(() => edit.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == SDResources.SDEDITFRMSTR3).MenuItems.Cast<MenuItem>().First(m => m.Text == SDResources.SDBEAMSTR7).PerformClick()));
-			Answer(edit, "Outline Alert", "No");
+			Answer("No");
 			for (int i = 0; i < 50 && Ui(edit, () => edit.Visible); i++)
 				System.Threading.Thread.Sleep(100);
 		}
@@ -151,19 +139,19 @@ namespace Tests
 				SDListForm list = Start(run);
 				Select(list, "Memo");
 				ContextClick(list, "Delete");
-				Answer(list, "Delete Outline", "Cancel");
+				Assert.StartsWith("Permanently delete this outline?", Answer("Cancel"));
 				Assert.True(File.Exists(SDResources.IDS_WORKING_DIR + "Memo.tmo"));
 				Assert.Contains("Memo", Names(list));
 
 				Select(list, "Memo");
 				ContextClick(list, "Delete");
-				Answer(list, "Delete Outline", "OK");
+				Answer("OK");
 				Assert.False(File.Exists(SDResources.IDS_WORKING_DIR + "Memo.tmo"));
 				Assert.DoesNotContain("Memo", Names(list));
 
 				Select(list, "Work");
-				list.BeginInvoke((Action)(() => ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_DELETE_OUTLINE)));
-				Answer(list, "Delete Outline", "OK");
+				ClickMenuLater(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_DELETE_OUTLINE);
+				Answer("OK");
 				Assert.False(File.Exists(SDResources.IDS_WORKING_DIR + "Work.tmo"));
 				Assert.Equal(new[] { "Diary" }, Names(list));
 			}
@@ -251,7 +239,7 @@ namespace Tests
 			using (ProgramHarness run = new ProgramHarness())
 			{
 				SDListForm list = run.StartOnTrial();
-				list.BeginInvoke((Action)(() => ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_FONT)));
+				ClickMenuLater(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_FONT);
 				SDFontDialogForm dialog = WaitFor<SDFontDialogForm>();
 				Ui(dialog, () =>
 				{

@@ -100,6 +100,30 @@ namespace Tests
             });
         }
 
+        /// <summary>Clicks a menu item without waiting for it: for items that open a modal box.</summary>
+        public static void ClickMenuLater(Form form, params string[] path)
+        {
+            form.BeginInvoke((Action)(() => ClickMenu(form, path)));
+        }
+
+        /// <summary>Answers the next message box with the button of that text, waits until the code
+        /// that asked has gone on, and returns the box's text.</summary>
+        public static string Answer(string button = "OK")
+        {
+            Form box = WaitFor<Form>(f => f.GetType().Name == "MessageBoxForm");
+            string text = Ui(box, () => (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
+            box.BeginInvoke((Action)(() => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick()));
+            for (int i = 0; i < 100 && Application.OpenForms.Cast<Form>().Contains(box); i++)
+                Thread.Sleep(50);
+            // The box's own message loop ends just after it is closed; a call queued after that
+            // runs once the code that asked has returned.
+            Thread.Sleep(300);
+            TelvaRo.SDListForm list = Application.OpenForms.OfType<TelvaRo.SDListForm>().FirstOrDefault();
+            if (list != null)
+                Ui(list, () => { });
+            return text;
+        }
+
         /// <summary>Starts and goes past the registration dialog with its Trial soft-key.</summary>
         public TelvaRo.SDListForm StartOnTrial()
         {
