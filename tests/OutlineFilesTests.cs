@@ -215,8 +215,19 @@ public class OutlineFilesTests
 		Assert.True(again.LoadCategoryFile(path));
 		Assert.Equal(new[] { "Home", "Unfiled", "Cat0" }, again.GetCategoryList().Take(3));
 		Assert.Equal(16, again.GetCategoryList().Count);
+	}
 
-		File.WriteAllText(path, "not a category file\nBusiness\n");
-		Assert.False(again.OpenCategoryDatabase(path, false));
+	[Fact]
+	public void DamagedCategoryFile_IsRebuiltWithTheDefaults_WhenTheProgramStarts()
+	{
+		File.WriteAllText(Dir() + "Categories.dat", "not a category file\nBusiness\n");
+		using (Tests.ProgramHarness run = new Tests.ProgramHarness())
+		{
+			Assert.StartsWith("The Category List may be corrupted.", Tests.ProgramHarness.Answer());
+			TelvaRo.SDListForm list = run.StartOnTrial();
+			Assert.Equal(new[] { "All", "Business", "Personal", "Unfiled", "Edit Categories" },
+				Tests.ProgramHarness.Ui(list, () => list.GetCategoryCombo().Items.Cast<object>().Select(o => o.ToString()).ToArray()));
+		}
+		Assert.Equal("SDCATEGORIES 1\nBusiness\nPersonal\nUnfiled\n", File.ReadAllText(Dir() + "Categories.dat"));
 	}
 }

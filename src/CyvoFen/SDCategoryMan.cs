@@ -51,6 +51,9 @@ namespace CyvoFen
                     {
                         MessageBox.Show("SplashNotes could not load Category List. Try Reinstalling the application.", "Category Alert");
                     }
+                    // As after the rebuild of a missing file: the list is read from the rebuilt
+                    // file, which only then holds the defaults.
+                    this.OpenCategoryDatabase(lpszPathName, false);
                 }
 
                 return true; 
