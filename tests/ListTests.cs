@@ -188,6 +188,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AClickOnTheCategoryComboOpensItsList()
+		{
+			using (ProgramHarness run = new ProgramHarness())
+			{
+				SDListForm list = Start(run);
+				ComboBox combo = Ui(list, () => list.GetCategoryCombo());
+				// Its left part: the arrow lies past the window's right edge.
+				Raise(list, combo, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+				Assert.True(Ui(list, () => combo.DroppedDown));
+				Ui(list, () => combo.DroppedDown = false);
+			}
+		}
+
+		[Fact]
 		public void AColumnHeaderClickSortsAndTheChoiceIsSaved()
 		{
 			using (ProgramHarness run = new ProgramHarness())

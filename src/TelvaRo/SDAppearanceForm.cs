@@ -118,15 +118,18 @@ namespace TelvaRo
 
             this.AlternatingChkbox = new System.Windows.Forms.CheckBox();
             this.AlternatingCmbBox = new System.Windows.Forms.ComboBox();
+            this.AlternatingCmbBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.Alternating = new Label();
 
             this.BackgroundChkbox = new System.Windows.Forms.CheckBox();
             this.BackgroundCmbBox = new System.Windows.Forms.ComboBox();
+            this.BackgroundCmbBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.Background = new Label();
 
             this.AltertextChkbox = new System.Windows.Forms.CheckBox();
             this.Altertext = new Label();
             this.AltertextCmbBox = new System.Windows.Forms.ComboBox();
+            this.AltertextCmbBox.DropDownStyle = ComboBoxStyle.DropDownList;
 
             this.AppMenu.MenuItems.Add(DoneMenuItem);
             this.AppMenu.MenuItems.Add(MenuItem);

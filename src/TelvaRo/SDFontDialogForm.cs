@@ -55,8 +55,10 @@ namespace TelvaRo
 			this.LblFont = new System.Windows.Forms.Label();
 			this.LblFontname = new System.Windows.Forms.Label();
 			this.CmbFontName = new System.Windows.Forms.ComboBox();
+			this.CmbFontName.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.LblFontSize = new System.Windows.Forms.Label();
 			this.CmbFontSize = new System.Windows.Forms.ComboBox();
+			this.CmbFontSize.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.ChkBold = new System.Windows.Forms.CheckBox();
 			this.ChkItalic = new System.Windows.Forms.CheckBox();
 			this.ChkUnderline = new System.Windows.Forms.CheckBox();

@@ -214,6 +214,7 @@ namespace TelvaRo
 
 
 			CategoryCombo = new ComboBox();
+			CategoryCombo.DropDownStyle = ComboBoxStyle.DropDownList;
 			CategoryCombo.DisplayMember = "Items";
 			// Combo layout is fixed: "All" first, then each category in list order, then "Edit
 			// Categories" last. UpdateCategoryCombo rebuilds it in the same order.

@@ -63,6 +63,7 @@ namespace TelvaRo
             //to initialize Control in the form
 
             PrefCmbSort = new ComboBox();
+            PrefCmbSort.DropDownStyle = ComboBoxStyle.DropDownList;
             PrefChkCategory = new CheckBox();
             PrefChkCreationDate = new CheckBox();
             PrefChkModificationDate = new CheckBox();

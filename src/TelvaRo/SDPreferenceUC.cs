@@ -38,6 +38,7 @@ namespace TelvaRo
 			this.LblColumns = new System.Windows.Forms.Label();
 			this.LblAutoCheck = new System.Windows.Forms.Label();
 			this.CmbSort = new System.Windows.Forms.ComboBox();
+			this.CmbSort.DropDownStyle = ComboBoxStyle.DropDownList;
 			this.ChkCategory = new System.Windows.Forms.CheckBox();
 			this.ChkCreationDate = new System.Windows.Forms.CheckBox();
 			this.ChkModificationDate = new System.Windows.Forms.CheckBox();

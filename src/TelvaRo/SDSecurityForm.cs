@@ -26,6 +26,7 @@ namespace TelvaRo
 			SecurityLblPrivacy.Font = new Font(FontFamily.GenericMonospace, 8, FontStyle.Bold);
 
 			SecurityCmbPrivacy = new ComboBox();
+			SecurityCmbPrivacy.DropDownStyle = ComboBoxStyle.DropDownList;
 			SecurityCmbPrivacy.Location = new Point(15, 55);
 			SecurityCmbPrivacy.Size = new Size(150, 22);
 			SecurityCmbPrivacy.Items.Add(SDResources.IDS_SECURITY_SHOWRECORDS);

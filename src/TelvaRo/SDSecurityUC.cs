@@ -24,6 +24,7 @@ namespace TelvaRo
            
 			LblPrivacy = new Label();
 			CmbPrivacy = new ComboBox();
+			CmbPrivacy.DropDownStyle = ComboBoxStyle.DropDownList;
 			
 			LblPrivacy.Name = "label1";
 			LblPrivacy.TextAlign = ContentAlignment.TopLeft;
