@@ -113,6 +113,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ContextOpenOnTheSelectedRowOpensItOnce()
+		{
+			using (ProgramHarness run = new ProgramHarness())
+			{
+				SDListForm list = Start(run);
+				ListView view = Ui(list, () => list.GetList());
+				Select(list, "Work");
+				// A right-click on the selected row, Open: in the same turn, once the menu has closed,
+				// Mono's two-click activation raises ItemActivate, then the button's MouseUp.
+				Raise(list, view, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+				Ui(list, () =>
+				{
+					view.ContextMenu.MenuItems.Cast<MenuItem>().First(m => m.Text == "Open").PerformClick();
+					Raise(list, view, "OnItemActivate", EventArgs.Empty);
+					Raise(list, view, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+				});
+				CloseEditor(Editor("Work"));
+				Select(list, "Memo");
+				Raise(list, view, "OnItemActivate", EventArgs.Empty);
+				SDEditForm edit = Editor("Memo");
+				// The tree on top is the one shown.
+				Assert.Equal(new[] { "call" }, Ui(edit, () => edit.Controls.OfType<SDUCTreeView>().First().Controls.OfType<SDUCItem>().Select(i => i.m_NodeText.Text).ToArray()));
+				CloseEditor(edit);
+			}
+		}
+
+		[Fact]
 		public void NewOpensAnEmptyEditorAndTheSavedOutlineIsListed()
 		{
 			using (ProgramHarness run = new ProgramHarness())

@@ -261,6 +261,8 @@ namespace TelvaRo
         /// </summary>
         private void m_OutlineListView_ItemActivate(object sender, EventArgs e)
         {
+            if (m_bRightClick)
+                return;
             if (this.m_OutlineListView.SelectedIndices.Count != 0)
             {
                 string sOutlineName = m_OutlineListView.Items[m_OutlineListView.SelectedIndices[0]].SubItems[1].Text;

@@ -99,6 +99,7 @@ namespace TelvaRo
 		int NewW;
 		bool CDate = false;
 		bool MDate = false;
+		bool m_bRightClick = false;
 		#endregion
 		public SplashForm m_Splash;
 		public List<string> m_CategoryList;
@@ -243,6 +244,10 @@ namespace TelvaRo
 
 			// Add in the event for when an item is activated within the list
 			m_OutlineListView.ItemActivate += new EventHandler(this.m_OutlineListView_ItemActivate);
+			// Mono's two-click activation takes a right-click on the selected row for the second
+			// click and activates after the context menu; m_bRightClick stands until that MouseUp.
+			m_OutlineListView.MouseDown += delegate(object o, MouseEventArgs me) { m_bRightClick = me.Button == MouseButtons.Right; };
+			m_OutlineListView.MouseUp += delegate { m_bRightClick = false; };
 
 			// OPEN & DELETE context menu
 			OpenOutline = new MenuItem();
