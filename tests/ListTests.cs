@@ -229,6 +229,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SortByModificationDateIsDateOrder()
+		{
+			using (ProgramHarness run = new ProgramHarness())
+			{
+				SDListForm list = Start(run);
+				File.SetLastWriteTime(SDResources.IDS_WORKING_DIR + "Work.tmo", new DateTime(2025, 6, 2)); // a Monday
+				File.SetLastWriteTime(SDResources.IDS_WORKING_DIR + "Memo.tmo", new DateTime(2026, 12, 11)); // a Friday
+				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_REFRESH);
+				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_SETTINGS);
+				SDSettingsForm form = WaitFor<SDSettingsForm>(f => !f.IsDisposed);
+				Ui(form, () => { ((dynamic)form.Controls[0].Controls[1].Controls[0]).CmbSort.Text = "Modification Date"; });
+				ClickMenu(form, SDResources.IDS_APPEARENCE_DONE_MENU_ITEM);
+				Assert.Equal(new[] { "Work", "Diary", "Memo" }, Names(list));
+			}
+		}
+
+		[Fact]
 		public void AColumnHeaderClickSortsAndTheChoiceIsSaved()
 		{
 			using (ProgramHarness run = new ProgramHarness())

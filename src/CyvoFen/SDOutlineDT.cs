@@ -43,7 +43,7 @@ namespace CyvoFen
 
             m_CreDateDataColumn = new DataColumn();
             // Dates and Private are stored as strings, so sorting on them compares text, not
-            // dates.
+            // dates: SortTable orders the dates by CreTime and ModTime, their DateTime values.
             m_CreDateDataColumn.DataType = System.Type.GetType("System.String");
             m_CreDateDataColumn.ColumnName = "CreDate";
             this.Columns.Add(m_CreDateDataColumn);
@@ -57,6 +57,8 @@ namespace CyvoFen
             m_PrivateDataColumn.DataType = System.Type.GetType("System.String");
             m_PrivateDataColumn.ColumnName = "Private";
             this.Columns.Add(m_PrivateDataColumn);
+            this.Columns.Add("CreTime", typeof(DateTime), "Convert(CreDate, 'System.DateTime')");
+            this.Columns.Add("ModTime", typeof(DateTime), "Convert(ModDate, 'System.DateTime')");
             m_PrimaryKey[0] = m_NameDataColumn;
             this.PrimaryKey = m_PrimaryKey;
 
@@ -226,11 +228,11 @@ namespace CyvoFen
             }
             if (sSortType.CompareTo("Creation Date") == 0)
             {
-                ObjDataView.Sort = "CreDate ASC";
+                ObjDataView.Sort = "CreTime ASC";
             }
             if (sSortType.CompareTo("Modification Date") == 0)
             {
-                ObjDataView.Sort = "ModDate ASC";
+                ObjDataView.Sort = "ModTime ASC";
             }
            
             Sorted = ObjDataView.ToTable();
