@@ -47,6 +47,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void UntickingBackgroundGivesTheListItsDefaultColourAgain()
+		{
+			using (ProgramHarness run = new ProgramHarness())
+			{
+				SDListForm list = run.StartOnTrial();
+				Color plain = Ui(list, () => list.GetList().BackColor);
+				foreach (bool on in new[] { true, false })
+				{
+					SDSettingsForm form = OpenSettings(list);
+					SDAppearenceUC uc = (SDAppearenceUC)Tab(form, 0);
+					Ui(form, () => { uc.BtnBckGroundColor.BackColor = Color.Beige; uc.ChkBckGround.Checked = on; });
+					ClickMenu(form, SDResources.IDS_APPEARENCE_DONE_MENU_ITEM);
+				}
+				Assert.Equal(plain, Ui(list, () => list.GetList().BackColor));
+			}
+		}
+
+		[Fact]
 		public void PreferencesDoneIsSaved()
 		{
 			using (ProgramHarness run = new ProgramHarness())

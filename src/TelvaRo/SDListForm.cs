@@ -773,6 +773,8 @@ namespace TelvaRo
 			{
 				m_OutlineListView.BackColor = Color.FromArgb(Convert.ToInt32(Configuration.Appearances["BackGroundColor"].Value));
 			}
+			else
+				m_OutlineListView.ResetBackColor();
 
 			if(Convert.ToBoolean(Configuration.Appearances["ShowAlternateColor"].Value))
 			{
