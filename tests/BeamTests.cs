@@ -70,8 +70,7 @@ namespace Tests
                 Beam(StartWithPlan(run), "Outlook Mail");
                 Assert.Equal("Account: Work\nAttachment: Trip Plan.tmo\n", WaitForFile(Path.Combine(Outbox(run), "Mail 1", "message.txt")));
                 Assert.Equal("plan bytes", File.ReadAllText(Path.Combine(Outbox(run), "Mail 1", "Trip Plan.tmo")));
-                // The program reuses the message, so the second account's has the file twice.
-                Assert.StartsWith("Account: Home\nAttachment: Trip Plan.tmo\nAttachment: Trip Plan.tmo", File.ReadAllText(Path.Combine(Outbox(run), "Mail 2", "message.txt")));
+                Assert.Equal("Account: Home\nAttachment: Trip Plan.tmo\n", File.ReadAllText(Path.Combine(Outbox(run), "Mail 2", "message.txt")));
             }
         }
 

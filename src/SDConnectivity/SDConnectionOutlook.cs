@@ -13,11 +13,9 @@ namespace SDConnectivity
         public void EmailComposeForm(string file)
         {
             OutlookSession Email = new OutlookSession();
-            EmailMessage message = new EmailMessage();
             foreach (EmailAccount Account in Email.EmailAccounts)
             {
-                // The message is reused across accounts, so each later form gets one more copy of
-                // the attachment.
+                EmailMessage message = new EmailMessage();
                 message.Attachments.Add(new Attachment(file));
                 MessagingApplication.DisplayComposeForm(Account, message);
             }
