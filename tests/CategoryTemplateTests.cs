@@ -87,6 +87,23 @@ namespace Tests
 			ClickMenu(editor, new[] { SDResources.SDEDITFRMSTR1 }.Concat(sub).ToArray());
 		}
 
+		/// <summary>Opens the category dialog from the list's combo.</summary>
+		static SDEditCategoryForm EditCategories(SDListForm list, out ListView cats)
+		{
+			Ui(list, () => list.GetCategoryCombo().SelectedItem = "Edit Categories");
+			SDEditCategoryForm form = WaitFor<SDEditCategoryForm>();
+			cats = Ui(form, () => form.Controls.OfType<ListView>().First());
+			return form;
+		}
+
+		static void Rename(SDEditCategoryForm form, ListView cats, string from, string to)
+		{
+			Select(form, cats, from);
+			ClickMenu(form, "Options", "Rename");
+			ClickLater(NameDialog(to), SDResources.IDS_OKMENUITEM_REGISTRATION);
+			Answer();
+		}
+
 		/// <summary>Starts on the default categories; the notes folder is shared by the runs.</summary>
 		static ProgramHarness Start(out SDListForm list)
 		{
@@ -303,6 +320,26 @@ namespace Tests
 				File.Delete(run.NotesDir + "Camping.tmo");
 				Assert.Null(run.Failure);
 			}
+		}
+
+		[Fact]
+		public void RenameThenDeleteInOneDialog_LeavesTheOutlinesUnfiled()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list))
+			{
+				WriteOutline(run.NotesDir + "CatHome.tmo", "CatHome", "Personal", "Call");
+				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_REFRESH);
+				ListView cats;
+				SDEditCategoryForm form = EditCategories(list, out cats);
+				Rename(form, cats, "Personal", "Home");
+				Select(form, cats, "Home");
+				ClickLater(form, "Options", "Delete");
+				Answer();
+				Assert.Equal("Unfiled", ReadOutline(run.NotesDir + "CatHome.tmo").getCategoryName());
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			File.Delete(SDResources.IDS_WORKING_DIR + "CatHome.tmo");
 		}
 	}
 }

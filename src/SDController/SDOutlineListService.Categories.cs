@@ -15,7 +15,7 @@ namespace SDController
         public void RenameCategory(String catName, String newName)
         {
             SDOutlineDT m_Outline = m_Controller.GetDataSet().GetSDOutlineDT();
-            foreach (DataRow R in m_Outline.Sorted.Rows)
+            foreach (DataRow R in m_Outline.Rows)
             {
                 if (R["Category"].ToString().CompareTo(catName) == 0)
                 {
