@@ -104,11 +104,13 @@ namespace Tests
 			Answer();
 		}
 
-		/// <summary>Starts on the default categories; the notes folder is shared by the runs.</summary>
-		static ProgramHarness Start(out SDListForm list)
+		/// <summary>Starts on the default categories, with the outline if one is named; the notes folder is shared by the runs.</summary>
+		static ProgramHarness Start(out SDListForm list, string outline = null, string category = null)
 		{
 			Directory.CreateDirectory(SDResources.IDS_WORKING_DIR);
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			if (outline != null)
+				WriteOutline(SDResources.IDS_WORKING_DIR + outline + ".tmo", outline, category, "Call");
 			ProgramHarness run = new ProgramHarness();
 			list = run.StartOnTrial();
 			return run;
@@ -326,10 +328,8 @@ namespace Tests
 		public void RenameThenDeleteInOneDialog_LeavesTheOutlinesUnfiled()
 		{
 			SDListForm list;
-			using (ProgramHarness run = Start(out list))
+			using (ProgramHarness run = Start(out list, "CatHome", "Personal"))
 			{
-				WriteOutline(run.NotesDir + "CatHome.tmo", "CatHome", "Personal", "Call");
-				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_REFRESH);
 				ListView cats;
 				SDEditCategoryForm form = EditCategories(list, out cats);
 				Rename(form, cats, "Personal", "Home");
@@ -340,6 +340,22 @@ namespace Tests
 			}
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
 			File.Delete(SDResources.IDS_WORKING_DIR + "CatHome.tmo");
+		}
+
+		[Fact]
+		public void RenameOntoAnExistingName_MergesTheOutlinesAndDropsTheOldName()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list, "CatMerge", "Personal"))
+			{
+				ListView cats;
+				SDEditCategoryForm form = EditCategories(list, out cats);
+				Rename(form, cats, "Personal", "Business");
+				Assert.Equal(new[] { "Business" }, Names(form, cats));
+				Assert.Equal("Business", ReadOutline(run.NotesDir + "CatMerge.tmo").getCategoryName());
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			File.Delete(SDResources.IDS_WORKING_DIR + "CatMerge.tmo");
 		}
 	}
 }

@@ -401,6 +401,8 @@ namespace TelvaRo
                     if (retPtr != IntPtr.Zero)
                     {
                         m_CategoryDB.DeleteCategorybyName(m_oldName);
+                        m_CategoryList.Remove(m_oldName);
+                        m_mainController.GetListService().RenameCategory(m_oldName, catName);
                     }
                     else
                     {
