@@ -357,5 +357,20 @@ namespace Tests
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
 			File.Delete(SDResources.IDS_WORKING_DIR + "CatMerge.tmo");
 		}
+
+		[Fact]
+		public void NewCategoryOfSpacesOnly_IsNotListed()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list))
+			{
+				ListView cats;
+				SDEditCategoryForm form = EditCategories(list, out cats);
+				ClickMenu(form, "Options", "New");
+				ClickMenu(NameDialog("   "), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				Assert.Equal(new[] { "Business", "Personal" }, Names(form, cats));
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+		}
 	}
 }

@@ -341,7 +341,8 @@ namespace TelvaRo
                     // DB first, then the in-memory list, then the view, so all three hold the same
                     // names.
                     retPtr = m_CategoryDB.AddNewCategory(catName, Hwnd);
-                    m_CategoryList.Add(catName);
+                    if (retPtr != IntPtr.Zero)
+                        m_CategoryList.Add(catName);
                     updateList();
                 }
                 m_bOnce = false;
