@@ -96,6 +96,16 @@ namespace Tests
 			return form;
 		}
 
+		/// <summary>Opens the category dialog from the editor's Settings ▸ Options.</summary>
+		static SDEditCategoryForm EditCategories(SDEditForm editor, out SDOutlineOptionForm options)
+		{
+			ClickMenu(editor, SDResources.SDEDITFRMSTR3, SDResources.SDEDITFRMSTR8, SDResources.SDEDITFRMSTR3);
+			SDOutlineOptionForm form = WaitFor<SDOutlineOptionForm>(f => !f.IsDisposed);
+			Ui(form, () => form.Controls.OfType<ComboBox>().First().SelectedItem = "Edit Categories");
+			options = form;
+			return WaitFor<SDEditCategoryForm>();
+		}
+
 		static void Rename(SDEditCategoryForm form, ListView cats, string from, string to)
 		{
 			Select(form, cats, from);
@@ -223,11 +233,9 @@ namespace Tests
 			{
 				ClickMenu(list, SDResources.IDS_MENU_NEW, SDResources.IDS_MENU_NEW);
 				SDEditForm editor = Editor();
-				ClickMenu(editor, SDResources.SDEDITFRMSTR3, SDResources.SDEDITFRMSTR8, SDResources.SDEDITFRMSTR3);
-				SDOutlineOptionForm options = WaitFor<SDOutlineOptionForm>();
+				SDOutlineOptionForm options;
+				SDEditCategoryForm form = EditCategories(editor, out options);
 				ComboBox combo = Ui(options, () => options.Controls.OfType<ComboBox>().First());
-				Ui(options, () => combo.SelectedItem = "Edit Categories");
-				SDEditCategoryForm form = WaitFor<SDEditCategoryForm>();
 				ClickMenu(form, "Options", "New");
 				ClickMenu(NameDialog("Travel"), SDResources.IDS_OKMENUITEM_REGISTRATION);
 				ClickMenu(form, "Done");
@@ -371,6 +379,29 @@ namespace Tests
 				Assert.Equal(new[] { "Business", "Personal" }, Names(form, cats));
 			}
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+		}
+
+		[Fact]
+		public void RenamingTheOpenOutlinesCategoryFromItsOptions_TheOutlineFollows()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list, "CatMeet", "Personal"))
+			{
+				Select(list, list.GetList(), "CatMeet", 1);
+				Ui(list, () => list.GetList().GetType().GetMethod("OnItemActivate", Any).Invoke(list.GetList(), new object[] { EventArgs.Empty }));
+				SDEditForm editor = Editor();
+				SDOutlineOptionForm options;
+				SDEditCategoryForm form = EditCategories(editor, out options);
+				ComboBox combo = Ui(options, () => options.Controls.OfType<ComboBox>().First());
+				Rename(form, Ui(form, () => form.Controls.OfType<ListView>().First()), "Personal", "Home");
+				ClickMenu(form, "Done");
+				Assert.Equal("Home", Ui(options, () => combo.Text));
+				ClickMenu(options, SDResources.IDS_MENU_CANCEL);
+				SaveEditor(editor, null, SDResources.SDEDITFRMSTR1);
+				Assert.Equal("Home", ReadOutline(run.NotesDir + "CatMeet.tmo").getCategoryName());
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			File.Delete(SDResources.IDS_WORKING_DIR + "CatMeet.tmo");
 		}
 	}
 }

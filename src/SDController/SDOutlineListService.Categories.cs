@@ -33,6 +33,10 @@ namespace SDController
                     m_OutlineDB = null;
                 }
             }
+            // The open outline follows too, so that saving it does not write the old name back.
+            SDOutlineMan openOutline = m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan();
+            if (openOutline != null && openOutline.getCategoryName() == catName)
+                openOutline.SetCategoryName(newName);
             // The table is reloaded only after the loop, so the rows being iterated do not change
             // underneath it.
             m_Controller.GetDataSet().GetSDOutlineDT().LoadOutlineData();

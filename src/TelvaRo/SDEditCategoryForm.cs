@@ -412,6 +412,9 @@ namespace TelvaRo
                         m_CategoryList.Add(catName);
                         m_mainController.GetListService().RenameCategory(m_oldName, catName);
                     }
+                    // An options form open on the old name follows it as the outlines do.
+                    if (m_activeForm is SDOutlineOptionForm)
+                        ((SDOutlineOptionForm)m_activeForm).RenameCategory(m_oldName, catName);
                 }
                 else
                 {

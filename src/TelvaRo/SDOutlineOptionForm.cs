@@ -154,6 +154,15 @@ namespace TelvaRo
         }
 
         /// <summary>
+        /// The category chosen last keeps being chosen under the name Edit Categories gives it.
+        /// </summary>
+        public void RenameCategory(string oldName, string newName)
+        {
+            if (m_sCategory == oldName)
+                m_sCategory = newName;
+        }
+
+        /// <summary>
         /// Refills the category combo, ending with "Edit Categories", and selects the category
         /// chosen last.
         /// </summary>
