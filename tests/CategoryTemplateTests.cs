@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using CyvoFen;
@@ -112,6 +113,31 @@ namespace Tests
 			ClickMenu(form, "Options", "Rename");
 			ClickLater(NameDialog(to), SDResources.IDS_OKMENUITEM_REGISTRATION);
 			Answer();
+		}
+
+		[DllImport("libX11")] static extern IntPtr XOpenDisplay(IntPtr name);
+		[DllImport("libX11")] static extern IntPtr XDefaultRootWindow(IntPtr display);
+		[DllImport("libX11")] static extern int XQueryTree(IntPtr display, IntPtr w, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+		[DllImport("libX11")] static extern int XCloseDisplay(IntPtr display);
+
+		/// <summary>Whether a's window stands above b's on the screen: the root's children run bottom to top.</summary>
+		static bool Above(Form a, Form b)
+		{
+			IntPtr display = XOpenDisplay(IntPtr.Zero), root = XDefaultRootWindow(display), r, parent, children;
+			int n;
+			Func<Form, IntPtr> top = f =>
+			{
+				IntPtr w = Ui(f, () => f.Handle);
+				while (XQueryTree(display, w, out r, out parent, out children, out n) != 0 && parent != root)
+					w = parent;
+				return w;
+			};
+			IntPtr wa = top(a), wb = top(b);
+			XQueryTree(display, root, out r, out parent, out children, out n);
+			IntPtr[] stack = new IntPtr[n];
+			Marshal.Copy(children, stack, 0, n);
+			XCloseDisplay(display);
+			return Array.IndexOf(stack, wa) > Array.IndexOf(stack, wb);
 		}
 
 		/// <summary>Starts on the default categories, with the outline if one is named; the notes folder is shared by the runs.</summary>
@@ -402,6 +428,26 @@ namespace Tests
 			}
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
 			File.Delete(SDResources.IDS_WORKING_DIR + "CatMeet.tmo");
+		}
+
+		[Fact]
+		public void CategoriesFromTheOptionsFormTwice_TheDialogIsInFrontEachTime()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list))
+			{
+				ClickMenu(list, SDResources.IDS_MENU_NEW, SDResources.IDS_MENU_NEW);
+				SDEditForm editor = Editor();
+				for (int i = 0; i < 2; i++)
+				{
+					SDOutlineOptionForm options;
+					SDEditCategoryForm form = EditCategories(editor, out options);
+					Assert.True(Above(form, options), "round " + i);
+					ClickMenu(form, "Done");
+					ClickMenu(options, SDResources.IDS_MENU_CANCEL);
+				}
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
 		}
 	}
 }
