@@ -449,5 +449,25 @@ namespace Tests
 			}
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
 		}
+
+		[Fact]
+		public void NewTemplateUnderAnExistingTemplatesName_AsksAndNoKeepsTheOld()
+		{
+			using (ProgramHarness run = new ProgramHarness())
+			{
+				SDListForm list = run.StartOnTrial();
+				WriteOutline(run.NotesDir + "Packed.tmt", "Packed", "Unfiled", "Old");
+				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_EDIT_FROM_TEMPLATE);
+				SDTemplateListForm templates = WaitFor<SDTemplateListForm>();
+				ClickMenu(templates, SDResources.IDS_MENU_NEW);
+				SDEditForm editor = Editor();
+				Ui(editor, () => Get<TextBox>(editor, "OutlineTitleBox").Text = "Packed");
+				ClickLater(editor, SDResources.SDEDITFRMSTR1);
+				Assert.Equal("Outline already exists, do you want to replace?", Answer("No"));
+				SDOutlineMan kept = ReadOutline(run.NotesDir + "Packed.tmt");
+				Assert.Equal("Old", kept.getAt(kept.getRootPosition()).GetItemText());
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Packed.tmt");
+		}
 	}
 }

@@ -371,7 +371,7 @@ namespace SDController
             if (cur_title != m_OutlineTitle && GetOutlineMan().isNew())
             {
                 String checkPath;
-                checkPath = SDResources.IDS_WORKING_DIR + m_OutlineTitle + ".tmo";
+                checkPath = SDResources.IDS_WORKING_DIR + sFileName;
                 if (File.Exists(checkPath))
                 {
                     Cursor.Current = Cursors.Default;
@@ -386,7 +386,7 @@ namespace SDController
             }
             else if (cur_title == m_OutlineTitle && GetOutlineMan().isNew())
             {
-                String checkPath = SDResources.IDS_WORKING_DIR + m_OutlineTitle + ".tmo";
+                String checkPath = SDResources.IDS_WORKING_DIR + sFileName;
                 if (File.Exists(checkPath))
                 {
                     Cursor.Current = Cursors.Default;
@@ -402,7 +402,7 @@ namespace SDController
             else if (cur_title != m_OutlineTitle && !GetOutlineMan().isNew())
             {
                 String sstrExtn = "";
-                String path = SDResources.IDS_WORKING_DIR + m_OutlineTitle + ".tmo";
+                String path = SDResources.IDS_WORKING_DIR + sFileName;
 
                 if (File.Exists(path))
                 {
