@@ -55,7 +55,7 @@ namespace Tests
             DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
             while (DateTime.Now < end)
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible && (match == null || match(f)));
+                T form = OpenForms().OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible && (match == null || match(f)));
                 // A screen is ready once Load has given it the display's size.
                 if (form != null && (!(form is TelvaRo.SDBaseForm) || Ui(form, () => form.Size) == Screen.PrimaryScreen.WorkingArea.Size))
                 {
@@ -65,6 +65,15 @@ namespace Tests
                 Thread.Sleep(100);
             }
             throw new TimeoutException("no " + typeof(T).Name + " appeared");
+        }
+
+        /// <summary>The open forms, read off the UI thread: a read that meets a form being opened or
+        /// closed is made again.</summary>
+        static Form[] OpenForms()
+        {
+            while (true)
+                try { return Application.OpenForms.Cast<Form>().ToArray(); }
+                catch (InvalidOperationException) { }
         }
 
         /// <summary>Runs an action on the form's UI thread and waits for it; a UI thread that
@@ -113,12 +122,12 @@ namespace Tests
             Form box = WaitFor<Form>(f => f.GetType().Name == "MessageBoxForm");
             string text = Ui(box, () => (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
             box.BeginInvoke((Action)(() => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick()));
-            for (int i = 0; i < 100 && Application.OpenForms.Cast<Form>().Contains(box); i++)
+            for (int i = 0; i < 100 && OpenForms().Contains(box); i++)
                 Thread.Sleep(50);
             // The box's own message loop ends just after it is closed; a call queued after that
             // runs once the code that asked has returned.
             Thread.Sleep(300);
-            TelvaRo.SDListForm list = Application.OpenForms.OfType<TelvaRo.SDListForm>().FirstOrDefault();
+            TelvaRo.SDListForm list = OpenForms().OfType<TelvaRo.SDListForm>().FirstOrDefault();
             if (list != null)
                 Ui(list, () => { });
             return text;
