@@ -169,6 +169,7 @@ public class OutlineFilesTests
 		SDController.SDMainController controller = (SDController.SDMainController)FormatterServices.GetUninitializedObject(typeof(SDController.SDMainController));
 		SDDataSet data = new SDDataSet();
 		typeof(SDController.SDMainController).GetField("m_DataSet", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller, data);
+		typeof(SDController.SDMainController).GetField("m_ObjDataModel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller, new SDDataModel(controller));
 		SDController.SDOutlineListService list = (SDController.SDOutlineListService)FormatterServices.GetUninitializedObject(typeof(SDController.SDOutlineListService));
 		typeof(SDController.SDOutlineListService).GetField("m_Controller", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(list, controller);
 		data.GetSDOutlineDT().LoadOutlineData();
