@@ -207,6 +207,8 @@ namespace SDController
                     m_Controller.SetCategoryForm(m_CategoryForm);
                 }
                 m_CategoryForm.ShowForm(m_OutlineOptionForm);
+                // A reused form is shown where it was, behind the options form opened since.
+                m_CategoryForm.BringToFront();
                 SetEditFormActive(false);
 
             }

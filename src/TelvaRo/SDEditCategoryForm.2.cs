@@ -104,8 +104,6 @@ namespace TelvaRo
         {
             m_activeForm = activeForm;
             Show();
-            // A reused form is shown where it was, behind the form that opened it this time.
-            BringToFront();
         }
 
     }
