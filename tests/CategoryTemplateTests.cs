@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using CyvoFen;
@@ -87,11 +88,65 @@ namespace Tests
 			ClickMenu(editor, new[] { SDResources.SDEDITFRMSTR1 }.Concat(sub).ToArray());
 		}
 
-		/// <summary>Starts on the default categories; the notes folder is shared by the runs.</summary>
-		static ProgramHarness Start(out SDListForm list)
+		/// <summary>Opens the category dialog from the list's combo.</summary>
+		static SDEditCategoryForm EditCategories(SDListForm list, out ListView cats)
+		{
+			Ui(list, () => list.GetCategoryCombo().SelectedItem = "Edit Categories");
+			SDEditCategoryForm form = WaitFor<SDEditCategoryForm>();
+			cats = Ui(form, () => form.Controls.OfType<ListView>().First());
+			return form;
+		}
+
+		/// <summary>Opens the category dialog from the editor's Settings ▸ Options.</summary>
+		static SDEditCategoryForm EditCategories(SDEditForm editor, out SDOutlineOptionForm options)
+		{
+			ClickMenu(editor, SDResources.SDEDITFRMSTR3, SDResources.SDEDITFRMSTR8, SDResources.SDEDITFRMSTR3);
+			SDOutlineOptionForm form = WaitFor<SDOutlineOptionForm>(f => !f.IsDisposed);
+			Ui(form, () => form.Controls.OfType<ComboBox>().First().SelectedItem = "Edit Categories");
+			options = form;
+			return WaitFor<SDEditCategoryForm>();
+		}
+
+		static void Rename(SDEditCategoryForm form, ListView cats, string from, string to)
+		{
+			Select(form, cats, from);
+			ClickMenu(form, "Options", "Rename");
+			ClickLater(NameDialog(to), SDResources.IDS_OKMENUITEM_REGISTRATION);
+			Answer();
+		}
+
+		[DllImport("libX11")] static extern IntPtr XOpenDisplay(IntPtr name);
+		[DllImport("libX11")] static extern IntPtr XDefaultRootWindow(IntPtr display);
+		[DllImport("libX11")] static extern int XQueryTree(IntPtr display, IntPtr w, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+		[DllImport("libX11")] static extern int XCloseDisplay(IntPtr display);
+
+		/// <summary>Whether a's window stands above b's on the screen: the root's children run bottom to top.</summary>
+		static bool Above(Form a, Form b)
+		{
+			IntPtr display = XOpenDisplay(IntPtr.Zero), root = XDefaultRootWindow(display), r, parent, children;
+			int n;
+			Func<Form, IntPtr> top = f =>
+			{
+				IntPtr w = Ui(f, () => f.Handle);
+				while (XQueryTree(display, w, out r, out parent, out children, out n) != 0 && parent != root)
+					w = parent;
+				return w;
+			};
+			IntPtr wa = top(a), wb = top(b);
+			XQueryTree(display, root, out r, out parent, out children, out n);
+			IntPtr[] stack = new IntPtr[n];
+			Marshal.Copy(children, stack, 0, n);
+			XCloseDisplay(display);
+			return Array.IndexOf(stack, wa) > Array.IndexOf(stack, wb);
+		}
+
+		/// <summary>Starts on the default categories, with the outline if one is named; the notes folder is shared by the runs.</summary>
+		static ProgramHarness Start(out SDListForm list, string outline = null, string category = null)
 		{
 			Directory.CreateDirectory(SDResources.IDS_WORKING_DIR);
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			if (outline != null)
+				WriteOutline(SDResources.IDS_WORKING_DIR + outline + ".tmo", outline, category, "Call");
 			ProgramHarness run = new ProgramHarness();
 			list = run.StartOnTrial();
 			return run;
@@ -204,11 +259,9 @@ namespace Tests
 			{
 				ClickMenu(list, SDResources.IDS_MENU_NEW, SDResources.IDS_MENU_NEW);
 				SDEditForm editor = Editor();
-				ClickMenu(editor, SDResources.SDEDITFRMSTR3, SDResources.SDEDITFRMSTR8, SDResources.SDEDITFRMSTR3);
-				SDOutlineOptionForm options = WaitFor<SDOutlineOptionForm>();
+				SDOutlineOptionForm options;
+				SDEditCategoryForm form = EditCategories(editor, out options);
 				ComboBox combo = Ui(options, () => options.Controls.OfType<ComboBox>().First());
-				Ui(options, () => combo.SelectedItem = "Edit Categories");
-				SDEditCategoryForm form = WaitFor<SDEditCategoryForm>();
 				ClickMenu(form, "Options", "New");
 				ClickMenu(NameDialog("Travel"), SDResources.IDS_OKMENUITEM_REGISTRATION);
 				ClickMenu(form, "Done");
@@ -303,6 +356,118 @@ namespace Tests
 				File.Delete(run.NotesDir + "Camping.tmo");
 				Assert.Null(run.Failure);
 			}
+		}
+
+		[Fact]
+		public void RenameThenDeleteInOneDialog_LeavesTheOutlinesUnfiled()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list, "CatHome", "Personal"))
+			{
+				ListView cats;
+				SDEditCategoryForm form = EditCategories(list, out cats);
+				Rename(form, cats, "Personal", "Home");
+				Select(form, cats, "Home");
+				ClickLater(form, "Options", "Delete");
+				Answer();
+				Assert.Equal("Unfiled", ReadOutline(run.NotesDir + "CatHome.tmo").getCategoryName());
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			File.Delete(SDResources.IDS_WORKING_DIR + "CatHome.tmo");
+		}
+
+		[Fact]
+		public void RenameOntoAnExistingName_MergesTheOutlinesAndDropsTheOldName()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list, "CatMerge", "Personal"))
+			{
+				ListView cats;
+				SDEditCategoryForm form = EditCategories(list, out cats);
+				Rename(form, cats, "Personal", "Business");
+				Assert.Equal(new[] { "Business" }, Names(form, cats));
+				Assert.Equal("Business", ReadOutline(run.NotesDir + "CatMerge.tmo").getCategoryName());
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			File.Delete(SDResources.IDS_WORKING_DIR + "CatMerge.tmo");
+		}
+
+		[Fact]
+		public void NewCategoryOfSpacesOnly_IsNotListed()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list))
+			{
+				ListView cats;
+				SDEditCategoryForm form = EditCategories(list, out cats);
+				ClickMenu(form, "Options", "New");
+				ClickMenu(NameDialog("   "), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				Assert.Equal(new[] { "Business", "Personal" }, Names(form, cats));
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+		}
+
+		[Fact]
+		public void RenamingTheOpenOutlinesCategoryFromItsOptions_TheOutlineFollows()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list, "CatMeet", "Personal"))
+			{
+				Select(list, list.GetList(), "CatMeet", 1);
+				Ui(list, () => list.GetList().GetType().GetMethod("OnItemActivate", Any).Invoke(list.GetList(), new object[] { EventArgs.Empty }));
+				SDEditForm editor = Editor();
+				SDOutlineOptionForm options;
+				SDEditCategoryForm form = EditCategories(editor, out options);
+				ComboBox combo = Ui(options, () => options.Controls.OfType<ComboBox>().First());
+				Rename(form, Ui(form, () => form.Controls.OfType<ListView>().First()), "Personal", "Home");
+				ClickMenu(form, "Done");
+				Assert.Equal("Home", Ui(options, () => combo.Text));
+				ClickMenu(options, SDResources.IDS_MENU_CANCEL);
+				SaveEditor(editor, null, SDResources.SDEDITFRMSTR1);
+				Assert.Equal("Home", ReadOutline(run.NotesDir + "CatMeet.tmo").getCategoryName());
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			File.Delete(SDResources.IDS_WORKING_DIR + "CatMeet.tmo");
+		}
+
+		[Fact]
+		public void CategoriesFromTheOptionsFormTwice_TheDialogIsInFrontEachTime()
+		{
+			SDListForm list;
+			using (ProgramHarness run = Start(out list))
+			{
+				ClickMenu(list, SDResources.IDS_MENU_NEW, SDResources.IDS_MENU_NEW);
+				SDEditForm editor = Editor();
+				for (int i = 0; i < 2; i++)
+				{
+					SDOutlineOptionForm options;
+					SDEditCategoryForm form = EditCategories(editor, out options);
+					Assert.True(Above(form, options), "round " + i);
+					ClickMenu(form, "Done");
+					ClickMenu(options, SDResources.IDS_MENU_CANCEL);
+				}
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+		}
+
+		[Fact]
+		public void NewTemplateUnderAnExistingTemplatesName_AsksAndNoKeepsTheOld()
+		{
+			using (ProgramHarness run = new ProgramHarness())
+			{
+				SDListForm list = run.StartOnTrial();
+				WriteOutline(run.NotesDir + "Packed.tmt", "Packed", "Unfiled", "Old");
+				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_EDIT_FROM_TEMPLATE);
+				SDTemplateListForm templates = WaitFor<SDTemplateListForm>();
+				ClickMenu(templates, SDResources.IDS_MENU_NEW);
+				SDEditForm editor = Editor();
+				Ui(editor, () => Get<TextBox>(editor, "OutlineTitleBox").Text = "Packed");
+				ClickLater(editor, SDResources.SDEDITFRMSTR1);
+				Assert.Equal("Outline already exists, do you want to replace?", Answer("No"));
+				SDOutlineMan kept = ReadOutline(run.NotesDir + "Packed.tmt");
+				Assert.Equal("Old", kept.getAt(kept.getRootPosition()).GetItemText());
+			}
+			File.Delete(SDResources.IDS_WORKING_DIR + "Packed.tmt");
 		}
 	}
 }

@@ -341,7 +341,8 @@ namespace TelvaRo
                     // DB first, then the in-memory list, then the view, so all three hold the same
                     // names.
                     retPtr = m_CategoryDB.AddNewCategory(catName, Hwnd);
-                    m_CategoryList.Add(catName);
+                    if (retPtr != IntPtr.Zero)
+                        m_CategoryList.Add(catName);
                     updateList();
                 }
                 m_bOnce = false;
@@ -401,6 +402,8 @@ namespace TelvaRo
                     if (retPtr != IntPtr.Zero)
                     {
                         m_CategoryDB.DeleteCategorybyName(m_oldName);
+                        m_CategoryList.Remove(m_oldName);
+                        m_mainController.GetListService().RenameCategory(m_oldName, catName);
                     }
                     else
                     {
@@ -409,6 +412,9 @@ namespace TelvaRo
                         m_CategoryList.Add(catName);
                         m_mainController.GetListService().RenameCategory(m_oldName, catName);
                     }
+                    // An options form open on the old name follows it as the outlines do.
+                    if (m_activeForm is SDOutlineOptionForm)
+                        ((SDOutlineOptionForm)m_activeForm).RenameCategory(m_oldName, catName);
                 }
                 else
                 {
