@@ -191,6 +191,19 @@ namespace Tests
         }
 
         [Fact]
+        public void AddInTheMiddleKeepsTheRowsInTheOutlinesOrder()
+        {
+            Run(ef =>
+            {
+                Build(ef, "One", "Two", "Three");
+                Select(ef, 1);
+                Click(ef, "ImgAddItem");
+                Assert.Equal(new[] { "One", "", "Two", "Three" }, Rows(ef));
+                Assert.Equal(Rows(ef), Items(ef));
+            });
+        }
+
+        [Fact]
         public void ChecksAutoCheckUncheckAllAndDeleteChecked()
         {
             Run(ef =>

@@ -347,11 +347,10 @@ namespace TelvaRo
 					this.Controls.SetChildIndex(this.Controls[(this.Controls.Count - 1)],(index + (int)ChildCount+1));
 					TempNode.NodeIndex	= this.Controls.GetChildIndex(TempNode);
 					last				= index+(int)ChildCount+2;
-					// Each later row is pushed one slot down and its cached NodeIndex is
+					// The SetChildIndex above has pushed each later row one slot down; its cached NodeIndex is
 					// refreshed, because other methods index Controls by NodeIndex.
 					for(;last < this.Controls.Count;++last)
 					{
-						this.Controls.SetChildIndex(this.Controls[last],(last + 1));
 						((SDUCItem)this.Controls[last]).NodeIndex = this.Controls.GetChildIndex(this.Controls[last]);
 					}
 				
@@ -510,7 +509,6 @@ namespace TelvaRo
 					last							= index+2;
 					for(;last < this.Controls.Count;++last)
 					{
-						this.Controls.SetChildIndex(this.Controls[last],(last + 1));
 						((SDUCItem)this.Controls[last]).NodeIndex = this.Controls.GetChildIndex(this.Controls[last]);
 					
 						SDUCItem ChildNode			= (SDUCItem)this.Controls[last];
@@ -530,7 +528,6 @@ namespace TelvaRo
 					last							= index+(int)ChildCount+2;
 					for(;last < this.Controls.Count;last++)
 					{
-						this.Controls.SetChildIndex(this.Controls[last],(last + 1));
 						((SDUCItem)this.Controls[last]).NodeIndex = this.Controls.GetChildIndex(this.Controls[last]);
 					
 						SDUCItem ChildNode			= (SDUCItem)this.Controls[last];
