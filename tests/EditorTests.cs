@@ -204,6 +204,18 @@ namespace Tests
         }
 
         [Fact]
+        public void OptionsItemsAreEnabledOnceTheTitleLosesFocus()
+        {
+            Run(ef =>
+            {
+                Select(ef, 1);
+                string[] four = { SDResources.SDEDITFRMSTR4, SDResources.SDEDITFRMSTR5, SDResources.SDEDITFRMSTR6, SDResources.SDEDITFRMSTR7 };
+                Assert.Equal(new[] { true, true, true, true }, Ui(ef, () => ef.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == Options)
+                    .MenuItems.Cast<MenuItem>().Where(m => four.Contains(m.Text)).Select(m => m.Enabled).ToArray()));
+            });
+        }
+
+        [Fact]
         public void ChecksAutoCheckUncheckAllAndDeleteChecked()
         {
             Run(ef =>

@@ -1028,12 +1028,12 @@ namespace TelvaRo
             m_sUndoText = sUndoText;
         }
         /// <summary>
-        /// Item, Edit and View menus work on the selected row, so they are disabled while the title
+        /// Item, Edit and the Options commands on items work on the rows, so they are disabled while the title
         /// box has focus.
         /// </summary>
         private void OutlineTitleBox_LostFocus(object sender, EventArgs e)
         {
-            UpdateMenu(true);
+            UpdateMenus(true);
         }
 
         private void SDUCTreeNode_UndoEventNode(int iPos, int iundoAction, string sUndoText)
