@@ -127,6 +127,19 @@ namespace Tests
             }
         }
 
+        /// <summary>Opens the outline of that title from the list.</summary>
+        static SDEditForm Reopen(string name)
+        {
+            SDListForm list = WaitFor<SDListForm>();
+            Ui(list, () =>
+            {
+                ListView view = list.GetList();
+                view.Items.Cast<ListViewItem>().First(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(c => c.Text == name)).Selected = true;
+                Raise(view, "OnItemActivate", EventArgs.Empty);
+            });
+            return WaitFor<SDEditForm>();
+        }
+
         [Fact]
         public void TitleTypingEnterAndBackspace()
         {
@@ -259,7 +272,31 @@ namespace Tests
                 ClickMenu(ef, Options, SDResources.SDEDITFRMSTR4);
                 Assert.Equal(new[] { "a", "b" }, Rows(ef));
                 Assert.Equal(Rows(ef), Items(ef));
+                ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
+                Assert.Equal(new[] { "a", " a1", "b", " b1" }, Items(ef));
+                Assert.Equal(Items(ef), Rows(ef));
             });
+        }
+
+        [Fact]
+        public void ExpandAllExpandsTheLastItemOfAReopenedOutline()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                SDEditForm ef = OpenNew(run);
+                string name = "Folded" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text = name);
+                Build(ef, "a", " a1", "b", " b1");
+                ClickMenu(ef, Options, SDResources.SDEDITFRMSTR4);
+                ClickMenuLater(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR1);
+                Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
+                ef = Reopen(name);
+                Select(ef, 1);
+                ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
+                Assert.Equal(new[] { "a", " a1", "b", " b1" }, Rows(ef));
+                Assert.Equal(Rows(ef), Items(ef));
+                Leave(ef);
+            }
         }
 
         [Fact]
@@ -305,14 +342,7 @@ namespace Tests
                 Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
                 Assert.True(System.IO.File.Exists(run.NotesDir + name + ".tmo"));
 
-                SDListForm list = WaitFor<SDListForm>();
-                Ui(list, () =>
-                {
-                    ListView view = list.GetList();
-                    view.Items.Cast<ListViewItem>().First(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(c => c.Text == name)).Selected = true;
-                    Raise(view, "OnItemActivate", EventArgs.Empty);
-                });
-                ef = WaitFor<SDEditForm>();
+                ef = Reopen(name);
                 Assert.Equal(name, Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text));
                 Assert.Equal(new[] { "a", "c" }, Items(ef));
                 Assert.Equal(Items(ef), Rows(ef));

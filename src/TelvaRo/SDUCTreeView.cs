@@ -1950,11 +1950,10 @@ namespace TelvaRo
 		{
 			for(int Index=1;Index < this.Controls.Count;Index++)
 			{
-				if(!((SDUCItem)this.Controls[Index]).Expanded)
+				if(!((SDUCItem)this.Controls[Index]).Expanded && this.OutlineMgr.hasChildren(((SDUCItem)this.Controls[Index]).Nodepos))
 				{
-					// Index+1 must exist. On the last row this throws, and the exception is not
-					// caught here.
-					if(!((CyvoFen.SDTreeMan<CyvoFen.SDOutlineItem>.CTreeNode)((SDUCItem)this.Controls[(Index)]).Nodepos).pFirstChildNode.Equals(((SDUCItem)this.Controls[(Index+1)]).Nodepos))
+					// A last row has no next row, so its children are fetched as well.
+					if(Index+1 == this.Controls.Count || !((CyvoFen.SDTreeMan<CyvoFen.SDOutlineItem>.CTreeNode)((SDUCItem)this.Controls[(Index)]).Nodepos).pFirstChildNode.Equals(((SDUCItem)this.Controls[(Index+1)]).Nodepos))
 					{
 						OutlineMgr.expandItem(((SDUCItem)this.Controls[Index]).Nodepos);
 						uint ChildNodesCount		= 0;
