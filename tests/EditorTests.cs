@@ -229,6 +229,20 @@ namespace Tests
         }
 
         [Fact]
+        public void DuplicateOfAnItemWithChildrenHasRowsOfItsOwn()
+        {
+            Run(ef =>
+            {
+                Build(ef, "a", " a1", " a2");
+                Select(ef, 1);
+                ClickMenu(ef, Options, Item, SDResources.SDEDITFRMSTR20);
+                Type(ef, 5, "x");
+                Assert.Equal(new[] { "a", " a1", " a2", "a", " a1x", " a2" }, Items(ef));
+                Assert.Equal(Items(ef), Rows(ef));
+            });
+        }
+
+        [Fact]
         public void ChecksAutoCheckUncheckAllAndDeleteChecked()
         {
             Run(ef =>

@@ -1166,8 +1166,8 @@ namespace TelvaRo
                 }
                 else
                 {
-                    m_TreeView.DuplicateItem(m_TreeView.SelectedIndex);
                     OutlineMan.duplicate(pos);
+                    m_TreeView.DuplicateItem(m_TreeView.SelectedIndex);
                 }
                 OutlineMan.setModifiedFlag(true);
             }

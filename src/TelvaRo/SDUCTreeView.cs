@@ -825,7 +825,7 @@ namespace TelvaRo
 
 		/// <summary>
 		/// Re-adds rows from index to the end of its subtree, placing each copy after the last one,
-		/// using the same model positions.
+		/// using the positions of the model's copy, which OutlineMgr.duplicate has already made.
 		/// </summary>
 		public void DuplicateItem(int index)
 		{
@@ -847,7 +847,7 @@ namespace TelvaRo
 				}
 				if(j == this.Controls.Count)
 				{
-					y = this.Controls.Count-1;
+					y = this.Controls.Count;
 				}
 				else
 				{
@@ -856,9 +856,14 @@ namespace TelvaRo
 
 				int temp=0;
 				j=duplicateItem;
+				// The model's copy follows the original as its next sibling; both are walked
+				// together, so each copied row takes the copy's item for the original's row.
+				object from = ((SDUCItem)this.Controls[j]).Nodepos, copy = this.OutlineMgr.getNextPosition(from);
 				for(;j<y;++j)
 				{
-					AddItemAt(((SDUCItem)this.Controls[j]).Nodepos, (uint)((SDUCItem)this.Controls[j]).Level, y-1+temp,true);
+					for(;!from.Equals(((SDUCItem)this.Controls[j]).Nodepos);from = this.OutlineMgr.getNext(from))
+						copy = this.OutlineMgr.getNext(copy);
+					AddItemAt(copy, (uint)((SDUCItem)this.Controls[j]).Level, y-1+temp,true);
 					temp++;
 				}
 			}
