@@ -390,6 +390,25 @@ namespace Tests
         }
 
         [Fact]
+        public void UndoChangesOnlyTheRowItWasRecordedIn()
+        {
+            Run(ef =>
+            {
+                Build(ef, "Alpha", "Be");
+                Select(ef, 1);
+                Ui(ef, () => Box(ef, 1).Select(0, 2));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR15);
+                Select(ef, 2);
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
+                Press(ef, 1, 5, 'x');
+                Type(ef, 1, "x");
+                Select(ef, 2);
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
+                Assert.Equal(new[] { "Alpha", "Be" }, Items(ef));
+            });
+        }
+
+        [Fact]
         public void ArrowKeysMoveBetweenAndInsideItems()
         {
             Run(ef =>

@@ -1018,11 +1018,12 @@ namespace TelvaRo
 
         /// <summary>
         /// Records the last typing action reported by any SDUCItem, for one level of undo. The
-        /// position, action code and text all refer to the row selected when Undo is chosen, not
-        /// the row that raised the event.
+        /// position, action code and text all refer to the row that raised the event, the selected
+        /// one while it is typed in (m_TypedUCItem).
         /// </summary>
         private void SDUCItem_UndoEvent(int iPos, int iundoAction, string sUndoText)
         {
+            m_TypedUCItem = m_TreeView.Controls[m_TreeView.SelectedIndex] as SDUCItem;
             m_iPos = iPos;
             m_iUndoAction = iundoAction;
             m_sUndoText = sUndoText;

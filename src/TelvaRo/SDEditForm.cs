@@ -166,6 +166,7 @@ namespace TelvaRo
         private bool m_bCut = false;
         private string m_CutFullText = "";
         private SDUCItem m_UndoUCItem = null;
+        private SDUCItem m_TypedUCItem = null;
         /// <summary>
         /// Text of the selected item before a paste, restored when that paste is undone after a
         /// cut.
@@ -637,6 +638,9 @@ namespace TelvaRo
             String sNodeText = "";
             SDUCItem objUCItem = null;
             int nIndex = m_TreeView.SelectedIndex;
+            // A typing undo goes to the row it was recorded in; a row since taken out has none.
+            if (m_iUndoAction < 2 && (nIndex = m_TreeView.Controls.IndexOf(m_TypedUCItem)) < 0)
+                return;
 
             objUCItem = (SDUCItem)m_TreeView.Controls[nIndex];
 
@@ -671,7 +675,6 @@ namespace TelvaRo
                 // The cut text goes back into the item it was cut from (m_UndoUCItem), which need
                 // not be the selected one.
                 sNodeText = sNodeText.Insert(m_iPos, (m_sUndoText));
-                ((SDUCItem)m_TreeView.Controls[nIndex]).m_NodeText.Text = "";
                 m_UndoUCItem.m_NodeText.Text = sNodeText;
                 m_iUndoAction = -1;
                 return;
