@@ -243,6 +243,21 @@ namespace Tests
         }
 
         [Fact]
+        public void MoveUpWhileCheckedItemsAreHiddenLeavesScreenAndOutlineAlike()
+        {
+            Run(ef =>
+            {
+                Build(ef, "a", "b", "c");
+                Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[3]).m_CheckBox.Checked = true);
+                Click(ef, "ImgHideChkdItem");
+                Select(ef, 2);
+                ClickMenu(ef, Options, Item, "Move Up");
+                Assert.Equal(new[] { "a", "b" }, Items(ef));
+                Assert.Equal(Items(ef), Rows(ef));
+            });
+        }
+
+        [Fact]
         public void ChecksAutoCheckUncheckAllAndDeleteChecked()
         {
             Run(ef =>

@@ -1055,7 +1055,7 @@ namespace TelvaRo
             object root = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]).Nodepos;
             if (!root.Equals(0))  // This may not be necessary
             {
-                if (OutlineMan.canMoveDownItem(root))
+                if (OutlineMan.canMoveDownItem(root) && !bHideChecked)
                 {
                     m_TreeView.MoveItemDown(m_TreeView.SelectedIndex);
                     OutlineMan.moveDownItem(root);

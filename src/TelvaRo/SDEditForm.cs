@@ -845,7 +845,7 @@ namespace TelvaRo
             // A position of 0 means the row has no outline item, and nothing is moved.
             object pos = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]).Nodepos;
 
-            if (pos.Equals(0) == false && this.OutlineMan.canMoveUpItem(pos))
+            if (pos.Equals(0) == false && this.OutlineMan.canMoveUpItem(pos) && !bHideChecked)
             {
                 OutlineMan.moveUpItem(pos);
                 OutlineMan.setModifiedFlag(true);
