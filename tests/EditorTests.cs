@@ -307,22 +307,43 @@ namespace Tests
             });
         }
 
+        /// <summary>Saves a, a1, a2, b, b1 collapsed and reopens it, the first row selected.</summary>
+        static SDEditForm ReopenFolded(ProgramHarness run)
+        {
+            SDEditForm ef = OpenNew(run);
+            string name = "Folded" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text = name);
+            Build(ef, "a", " a1", " a2", "b", " b1");
+            ClickMenu(ef, Options, SDResources.SDEDITFRMSTR4);
+            ClickMenuLater(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR1);
+            Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
+            ef = Reopen(name);
+            Select(ef, 1);
+            return ef;
+        }
+
         [Fact]
         public void ExpandAllExpandsTheLastItemOfAReopenedOutline()
         {
             using (ProgramHarness run = new ProgramHarness())
             {
-                SDEditForm ef = OpenNew(run);
-                string name = "Folded" + Guid.NewGuid().ToString("N").Substring(0, 8);
-                Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text = name);
-                Build(ef, "a", " a1", "b", " b1");
-                ClickMenu(ef, Options, SDResources.SDEDITFRMSTR4);
-                ClickMenuLater(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR1);
-                Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
-                ef = Reopen(name);
-                Select(ef, 1);
+                SDEditForm ef = ReopenFolded(run);
                 ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
-                Assert.Equal(new[] { "a", " a1", "b", " b1" }, Rows(ef));
+                Assert.Equal(new[] { "a", " a1", " a2", "b", " b1" }, Rows(ef));
+                Assert.Equal(Rows(ef), Items(ef));
+                Leave(ef);
+            }
+        }
+
+        [Fact]
+        public void ExpandingItemsCollapsedWhenTheOutlineOpenedKeepsTheOrder()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                SDEditForm ef = ReopenFolded(run);
+                Ui(ef, () => Raise(((SDUCItem)ef.m_TreeView.Controls[1]).m_IndicatorBtn, "OnClick", EventArgs.Empty));
+                Ui(ef, () => Raise(((SDUCItem)ef.m_TreeView.Controls[4]).m_IndicatorBtn, "OnClick", EventArgs.Empty));
+                Assert.Equal(new[] { "a", " a1", " a2", "b", " b1" }, Rows(ef));
                 Assert.Equal(Rows(ef), Items(ef));
                 Leave(ef);
             }

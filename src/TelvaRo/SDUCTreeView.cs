@@ -1838,7 +1838,7 @@ namespace TelvaRo
 					{		
 						// Child rows already exist only when the next row is the node's first
 						// child. Otherwise they are fetched from the model one by one.
-						if(!((CyvoFen.SDTreeMan<CyvoFen.SDOutlineItem>.CTreeNode)((SDUCItem)this.Controls[(SelectedIndex)]).Nodepos).pFirstChildNode.Equals(((SDUCItem)this.Controls[(SelectedIndex+1)]).Nodepos))
+						if(SelectedIndex+1 == this.Controls.Count || !((CyvoFen.SDTreeMan<CyvoFen.SDOutlineItem>.CTreeNode)((SDUCItem)this.Controls[(SelectedIndex)]).Nodepos).pFirstChildNode.Equals(((SDUCItem)this.Controls[(SelectedIndex+1)]).Nodepos))
 						{
 							OutlineMgr.expandItem(Nodepos);
 							uint ChildNodesCount		= 0;
@@ -1852,7 +1852,7 @@ namespace TelvaRo
 								// rows are added in outline order.
 								getvisibleNodepos		= OutlineMgr.getNextVisible(Nodepos);
 								uint Level				= OutlineMgr.getAt(getvisibleNodepos).getLevel();
-								AddItemAt(getvisibleNodepos, Level, SelectedIndex+i, true );
+								AddItemAt(getvisibleNodepos, Level, CurrentNode.NodeIndex+i, true );
 
 								item					= OutlineMgr.getAt(Nodepos);
 								byte LevelSelection     = this.m_NrScheme.getLevelSelection((int)item.getLevel());
@@ -1868,7 +1868,7 @@ namespace TelvaRo
 
 								Nodepos					= getvisibleNodepos;
 							}
-							this.ExpandItem(SelectedIndex);
+							this.ExpandItem(CurrentNode.NodeIndex);
 						}
 						else
 						{
