@@ -1029,7 +1029,7 @@ namespace TelvaRo
             m_sUndoText = sUndoText;
         }
         /// <summary>
-        /// Item, Edit and the Options commands on items work on the rows, so they are disabled while the title
+        /// Item, Edit and four Options commands act on rows, so they are disabled while the title
         /// box has focus.
         /// </summary>
         private void OutlineTitleBox_LostFocus(object sender, EventArgs e)

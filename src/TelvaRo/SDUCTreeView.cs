@@ -347,7 +347,7 @@ namespace TelvaRo
 					this.Controls.SetChildIndex(this.Controls[(this.Controls.Count - 1)],(index + (int)ChildCount+1));
 					TempNode.NodeIndex	= this.Controls.GetChildIndex(TempNode);
 					last				= index+(int)ChildCount+2;
-					// The SetChildIndex above has pushed each later row one slot down; its cached NodeIndex is
+					// SetChildIndex above pushed each later row one slot down; its cached NodeIndex is
 					// refreshed, because other methods index Controls by NodeIndex.
 					for(;last < this.Controls.Count;++last)
 					{
