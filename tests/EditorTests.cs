@@ -127,6 +127,19 @@ namespace Tests
             }
         }
 
+        /// <summary>Opens the outline of that title from the list.</summary>
+        static SDEditForm Reopen(string name)
+        {
+            SDListForm list = WaitFor<SDListForm>();
+            Ui(list, () =>
+            {
+                ListView view = list.GetList();
+                view.Items.Cast<ListViewItem>().First(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(c => c.Text == name)).Selected = true;
+                Raise(view, "OnItemActivate", EventArgs.Empty);
+            });
+            return WaitFor<SDEditForm>();
+        }
+
         [Fact]
         public void TitleTypingEnterAndBackspace()
         {
@@ -191,6 +204,60 @@ namespace Tests
         }
 
         [Fact]
+        public void AddInTheMiddleKeepsTheRowsInTheOutlinesOrder()
+        {
+            Run(ef =>
+            {
+                Build(ef, "One", "Two", "Three");
+                Select(ef, 1);
+                Click(ef, "ImgAddItem");
+                Assert.Equal(new[] { "One", "", "Two", "Three" }, Rows(ef));
+                Assert.Equal(Rows(ef), Items(ef));
+            });
+        }
+
+        [Fact]
+        public void OptionsItemsAreEnabledOnceTheTitleLosesFocus()
+        {
+            Run(ef =>
+            {
+                Select(ef, 1);
+                string[] four = { SDResources.SDEDITFRMSTR4, SDResources.SDEDITFRMSTR5, SDResources.SDEDITFRMSTR6, SDResources.SDEDITFRMSTR7 };
+                Assert.Equal(new[] { true, true, true, true }, Ui(ef, () => ef.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == Options)
+                    .MenuItems.Cast<MenuItem>().Where(m => four.Contains(m.Text)).Select(m => m.Enabled).ToArray()));
+            });
+        }
+
+        [Fact]
+        public void DuplicateOfAnItemWithChildrenHasRowsOfItsOwn()
+        {
+            Run(ef =>
+            {
+                Build(ef, "a", " a1", " a2");
+                Select(ef, 1);
+                ClickMenu(ef, Options, Item, SDResources.SDEDITFRMSTR20);
+                Type(ef, 5, "x");
+                Assert.Equal(new[] { "a", " a1", " a2", "a", " a1x", " a2" }, Items(ef));
+                Assert.Equal(Items(ef), Rows(ef));
+            });
+        }
+
+        [Fact]
+        public void MoveUpWhileCheckedItemsAreHiddenLeavesScreenAndOutlineAlike()
+        {
+            Run(ef =>
+            {
+                Build(ef, "a", "b", "c");
+                Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[3]).m_CheckBox.Checked = true);
+                Click(ef, "ImgHideChkdItem");
+                Select(ef, 2);
+                ClickMenu(ef, Options, Item, "Move Up");
+                Assert.Equal(new[] { "a", "b" }, Items(ef));
+                Assert.Equal(Items(ef), Rows(ef));
+            });
+        }
+
+        [Fact]
         public void ChecksAutoCheckUncheckAllAndDeleteChecked()
         {
             Run(ef =>
@@ -234,7 +301,52 @@ namespace Tests
                 ClickMenu(ef, Options, SDResources.SDEDITFRMSTR4);
                 Assert.Equal(new[] { "a", "b" }, Rows(ef));
                 Assert.Equal(Rows(ef), Items(ef));
+                ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
+                Assert.Equal(new[] { "a", " a1", "b", " b1" }, Items(ef));
+                Assert.Equal(Items(ef), Rows(ef));
             });
+        }
+
+        /// <summary>Saves a, a1, a2, b, b1 collapsed and reopens it, the first row selected.</summary>
+        static SDEditForm ReopenFolded(ProgramHarness run)
+        {
+            SDEditForm ef = OpenNew(run);
+            string name = "Folded" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text = name);
+            Build(ef, "a", " a1", " a2", "b", " b1");
+            ClickMenu(ef, Options, SDResources.SDEDITFRMSTR4);
+            ClickMenuLater(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR1);
+            Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
+            ef = Reopen(name);
+            Select(ef, 1);
+            return ef;
+        }
+
+        [Fact]
+        public void ExpandAllExpandsTheLastItemOfAReopenedOutline()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                SDEditForm ef = ReopenFolded(run);
+                ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
+                Assert.Equal(new[] { "a", " a1", " a2", "b", " b1" }, Rows(ef));
+                Assert.Equal(Rows(ef), Items(ef));
+                Leave(ef);
+            }
+        }
+
+        [Fact]
+        public void ExpandingItemsCollapsedWhenTheOutlineOpenedKeepsTheOrder()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                SDEditForm ef = ReopenFolded(run);
+                Ui(ef, () => Raise(((SDUCItem)ef.m_TreeView.Controls[1]).m_IndicatorBtn, "OnClick", EventArgs.Empty));
+                Ui(ef, () => Raise(((SDUCItem)ef.m_TreeView.Controls[4]).m_IndicatorBtn, "OnClick", EventArgs.Empty));
+                Assert.Equal(new[] { "a", " a1", " a2", "b", " b1" }, Rows(ef));
+                Assert.Equal(Rows(ef), Items(ef));
+                Leave(ef);
+            }
         }
 
         [Fact]
@@ -280,14 +392,7 @@ namespace Tests
                 Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
                 Assert.True(System.IO.File.Exists(run.NotesDir + name + ".tmo"));
 
-                SDListForm list = WaitFor<SDListForm>();
-                Ui(list, () =>
-                {
-                    ListView view = list.GetList();
-                    view.Items.Cast<ListViewItem>().First(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Any(c => c.Text == name)).Selected = true;
-                    Raise(view, "OnItemActivate", EventArgs.Empty);
-                });
-                ef = WaitFor<SDEditForm>();
+                ef = Reopen(name);
                 Assert.Equal(name, Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text));
                 Assert.Equal(new[] { "a", "c" }, Items(ef));
                 Assert.Equal(Items(ef), Rows(ef));
@@ -317,6 +422,25 @@ namespace Tests
                 ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR18);
                 Assert.Equal(3, Ui(ef, () => Box(ef, 1).SelectionLength));
                 Assert.Equal(new[] { "aab" }, Items(ef));
+            });
+        }
+
+        [Fact]
+        public void UndoChangesOnlyTheRowItWasRecordedIn()
+        {
+            Run(ef =>
+            {
+                Build(ef, "Alpha", "Be");
+                Select(ef, 1);
+                Ui(ef, () => Box(ef, 1).Select(0, 2));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR15);
+                Select(ef, 2);
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
+                Press(ef, 1, 5, 'x');
+                Type(ef, 1, "x");
+                Select(ef, 2);
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
+                Assert.Equal(new[] { "Alpha", "Be" }, Items(ef));
             });
         }
 

@@ -1018,22 +1018,23 @@ namespace TelvaRo
 
         /// <summary>
         /// Records the last typing action reported by any SDUCItem, for one level of undo. The
-        /// position, action code and text all refer to the row selected when Undo is chosen, not
-        /// the row that raised the event.
+        /// position, action code and text all refer to the row that raised the event, the selected
+        /// one while it is typed in (m_TypedUCItem).
         /// </summary>
         private void SDUCItem_UndoEvent(int iPos, int iundoAction, string sUndoText)
         {
+            m_TypedUCItem = m_TreeView.Controls[m_TreeView.SelectedIndex] as SDUCItem;
             m_iPos = iPos;
             m_iUndoAction = iundoAction;
             m_sUndoText = sUndoText;
         }
         /// <summary>
-        /// Item, Edit and View menus work on the selected row, so they are disabled while the title
+        /// Item, Edit and four Options commands act on rows, so they are disabled while the title
         /// box has focus.
         /// </summary>
         private void OutlineTitleBox_LostFocus(object sender, EventArgs e)
         {
-            UpdateMenu(true);
+            UpdateMenus(true);
         }
 
         private void SDUCTreeNode_UndoEventNode(int iPos, int iundoAction, string sUndoText)
@@ -1054,7 +1055,7 @@ namespace TelvaRo
             object root = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]).Nodepos;
             if (!root.Equals(0))  // This may not be necessary
             {
-                if (OutlineMan.canMoveDownItem(root))
+                if (OutlineMan.canMoveDownItem(root) && !bHideChecked)
                 {
                     m_TreeView.MoveItemDown(m_TreeView.SelectedIndex);
                     OutlineMan.moveDownItem(root);

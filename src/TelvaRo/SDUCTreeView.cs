@@ -347,11 +347,10 @@ namespace TelvaRo
 					this.Controls.SetChildIndex(this.Controls[(this.Controls.Count - 1)],(index + (int)ChildCount+1));
 					TempNode.NodeIndex	= this.Controls.GetChildIndex(TempNode);
 					last				= index+(int)ChildCount+2;
-					// Each later row is pushed one slot down and its cached NodeIndex is
+					// SetChildIndex above pushed each later row one slot down; its cached NodeIndex is
 					// refreshed, because other methods index Controls by NodeIndex.
 					for(;last < this.Controls.Count;++last)
 					{
-						this.Controls.SetChildIndex(this.Controls[last],(last + 1));
 						((SDUCItem)this.Controls[last]).NodeIndex = this.Controls.GetChildIndex(this.Controls[last]);
 					}
 				
@@ -510,7 +509,6 @@ namespace TelvaRo
 					last							= index+2;
 					for(;last < this.Controls.Count;++last)
 					{
-						this.Controls.SetChildIndex(this.Controls[last],(last + 1));
 						((SDUCItem)this.Controls[last]).NodeIndex = this.Controls.GetChildIndex(this.Controls[last]);
 					
 						SDUCItem ChildNode			= (SDUCItem)this.Controls[last];
@@ -530,7 +528,6 @@ namespace TelvaRo
 					last							= index+(int)ChildCount+2;
 					for(;last < this.Controls.Count;last++)
 					{
-						this.Controls.SetChildIndex(this.Controls[last],(last + 1));
 						((SDUCItem)this.Controls[last]).NodeIndex = this.Controls.GetChildIndex(this.Controls[last]);
 					
 						SDUCItem ChildNode			= (SDUCItem)this.Controls[last];
@@ -828,7 +825,7 @@ namespace TelvaRo
 
 		/// <summary>
 		/// Re-adds rows from index to the end of its subtree, placing each copy after the last one,
-		/// using the same model positions.
+		/// using the positions of the model's copy, which OutlineMgr.duplicate has already made.
 		/// </summary>
 		public void DuplicateItem(int index)
 		{
@@ -850,7 +847,7 @@ namespace TelvaRo
 				}
 				if(j == this.Controls.Count)
 				{
-					y = this.Controls.Count-1;
+					y = this.Controls.Count;
 				}
 				else
 				{
@@ -859,9 +856,14 @@ namespace TelvaRo
 
 				int temp=0;
 				j=duplicateItem;
+				// The model's copy follows the original as its next sibling; both are walked
+				// together, so each copied row takes the copy's item for the original's row.
+				object from = ((SDUCItem)this.Controls[j]).Nodepos, copy = this.OutlineMgr.getNextPosition(from);
 				for(;j<y;++j)
 				{
-					AddItemAt(((SDUCItem)this.Controls[j]).Nodepos, (uint)((SDUCItem)this.Controls[j]).Level, y-1+temp,true);
+					for(;!from.Equals(((SDUCItem)this.Controls[j]).Nodepos);from = this.OutlineMgr.getNext(from))
+						copy = this.OutlineMgr.getNext(copy);
+					AddItemAt(copy, (uint)((SDUCItem)this.Controls[j]).Level, y-1+temp,true);
 					temp++;
 				}
 			}
@@ -1836,7 +1838,7 @@ namespace TelvaRo
 					{		
 						// Child rows already exist only when the next row is the node's first
 						// child. Otherwise they are fetched from the model one by one.
-						if(!((CyvoFen.SDTreeMan<CyvoFen.SDOutlineItem>.CTreeNode)((SDUCItem)this.Controls[(SelectedIndex)]).Nodepos).pFirstChildNode.Equals(((SDUCItem)this.Controls[(SelectedIndex+1)]).Nodepos))
+						if(SelectedIndex+1 == this.Controls.Count || !((CyvoFen.SDTreeMan<CyvoFen.SDOutlineItem>.CTreeNode)((SDUCItem)this.Controls[(SelectedIndex)]).Nodepos).pFirstChildNode.Equals(((SDUCItem)this.Controls[(SelectedIndex+1)]).Nodepos))
 						{
 							OutlineMgr.expandItem(Nodepos);
 							uint ChildNodesCount		= 0;
@@ -1850,7 +1852,7 @@ namespace TelvaRo
 								// rows are added in outline order.
 								getvisibleNodepos		= OutlineMgr.getNextVisible(Nodepos);
 								uint Level				= OutlineMgr.getAt(getvisibleNodepos).getLevel();
-								AddItemAt(getvisibleNodepos, Level, SelectedIndex+i, true );
+								AddItemAt(getvisibleNodepos, Level, CurrentNode.NodeIndex+i, true );
 
 								item					= OutlineMgr.getAt(Nodepos);
 								byte LevelSelection     = this.m_NrScheme.getLevelSelection((int)item.getLevel());
@@ -1866,7 +1868,7 @@ namespace TelvaRo
 
 								Nodepos					= getvisibleNodepos;
 							}
-							this.ExpandItem(SelectedIndex);
+							this.ExpandItem(CurrentNode.NodeIndex);
 						}
 						else
 						{
@@ -1953,11 +1955,10 @@ namespace TelvaRo
 		{
 			for(int Index=1;Index < this.Controls.Count;Index++)
 			{
-				if(!((SDUCItem)this.Controls[Index]).Expanded)
+				if(!((SDUCItem)this.Controls[Index]).Expanded && this.OutlineMgr.hasChildren(((SDUCItem)this.Controls[Index]).Nodepos))
 				{
-					// Index+1 must exist. On the last row this throws, and the exception is not
-					// caught here.
-					if(!((CyvoFen.SDTreeMan<CyvoFen.SDOutlineItem>.CTreeNode)((SDUCItem)this.Controls[(Index)]).Nodepos).pFirstChildNode.Equals(((SDUCItem)this.Controls[(Index+1)]).Nodepos))
+					// A last row has no next row, so its children are fetched as well.
+					if(Index+1 == this.Controls.Count || !((CyvoFen.SDTreeMan<CyvoFen.SDOutlineItem>.CTreeNode)((SDUCItem)this.Controls[(Index)]).Nodepos).pFirstChildNode.Equals(((SDUCItem)this.Controls[(Index+1)]).Nodepos))
 					{
 						OutlineMgr.expandItem(((SDUCItem)this.Controls[Index]).Nodepos);
 						uint ChildNodesCount		= 0;
