@@ -16,7 +16,7 @@ namespace Tests
     /// Keys reach the rows and the form as their KeyPress and KeyUp events; typed text goes in
     /// at the caret as the text box puts it.
     /// </summary>
-    public class EditorTests
+    public partial class EditorTests
     {
         static readonly string Options = SDResources.SDEDITFRMSTR3, Item = SDResources.SDEDITFRMSTR10,
             Edit = SDResources.SDEDITFRMSTR9, Settings = SDResources.SDEDITFRMSTR8;

@@ -889,7 +889,7 @@ namespace TelvaRo
         //It will further update the entire Outline structure.
         private void FontMenuItem_Click(object sender, EventArgs e)
         {
-            // Any face other than Tahoma, Courier New or Times maps to the generic serif family.
+            // Any face other than Tahoma, Courier New or Times is the generic family picked.
             // LoadUCTreeView applies the chosen font to every row and stores it in the outline.
             SDFontDialogForm fDialog = new SDFontDialogForm(FFamily, FSize, FStyle);
 
@@ -909,7 +909,7 @@ namespace TelvaRo
                         FFamily = System.Drawing.FontFamily.GenericSerif;
                         break;
                     default:
-                        FFamily = System.Drawing.FontFamily.GenericSerif;
+                        FFamily = fDialog.TextFF;
                         break;
                 }
                 FStyle = fDialog.TextFStyle;
