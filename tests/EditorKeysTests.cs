@@ -16,6 +16,40 @@ namespace Tests
     /// </summary>
     public partial class EditorTests
     {
+        static readonly MethodInfo PostMessage = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI")
+            .GetMethods(BindingFlags.Static | BindingFlags.NonPublic).First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
+
+        static Control FocusedIn(Control c)
+        {
+            return c.Focused ? c : c.Controls.Cast<Control>().Select(FocusedIn).FirstOrDefault(f => f != null);
+        }
+
+        /// <summary>Presses and lets go of a key, each message going to the focused control of the
+        /// moment, and waits until the loop has handled them.</summary>
+        static void Stroke(SDEditForm ef, Keys key)
+        {
+            foreach (int message in new[] { 0x100, 0x101 })  // WM_KEYDOWN, WM_KEYUP
+                Ui(ef, () => PostMessage.Invoke(null, new object[] { FocusedIn(ef).Handle,
+                    Enum.ToObject(PostMessage.GetParameters()[1].ParameterType, message), (IntPtr)key, IntPtr.Zero }));
+            Ui(ef, () => { });
+        }
+
+        [Fact]
+        public void ArrowKeysGoToTheIndicatorAndBackAndEnterCollapses()
+        {
+            Run(ef =>
+            {
+                Build(ef, "a", " a1");
+                Ui(ef, () => { Box(ef, 1).Focus(); Box(ef, 1).Select(0, 0); });
+                Stroke(ef, Keys.Left);
+                Stroke(ef, Keys.Right);
+                Assert.True(Ui(ef, () => Box(ef, 1).Focused));
+                Stroke(ef, Keys.Left);
+                Stroke(ef, Keys.Enter);
+                Assert.Equal(new[] { "a" }, Rows(ef));
+            });
+        }
+
         [Fact]
         public void FontTakesTheFamilyPicked()
         {
@@ -29,5 +63,6 @@ namespace Tests
                 Assert.True(SpinUntil(() => Ui(ef, () => Box(ef, 1).Font.FontFamily.Name) == FontFamily.GenericMonospace.Name));
             });
         }
+
     }
 }

@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+
+namespace TelvaRo
+{
+  public partial class SDUCItem
+  {
+    /// <summary>
+    /// On the handheld the row's check box, indicator, note and drawing keep the focus the editor
+    /// gives them. Mono's Windows Forms would move it on by itself on an arrow key; here the arrows
+    /// go on to the editor's key handler, which moves it.
+    /// </summary>
+    protected override bool ProcessDialogKey(Keys keyData)
+    {
+      if ((keyData & Keys.KeyCode) >= Keys.Left && (keyData & Keys.KeyCode) <= Keys.Down)
+        return false;
+      return base.ProcessDialogKey(keyData);
+    }
+  }
+}
