@@ -64,5 +64,30 @@ namespace Tests
             });
         }
 
+        [Fact]
+        public void CancellingAPicturePickKeepsTheDrawing()
+        {
+            Run(ef =>
+            {
+                string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sdpic-" + Guid.NewGuid().ToString("N") + ".bmp");
+                new Bitmap(5, 3).Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
+                Type(ef, 1, "a");
+                foreach (string button in new[] { "Open", "Cancel" })
+                {
+                    ClickMenuLater(ef, Options, Item, "Attach Drawing");
+                    SDOutlineNoteForm drawing = WaitFor<SDOutlineNoteForm>();
+                    ClickMenuLater(drawing, "Options", "Open File");
+                    Form dialog = WaitFor<Form>(f => !(f is SDBaseForm) && !(f is SplashForm));
+                    Ui(dialog, () =>
+                    {
+                        dialog.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = path;
+                        dialog.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+                    });
+                    ClickMenu(drawing, "Save");
+                    Assert.True(SpinUntil(() => drawing.IsDisposed));
+                }
+                Assert.True(Ui(ef, () => ef.m_TreeView.OutlineMgr.getAt(((SDUCItem)ef.m_TreeView.Controls[1]).Nodepos).hasDrawing()));
+            });
+        }
     }
 }

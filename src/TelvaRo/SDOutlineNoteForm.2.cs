@@ -62,10 +62,8 @@ namespace TelvaRo
             if (Dial.ShowDialog() == DialogResult.OK)
             {
                 ImagePath = Dial.FileName;
+                m_Modified = true;
             }
-            // Set even when the dialog is cancelled, which stops the constructor's bitmap from
-            // being painted from then on.
-            m_Modified = true;
             Invalidate();
         }
 
