@@ -1,6 +1,7 @@
 // Stand-in for the handheld's Microsoft.WindowsCE.Forms library (.NET Compact Framework):
 // the screen orientation, which is fixed here, and the soft keyboard (InputPanel), which a
-// user opens and closes through Enabled.
+// user opens and closes through Enabled. The handheld's input-panel button on the menu bar is
+// the F2 key here: pressed in any of the program's windows, it opens or closes the keyboard.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -23,11 +24,34 @@ namespace Microsoft.WindowsCE.Forms
         }
     }
 
-    public class InputPanel : System.ComponentModel.Component
+    public class InputPanel : System.ComponentModel.Component, IMessageFilter
     {
         // The height the soft keyboard takes at the bottom of the screen while it is open.
         private const int PanelHeight = 80;
+        private const int WM_KEYDOWN = 0x0100;
         private bool m_enabled;
+
+        public InputPanel()
+        {
+            Application.AddMessageFilter(this);
+        }
+
+        /// <summary>
+        /// F2, the input-panel button, opens or closes the keyboard and goes no further.
+        /// </summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            if (m.Msg != WM_KEYDOWN || (Keys)(int)m.WParam != Keys.F2)
+                return false;
+            Enabled = !Enabled;
+            return true;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            Application.RemoveMessageFilter(this);
+            base.Dispose(disposing);
+        }
 
         public event EventHandler EnabledChanged;
 

@@ -65,6 +65,25 @@ namespace Tests
         }
 
         [Fact]
+        public void SoftKeyboardShrinksTheViewAndClosingItGrowsItBack()
+        {
+            Run(ef =>
+            {
+                // The view is measured once the editor's own layout has settled.
+                int height = -1;
+                while (height != Ui(ef, () => ef.m_TreeView.Height))
+                {
+                    height = Ui(ef, () => ef.m_TreeView.Height);
+                    System.Threading.Thread.Sleep(300);
+                }
+                Stroke(ef, Keys.F2);
+                Assert.True(Ui(ef, () => ef.m_TreeView.Height) < height);
+                Stroke(ef, Keys.F2);
+                Assert.Equal(height, Ui(ef, () => ef.m_TreeView.Height));
+            });
+        }
+
+        [Fact]
         public void CancellingAPicturePickKeepsTheDrawing()
         {
             Run(ef =>

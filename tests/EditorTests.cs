@@ -386,26 +386,6 @@ namespace Tests
         }
 
         [Fact]
-        public void SoftKeyboardShrinksTheViewAndClosingItGrowsItBack()
-        {
-            Run(ef =>
-            {
-                Microsoft.WindowsCE.Forms.InputPanel panel = Field<Microsoft.WindowsCE.Forms.InputPanel>(ef, "m_SInputPanel");
-                // The view is measured once the editor's own layout has settled.
-                int height = -1;
-                while (height != Ui(ef, () => ef.m_TreeView.Height))
-                {
-                    height = Ui(ef, () => ef.m_TreeView.Height);
-                    System.Threading.Thread.Sleep(300);
-                }
-                Ui(ef, () => panel.Enabled = true);
-                Assert.True(Ui(ef, () => ef.m_TreeView.Height) < height);
-                Ui(ef, () => panel.Enabled = false);
-                Assert.Equal(height, Ui(ef, () => ef.m_TreeView.Height));
-            });
-        }
-
-        [Fact]
         public void RowsShowTheAppearanceColours()
         {
             CyvoFen.SDConfiguration config = new CyvoFen.SDConfiguration(ConfigPath);
