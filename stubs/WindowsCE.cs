@@ -30,6 +30,8 @@ namespace Microsoft.WindowsCE.Forms
         private const int PanelHeight = 80;
         private const int WM_KEYDOWN = 0x0100;
         private bool m_enabled;
+        // As in .NET, the key filter serves the thread that added it; Mono keeps one list for all.
+        private readonly System.Threading.Thread m_thread = System.Threading.Thread.CurrentThread;
 
         public InputPanel()
         {
@@ -41,7 +43,7 @@ namespace Microsoft.WindowsCE.Forms
         /// </summary>
         public bool PreFilterMessage(ref Message m)
         {
-            if (m.Msg != WM_KEYDOWN || (Keys)(int)m.WParam != Keys.F2)
+            if (System.Threading.Thread.CurrentThread != m_thread || m.Msg != WM_KEYDOWN || (Keys)(int)m.WParam != Keys.F2)
                 return false;
             Enabled = !Enabled;
             return true;
