@@ -16,7 +16,7 @@ namespace Tests
     /// Keys reach the rows and the form as their KeyPress and KeyUp events; typed text goes in
     /// at the caret as the text box puts it.
     /// </summary>
-    public class EditorTests
+    public partial class EditorTests
     {
         static readonly string Options = SDResources.SDEDITFRMSTR3, Item = SDResources.SDEDITFRMSTR10,
             Edit = SDResources.SDEDITFRMSTR9, Settings = SDResources.SDEDITFRMSTR8;
@@ -506,26 +506,6 @@ namespace Tests
             ClickMenu(options, SDResources.IDS_MENU_CANCEL);
             Assert.True(Ui(ef, () => ef.b_EditformActive));
             Assert.Equal("1-2", Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[3]).NumberingText));
-            });
-        }
-
-        [Fact]
-        public void SoftKeyboardShrinksTheViewAndClosingItGrowsItBack()
-        {
-            Run(ef =>
-            {
-                Microsoft.WindowsCE.Forms.InputPanel panel = Field<Microsoft.WindowsCE.Forms.InputPanel>(ef, "m_SInputPanel");
-                // The view is measured once the editor's own layout has settled.
-                int height = -1;
-                while (height != Ui(ef, () => ef.m_TreeView.Height))
-                {
-                    height = Ui(ef, () => ef.m_TreeView.Height);
-                    System.Threading.Thread.Sleep(300);
-                }
-                Ui(ef, () => panel.Enabled = true);
-                Assert.True(Ui(ef, () => ef.m_TreeView.Height) < height);
-                Ui(ef, () => panel.Enabled = false);
-                Assert.Equal(height, Ui(ef, () => ef.m_TreeView.Height));
             });
         }
 

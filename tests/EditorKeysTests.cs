@@ -1,0 +1,112 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TelvaRo;
+using Xunit;
+using static Tests.ProgramHarness;
+
+namespace Tests
+{
+    /// <summary>
+    /// The editor's jobs of the font family, the arrow keys to a row's pictures, the soft keyboard
+    /// and a cancelled picture pick. Keys pressed here go, as a keyboard's do, through the
+    /// program's message loop to the control that has the focus.
+    /// </summary>
+    public partial class EditorTests
+    {
+        static readonly MethodInfo PostMessage = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI")
+            .GetMethods(BindingFlags.Static | BindingFlags.NonPublic).First(m => m.Name == "PostMessage" && m.GetParameters().Length == 4);
+
+        static Control FocusedIn(Control c)
+        {
+            return c.Focused ? c : c.Controls.Cast<Control>().Select(FocusedIn).FirstOrDefault(f => f != null);
+        }
+
+        /// <summary>Presses and lets go of a key, each message going to the focused control of the
+        /// moment, and waits until the loop has handled them.</summary>
+        static void Stroke(SDEditForm ef, Keys key)
+        {
+            foreach (int message in new[] { 0x100, 0x101 })  // WM_KEYDOWN, WM_KEYUP
+                Ui(ef, () => PostMessage.Invoke(null, new object[] { FocusedIn(ef).Handle,
+                    Enum.ToObject(PostMessage.GetParameters()[1].ParameterType, message), (IntPtr)key, IntPtr.Zero }));
+            Ui(ef, () => { });
+        }
+
+        [Fact]
+        public void ArrowKeysGoToTheIndicatorAndBackAndEnterCollapses()
+        {
+            Run(ef =>
+            {
+                Build(ef, "a", " a1");
+                Ui(ef, () => { Box(ef, 1).Focus(); Box(ef, 1).Select(0, 0); });
+                Stroke(ef, Keys.Left);
+                Stroke(ef, Keys.Right);
+                Assert.True(Ui(ef, () => Box(ef, 1).Focused));
+                Stroke(ef, Keys.Left);
+                Stroke(ef, Keys.Enter);
+                Assert.Equal(new[] { "a" }, Rows(ef));
+            });
+        }
+
+        [Fact]
+        public void FontTakesTheFamilyPicked()
+        {
+            Run(ef =>
+            {
+                Type(ef, 1, "a");
+                ClickMenuLater(ef, Options, Settings, SELVORIO.SDResources.SDFONTSTR1);
+                SDFontDialogForm font = WaitFor<SDFontDialogForm>();
+                ComboBox name = Field<ComboBox>(font, "CmbFontName");
+                Ui(font, () => { name.SelectedItem = FontFamily.GenericMonospace.Name; font.Menu.MenuItems[0].PerformClick(); });
+                Assert.True(SpinUntil(() => Ui(ef, () => Box(ef, 1).Font.FontFamily.Name) == FontFamily.GenericMonospace.Name));
+            });
+        }
+
+        [Fact]
+        public void SoftKeyboardShrinksTheViewAndClosingItGrowsItBack()
+        {
+            Run(ef =>
+            {
+                // The view is measured once the editor's own layout has settled.
+                int height = -1;
+                while (height != Ui(ef, () => ef.m_TreeView.Height))
+                {
+                    height = Ui(ef, () => ef.m_TreeView.Height);
+                    System.Threading.Thread.Sleep(300);
+                }
+                Stroke(ef, Keys.F2);
+                Assert.True(Ui(ef, () => ef.m_TreeView.Height) < height);
+                Stroke(ef, Keys.F2);
+                Assert.Equal(height, Ui(ef, () => ef.m_TreeView.Height));
+            });
+        }
+
+        [Fact]
+        public void CancellingAPicturePickKeepsTheDrawing()
+        {
+            Run(ef =>
+            {
+                string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sdpic-" + Guid.NewGuid().ToString("N") + ".bmp");
+                new Bitmap(5, 3).Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
+                Type(ef, 1, "a");
+                foreach (string button in new[] { "Open", "Cancel" })
+                {
+                    ClickMenuLater(ef, Options, Item, "Attach Drawing");
+                    SDOutlineNoteForm drawing = WaitFor<SDOutlineNoteForm>();
+                    ClickMenuLater(drawing, "Options", "Open File");
+                    Form dialog = WaitFor<Form>(f => !(f is SDBaseForm) && !(f is SplashForm));
+                    Ui(dialog, () =>
+                    {
+                        dialog.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = path;
+                        dialog.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+                    });
+                    ClickMenu(drawing, "Save");
+                    Assert.True(SpinUntil(() => drawing.IsDisposed));
+                }
+                Assert.True(Ui(ef, () => ef.m_TreeView.OutlineMgr.getAt(((SDUCItem)ef.m_TreeView.Controls[1]).Nodepos).hasDrawing()));
+            });
+        }
+    }
+}
