@@ -845,14 +845,7 @@ namespace TelvaRo
 						break;
 					}
 				}
-				if(j == this.Controls.Count)
-				{
-					y = this.Controls.Count;
-				}
-				else
-				{
-					y = j;
-				}
+				y = j;
 
 				int temp=0;
 				j=duplicateItem;
