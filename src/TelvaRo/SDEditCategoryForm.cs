@@ -402,17 +402,16 @@ namespace TelvaRo
                     if (retPtr != IntPtr.Zero)
                     {
                         m_CategoryDB.DeleteCategorybyName(m_oldName);
-                        m_CategoryList.Remove(m_oldName);
-                        m_mainController.GetListService().RenameCategory(m_oldName, catName);
                     }
                     else
                     {
                         m_CategoryDB.RenameCategory(m_oldName, catName, 0);
-                        m_CategoryList.Remove(m_oldName);
                         m_CategoryList.Add(catName);
-                        m_mainController.GetListService().RenameCategory(m_oldName, catName);
                     }
-                    // An options form open on the old name follows it as the outlines do.
+                    // Merged or renamed, the old name leaves the list, and its outlines, like an
+                    // options form open on it, take the new one.
+                    m_CategoryList.Remove(m_oldName);
+                    m_mainController.GetListService().RenameCategory(m_oldName, catName);
                     if (m_activeForm is SDOutlineOptionForm)
                         ((SDOutlineOptionForm)m_activeForm).RenameCategory(m_oldName, catName);
                 }
