@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -17,26 +16,6 @@ namespace Tests
 	// Template), driven through the forms as a user drives them; message boxes are answered.
 	public class CategoryTemplateTests
 	{
-		const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-
-		/// <summary>Clicks a menu item without waiting, for a click that opens a message box.</summary>
-		static void ClickLater(Form form, params string[] path)
-		{
-			form.BeginInvoke((Action)(() =>
-			{
-				Menu menu = form.Menu;
-				MenuItem item = null;
-				foreach (string text in path)
-					menu = item = menu.MenuItems.Cast<MenuItem>().First(m => m.Text == text);
-				item.PerformClick();
-			}));
-		}
-
-		static T Get<T>(object o, string field)
-		{
-			return (T)o.GetType().GetField(field, Any).GetValue(o);
-		}
-
 		static string[] Names(Form form, ListView lv, int column = 0)
 		{
 			return Ui(form, () => lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[column].Text).ToArray());
@@ -84,7 +63,7 @@ namespace Tests
 		static void SaveEditor(SDEditForm editor, string title = null, params string[] sub)
 		{
 			if (title != null)
-				Ui(editor, () => Get<TextBox>(editor, "OutlineTitleBox").Text = title);
+				Ui(editor, () => Field<TextBox>(editor, "OutlineTitleBox").Text = title);
 			ClickMenu(editor, new[] { SDResources.SDEDITFRMSTR1 }.Concat(sub).ToArray());
 		}
 
@@ -111,7 +90,7 @@ namespace Tests
 		{
 			Select(form, cats, from);
 			ClickMenu(form, "Options", "Rename");
-			ClickLater(NameDialog(to), SDResources.IDS_OKMENUITEM_REGISTRATION);
+			ClickMenuLater(NameDialog(to), SDResources.IDS_OKMENUITEM_REGISTRATION);
 			Answer();
 		}
 
@@ -168,29 +147,29 @@ namespace Tests
 
 				ClickMenu(form, "Options", "New");
 				SDRenameCategoryForm dialog = NameDialog("");
-				ClickLater(dialog, SDResources.IDS_OKMENUITEM_REGISTRATION);
+				ClickMenuLater(dialog, SDResources.IDS_OKMENUITEM_REGISTRATION);
 				Assert.Equal(SDResources.IDS_INVALID_CATEGORY_NAME, Answer());
 				Ui(dialog, () => dialog.Controls.OfType<TextBox>().First().Text = "Work");
 				ClickMenu(dialog, SDResources.IDS_OKMENUITEM_REGISTRATION);
 				Assert.Equal(new[] { "Business", "Personal", "Work" }, Names(form, cats));
 
 				ClickMenu(form, "Options", "New");
-				ClickLater(NameDialog("Work"), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				ClickMenuLater(NameDialog("Work"), SDResources.IDS_OKMENUITEM_REGISTRATION);
 				Assert.Equal(SDResources.IDS_SAME_CATEGORY_NAME, Answer());
 
 				// A renamed category goes to the end of the list, and its outlines go with it.
 				Select(form, cats, "Personal");
 				ClickMenu(form, "Options", "Rename");
-				ClickLater(NameDialog("Home"), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				ClickMenuLater(NameDialog("Home"), SDResources.IDS_OKMENUITEM_REGISTRATION);
 				Assert.Equal(SDResources.IDS_MSG_RENAME_CATEGORY, Answer());
 				Assert.Equal(new[] { "Business", "Work", "Home" }, Names(form, cats));
 				Assert.Equal("Home", ReadOutline(run.NotesDir + "CatNote.tmo").getCategoryName());
 
 				// Delete asks first; Cancel keeps the category, OK moves its outlines to Unfiled.
 				Select(form, cats, "Business");
-				ClickLater(form, "Options", "Delete");
+				ClickMenuLater(form, "Options", "Delete");
 				Assert.Equal(SDResources.IDS_MSG_DELETE_CATEGORY, Answer("Cancel"));
-				ClickLater(form, "Options", "Delete");
+				ClickMenuLater(form, "Options", "Delete");
 				Answer();
 				Assert.Equal(new[] { "Work", "Home" }, Names(form, cats));
 				Assert.Equal("Unfiled", ReadOutline(run.NotesDir + "CatTrip.tmo").getCategoryName());
@@ -234,7 +213,7 @@ namespace Tests
 
 				Select(form, cats, "Cat 1");
 				Ui(form, () => button(SDResources.IDS_EDITCATEGORY_BTNRENAME).PerformClick());
-				ClickLater(NameDialog("First"), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				ClickMenuLater(NameDialog("First"), SDResources.IDS_OKMENUITEM_REGISTRATION);
 				Answer();
 				Select(form, cats, "Cat 2");
 				form.BeginInvoke((Action)(() => button(SDResources.IDS_EDITCATEGORY_BTNDELETE).PerformClick()));
@@ -289,7 +268,7 @@ namespace Tests
 				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_EDIT_FROM_TEMPLATE);
 				SDTemplateListForm templates = WaitFor<SDTemplateListForm>();
 				Assert.False(Ui(list, () => list.Enabled));
-				ListView lv = Get<ListView>(templates, "m_TemplateListView");
+				ListView lv = Field<ListView>(templates, "m_TemplateListView");
 
 				ClickMenu(templates, SDResources.IDS_MENU_NEW);
 				SaveEditor(Editor(), "Packing");
@@ -298,12 +277,12 @@ namespace Tests
 
 				// A double-click activates the row; Enter reaches the form through its key preview.
 				Select(templates, lv, "Packing", 1);
-				Ui(templates, () => lv.GetType().GetMethod("OnItemActivate", Any).Invoke(lv, new object[] { EventArgs.Empty }));
+				Ui(templates, () => Raise(lv, "OnItemActivate", EventArgs.Empty));
 				SDEditForm editor = Editor();
-				Assert.Equal("Packing", Ui(editor, () => Get<TextBox>(editor, "OutlineTitleBox").Text));
+				Assert.Equal("Packing", Ui(editor, () => Field<TextBox>(editor, "OutlineTitleBox").Text));
 				SaveEditor(editor);
 				Select(templates, lv, "Packing", 1);
-				Ui(templates, () => typeof(Form).GetMethod("OnKeyPress", Any).Invoke(templates, new object[] { new KeyPressEventArgs('\r') }));
+				Ui(templates, () => Raise(templates, "OnKeyPress", new KeyPressEventArgs('\r')));
 				SaveEditor(Editor());
 
 				ClickMenu(templates, SDResources.SDBEAMSTR6);
@@ -325,8 +304,8 @@ namespace Tests
 				WriteOutline(run.NotesDir + "Camping.tmt", "Camping", "Unfiled", "Socks", "Shirt");
 				ClickMenu(list, SDResources.IDS_MENU_NEW, SDResources.IDS_MENU_NEW_FROM_TEMPLATES);
 				SDTemplateListForm picker = WaitFor<SDTemplateListForm>();
-				ListView lv = Get<ListView>(picker, "m_TemplateListView");
-				ClickLater(picker, SDResources.IDS_OKMENUITEM_REGISTRATION);
+				ListView lv = Field<ListView>(picker, "m_TemplateListView");
+				ClickMenuLater(picker, SDResources.IDS_OKMENUITEM_REGISTRATION);
 				Assert.Equal("Please select a template", Answer());
 
 				Select(picker, lv, "Camping", 1);
@@ -340,13 +319,13 @@ namespace Tests
 
 				ClickMenu(list, SDResources.IDS_MENU_NEW, SDResources.IDS_MENU_NEW_FROM_TEMPLATES);
 				picker = WaitFor<SDTemplateListForm>(f => !f.IsDisposed);
-				lv = Get<ListView>(picker, "m_TemplateListView");
+				lv = Field<ListView>(picker, "m_TemplateListView");
 				Select(picker, lv, "Camping", 1);
-				ClickLater(picker, "Menu", "Delete");
+				ClickMenuLater(picker, "Menu", "Delete");
 				Assert.Equal("Permanently delete this template? This operation cannot be undone.", Answer("Cancel"));
 				Assert.True(File.Exists(run.NotesDir + "Camping.tmt"));
 				Select(picker, lv, "Camping", 1);
-				ClickLater(picker, "Menu", "Delete");
+				ClickMenuLater(picker, "Menu", "Delete");
 				Answer();
 				Assert.False(File.Exists(run.NotesDir + "Camping.tmt"));
 				Assert.DoesNotContain("Camping", Names(picker, lv, 1));
@@ -368,7 +347,7 @@ namespace Tests
 				SDEditCategoryForm form = EditCategories(list, out cats);
 				Rename(form, cats, "Personal", "Home");
 				Select(form, cats, "Home");
-				ClickLater(form, "Options", "Delete");
+				ClickMenuLater(form, "Options", "Delete");
 				Answer();
 				Assert.Equal("Unfiled", ReadOutline(run.NotesDir + "CatHome.tmo").getCategoryName());
 			}
@@ -414,7 +393,7 @@ namespace Tests
 			using (ProgramHarness run = Start(out list, "CatMeet", "Personal"))
 			{
 				Select(list, list.GetList(), "CatMeet", 1);
-				Ui(list, () => list.GetList().GetType().GetMethod("OnItemActivate", Any).Invoke(list.GetList(), new object[] { EventArgs.Empty }));
+				Ui(list, () => Raise(list.GetList(), "OnItemActivate", EventArgs.Empty));
 				SDEditForm editor = Editor();
 				SDOutlineOptionForm options;
 				SDEditCategoryForm form = EditCategories(editor, out options);
@@ -461,8 +440,8 @@ namespace Tests
 				SDTemplateListForm templates = WaitFor<SDTemplateListForm>();
 				ClickMenu(templates, SDResources.IDS_MENU_NEW);
 				SDEditForm editor = Editor();
-				Ui(editor, () => Get<TextBox>(editor, "OutlineTitleBox").Text = "Packed");
-				ClickLater(editor, SDResources.SDEDITFRMSTR1);
+				Ui(editor, () => Field<TextBox>(editor, "OutlineTitleBox").Text = "Packed");
+				ClickMenuLater(editor, SDResources.SDEDITFRMSTR1);
 				Assert.Equal("Outline already exists, do you want to replace?", Answer("No"));
 				SDOutlineMan kept = ReadOutline(run.NotesDir + "Packed.tmt");
 				Assert.Equal("Old", kept.getAt(kept.getRootPosition()).GetItemText());

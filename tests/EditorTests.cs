@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CyvoFen;
 using SELVORIO;
@@ -20,7 +19,6 @@ namespace Tests
     {
         static readonly string Options = SDResources.SDEDITFRMSTR3, Item = SDResources.SDEDITFRMSTR10,
             Edit = SDResources.SDEDITFRMSTR9, Settings = SDResources.SDEDITFRMSTR8;
-        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
         static SDEditForm OpenNew(ProgramHarness run)
         {
@@ -39,16 +37,6 @@ namespace Tests
                 if (Ui(ef, () => ef.Visible))
                     Leave(ef);
             }
-        }
-
-        static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, Any).GetValue(o);
-        }
-
-        static void Raise(Control c, string method, EventArgs e)
-        {
-            c.GetType().GetMethod(method, Any, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
         }
 
         static SDUCTextBox Box(SDEditForm ef, int row)

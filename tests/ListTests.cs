@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using CyvoFen;
 using SELVORIO;
@@ -59,7 +58,7 @@ namespace Tests
 		// Raises a control's own event as a user action does (double-click, header click, key).
 		static void Raise(Control c, object target, string method, EventArgs e)
 		{
-			Ui(c, () => target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, new object[] { e }));
+			Ui(c, () => ProgramHarness.Raise(target, method, e));
 		}
 
 		// A tap on the row: the list takes the focus and the row is selected.
@@ -237,9 +236,8 @@ namespace Tests
 				File.SetLastWriteTime(SDResources.IDS_WORKING_DIR + "Work.tmo", new DateTime(2025, 6, 2)); // a Monday
 				File.SetLastWriteTime(SDResources.IDS_WORKING_DIR + "Memo.tmo", new DateTime(2026, 12, 11)); // a Friday
 				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_REFRESH);
-				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_SETTINGS);
-				SDSettingsForm form = WaitFor<SDSettingsForm>(f => !f.IsDisposed);
-				Ui(form, () => { ((dynamic)form.Controls[0].Controls[1].Controls[0]).CmbSort.Text = "Modification Date"; });
+				SDSettingsForm form = SettingsTests.OpenSettings(list);
+				Ui(form, () => { ((dynamic)SettingsTests.Tab(form, 1)).CmbSort.Text = "Modification Date"; });
 				ClickMenu(form, SDResources.IDS_APPEARENCE_DONE_MENU_ITEM);
 				Assert.Equal(new[] { "Work", "Diary", "Memo" }, Names(list));
 			}
@@ -258,9 +256,8 @@ namespace Tests
 				Assert.Equal(new[] { "Work", "Diary", "Memo" }, Names(list));
 
 				// With both date columns shown (Settings ▸ Preferences), the last is the modification date.
-				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_SETTINGS);
-				SDSettingsForm form = WaitFor<SDSettingsForm>(f => !f.IsDisposed);
-				dynamic pref = Ui(form, () => form.Controls[0].Controls[1].Controls[0]);
+				SDSettingsForm form = SettingsTests.OpenSettings(list);
+				dynamic pref = Ui(form, () => SettingsTests.Tab(form, 1));
 				Ui(form, () => { pref.ChkCreationDate.Checked = true; pref.ChkModificationDate.Checked = true; });
 				ClickMenu(form, SDResources.IDS_APPEARENCE_DONE_MENU_ITEM);
 				Assert.Equal(5, Ui(list, () => view.Columns.Count));
@@ -281,9 +278,8 @@ namespace Tests
 				Assert.Equal(new[] { "Diary", "Memo", "Work" }, Names(list));
 				foreach (string privacy in new[] { "Hide Records", "Mask Records" })
 				{
-					ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_SETTINGS);
-					SDSettingsForm form = WaitFor<SDSettingsForm>(f => !f.IsDisposed);
-					Ui(form, () => { ((dynamic)form.Controls[0].Controls[2].Controls[0]).CmbPrivacy.Text = privacy; });
+					SDSettingsForm form = SettingsTests.OpenSettings(list);
+					Ui(form, () => { ((dynamic)SettingsTests.Tab(form, 2)).CmbPrivacy.Text = privacy; });
 					ClickMenu(form, SDResources.IDS_APPEARENCE_DONE_MENU_ITEM);
 					Assert.Equal(privacy == "Hide Records" ? new[] { "Memo", "Work" } : new[] { "", "Memo", "Work" }, Names(list));
 				}

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using TelvaRo;
@@ -118,7 +117,7 @@ namespace Tests
                 {
                     ListView view = list.GetList();
                     view.Items.Cast<ListViewItem>().First(i => i.SubItems[1].Text == title).Selected = true;
-                    typeof(ListView).GetMethod("OnItemActivate", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { EventArgs.Empty });
+                    Raise(view, "OnItemActivate", EventArgs.Empty);
                 });
                 editor = WaitFor<SDEditForm>();
                 note = OpenFromItemMenu(editor, "Attach Note");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -93,6 +94,18 @@ namespace Tests
             return (R)c.EndInvoke(call);
         }
 
+        /// <summary>Reads a field of a form or control, private ones too.</summary>
+        public static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        /// <summary>Raises a control's or menu's own event as a user action does (click, key, double-click).</summary>
+        public static void Raise(object target, string method, EventArgs e)
+        {
+            target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(target, new object[] { e });
+        }
+
         /// <summary>Clicks a menu item, found by the texts along its path, from the form's menu.</summary>
         public static void ClickMenu(Form form, params string[] path)
         {
@@ -120,7 +133,7 @@ namespace Tests
         public static string Answer(string button = "OK")
         {
             Form box = WaitFor<Form>(f => f.GetType().Name == "MessageBoxForm");
-            string text = Ui(box, () => (string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(box));
+            string text = Ui(box, () => Field<string>(box, "msgbox_text"));
             box.BeginInvoke((Action)(() => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick()));
             for (int i = 0; i < 100 && OpenForms().Contains(box); i++)
                 Thread.Sleep(50);

@@ -12,13 +12,13 @@ namespace Tests
 	// Exit, at Config.ini.
 	public class SettingsTests
 	{
-		static SDSettingsForm OpenSettings(SDListForm list)
+		internal static SDSettingsForm OpenSettings(SDListForm list)
 		{
 			ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_SETTINGS);
 			return WaitFor<SDSettingsForm>(f => !f.IsDisposed);
 		}
 
-		static Control Tab(SDSettingsForm form, int i)
+		internal static Control Tab(SDSettingsForm form, int i)
 		{
 			return form.Controls[0].Controls[i].Controls[0];
 		}
