@@ -372,18 +372,27 @@ namespace Tests
 		}
 
 		[Fact]
-		public void NewCategoryOfSpacesOnly_IsNotListed()
+		public void NameOfSpacesOnly_IsRefusedForNewAndRename()
 		{
 			SDListForm list;
-			using (ProgramHarness run = Start(out list))
+			using (ProgramHarness run = Start(out list, "CatSpace", "Business"))
 			{
 				ListView cats;
 				SDEditCategoryForm form = EditCategories(list, out cats);
 				ClickMenu(form, "Options", "New");
-				ClickMenu(NameDialog("   "), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				SDRenameCategoryForm dialog = NameDialog("   ");
+				ClickMenuLater(dialog, SDResources.IDS_OKMENUITEM_REGISTRATION);
+				Assert.Equal(SDResources.IDS_INVALID_CATEGORY_NAME, Answer());
+				ClickMenu(dialog, SDResources.SDBEAMSTR7);
+				Select(form, cats, "Business");
+				ClickMenu(form, "Options", "Rename");
+				ClickMenuLater(NameDialog("   "), SDResources.IDS_OKMENUITEM_REGISTRATION);
+				Assert.Equal(SDResources.IDS_INVALID_CATEGORY_NAME, Answer());
 				Assert.Equal(new[] { "Business", "Personal" }, Names(form, cats));
+				Assert.Equal("Business", ReadOutline(run.NotesDir + "CatSpace.tmo").getCategoryName());
 			}
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
+			File.Delete(SDResources.IDS_WORKING_DIR + "CatSpace.tmo");
 		}
 
 		[Fact]

@@ -157,9 +157,7 @@ namespace TelvaRo
 
         private void OKMenuItem_Click(object sender, System.EventArgs e)
         {
-            // Empty text is rejected, but text of only spaces gets through and is sent trimmed, as
-            // an empty name.
-            if (TxtCategory.Text.CompareTo("") == 0)
+            if (TxtCategory.Text.Trim().CompareTo("") == 0)
             {
                 MessageBox.Show(SDResources.IDS_INVALID_CATEGORY_NAME);
                 return;
