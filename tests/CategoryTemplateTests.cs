@@ -408,9 +408,15 @@ namespace Tests
 				SDEditCategoryForm form = EditCategories(editor, out options);
 				ComboBox combo = Ui(options, () => options.Controls.OfType<ComboBox>().First());
 				Rename(form, Ui(form, () => form.Controls.OfType<ListView>().First()), "Personal", "Home");
+				ClickMenu(form, "Options", "New");
+				ClickMenu(NameDialog("Trips"), SDResources.IDS_OKMENUITEM_REGISTRATION);
 				ClickMenu(form, "Done");
 				Assert.Equal("Home", Ui(options, () => combo.Text));
 				ClickMenu(options, SDResources.IDS_MENU_CANCEL);
+				// The editor's Category submenu is filled again once the options form has closed.
+				MenuItem[] items = Ui(editor, () => Field<MenuItem>(editor, "CategoryMenuItem").MenuItems.Cast<MenuItem>().ToArray());
+				Assert.Equal(new[] { "Business", "Unfiled", "Home", "Trips" }, items.Select(m => m.Text));
+				Assert.Equal("Home", items.Single(m => m.Checked).Text);
 				SaveEditor(editor, null, SDResources.SDEDITFRMSTR1);
 				Assert.Equal("Home", ReadOutline(run.NotesDir + "CatMeet.tmo").getCategoryName());
 			}

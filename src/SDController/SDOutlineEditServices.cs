@@ -239,6 +239,7 @@ namespace SDController
             // The editor stays inactive while options are shown. Done or cancel makes it active
             // again.
             SetEditFormActive(false);
+            m_OutlineOptionForm.Closed += new EventHandler(m_Controller.GetEditForm().OptionsForm_Closed);
             m_OutlineOptionForm.Show();
         }
 

@@ -24,6 +24,15 @@ namespace TelvaRo
         }
 
         /// <summary>
+        /// Edit Categories, reached from the options form, may have renamed, added or deleted
+        /// categories: when that form closes, the Category submenu is filled again.
+        /// </summary>
+        public void OptionsForm_Closed(object sender, System.EventArgs e)
+        {
+            InitializeCategoryMenu();
+        }
+
+        /// <summary>
         /// As in the list, the 1st, 3rd, 5th... shown row gets the alternate row and text colours,
         /// the others the background colour and black text.
         /// </summary>
