@@ -75,6 +75,15 @@ namespace Tests
             return Ui(ef, () => ef.m_TreeView.Controls.OfType<SDUCItem>().Where(r => r.Visible).Select(r => new string(' ', r.Level) + r.m_NodeText.Text).ToArray());
         }
 
+        /// <summary>The rows shown, once each is found right under the one shown before it.</summary>
+        static string[] Shown(SDEditForm ef)
+        {
+            int[] tops = Ui(ef, () => ef.m_TreeView.Controls.OfType<SDUCItem>().Where(r => r.Visible).SelectMany(r => new[] { r.Top, r.Bottom }).ToArray());
+            for (int i = 2; i < tops.Length; i += 2)
+                Assert.InRange(tops[i] - tops[i - 1], 0, ef.m_TreeView.VerticalSep);
+            return Rows(ef);
+        }
+
         /// <summary>The visible items of the outline itself, the same way.</summary>
         static string[] Items(SDEditForm ef)
         {
@@ -275,34 +284,47 @@ namespace Tests
             });
         }
 
+        /// <summary>Clicks a row's picture, which collapses or expands it.</summary>
+        static void Toggle(SDEditForm ef, int row)
+        {
+            Ui(ef, () => Raise(((SDUCItem)ef.m_TreeView.Controls[row]).m_IndicatorBtn, "OnClick", EventArgs.Empty));
+        }
+
         [Fact]
         public void ExpandAndCollapseOneAndAll()
         {
             Run(ef =>
             {
-                Build(ef, "a", " a1", "b", " b1");
-                Ui(ef, () => Raise(((SDUCItem)ef.m_TreeView.Controls[1]).m_IndicatorBtn, "OnClick", EventArgs.Empty));
+                Build(ef, "a", " a1", "  a2", " a3", "b", " b1");
+                Toggle(ef, 1);
                 Assert.Equal(new[] { "a", "b", " b1" }, Rows(ef));
                 Assert.Equal(Rows(ef), Items(ef));
                 ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
-                Assert.Equal(new[] { "a", " a1", "b", " b1" }, Rows(ef));
+                Assert.Equal(new[] { "a", " a1", "  a2", " a3", "b", " b1" }, Rows(ef));
                 ClickMenu(ef, Options, SDResources.SDEDITFRMSTR4);
-                Assert.Equal(new[] { "a", "b" }, Rows(ef));
+                Assert.Equal(new[] { "a", "b" }, Shown(ef));
                 Assert.Equal(Rows(ef), Items(ef));
                 ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
-                Assert.Equal(new[] { "a", " a1", "b", " b1" }, Items(ef));
-                Assert.Equal(Items(ef), Rows(ef));
+                Assert.Equal(new[] { "a", " a1", "  a2", " a3", "b", " b1" }, Items(ef));
+                Assert.Equal(Items(ef), Shown(ef));
             });
         }
 
-        /// <summary>Saves a, a1, a2, b, b1 collapsed and reopens it, the first row selected.</summary>
-        static SDEditForm ReopenFolded(ProgramHarness run)
+        static readonly string[] Pantry = { "Fruit", " Apple", "  Green", " Pear", "Veg", " Kale", "  Curly", " Leek", "Milk", " Skim", " Whole" },
+            Garden = { "Seeds", "Tools", " Spade", " Rake", "Water", "Hose", " Tap", " Reel", "Soil" };
+
+        /// <summary>Saves the rows with those of fold collapsed in that order, or all by Collapse All,
+        /// and reopens it, the first row selected.</summary>
+        static SDEditForm ReopenFolded(ProgramHarness run, int[] fold, params string[] rows)
         {
             SDEditForm ef = OpenNew(run);
             string name = "Folded" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text = name);
-            Build(ef, "a", " a1", " a2", "b", " b1");
-            ClickMenu(ef, Options, SDResources.SDEDITFRMSTR4);
+            Build(ef, rows);
+            if (fold == null)
+                ClickMenu(ef, Options, SDResources.SDEDITFRMSTR4);
+            foreach (int row in fold ?? new int[0])
+                Toggle(ef, row);
             ClickMenuLater(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR1);
             Assert.True(SpinUntil(() => !Ui(ef, () => ef.Visible)));
             ef = Reopen(name);
@@ -315,9 +337,10 @@ namespace Tests
         {
             using (ProgramHarness run = new ProgramHarness())
             {
-                SDEditForm ef = ReopenFolded(run);
+                // Fruit holds an expanded Apple, and Veg a collapsed Kale.
+                SDEditForm ef = ReopenFolded(run, new[] { 6, 5, 1, 9 }, Pantry);
                 ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
-                Assert.Equal(new[] { "a", " a1", " a2", "b", " b1" }, Rows(ef));
+                Assert.Equal(Pantry, Shown(ef));
                 Assert.Equal(Rows(ef), Items(ef));
                 Leave(ef);
             }
@@ -328,13 +351,81 @@ namespace Tests
         {
             using (ProgramHarness run = new ProgramHarness())
             {
-                SDEditForm ef = ReopenFolded(run);
-                Ui(ef, () => Raise(((SDUCItem)ef.m_TreeView.Controls[1]).m_IndicatorBtn, "OnClick", EventArgs.Empty));
-                Ui(ef, () => Raise(((SDUCItem)ef.m_TreeView.Controls[4]).m_IndicatorBtn, "OnClick", EventArgs.Empty));
-                Assert.Equal(new[] { "a", " a1", " a2", "b", " b1" }, Rows(ef));
+                SDEditForm ef = ReopenFolded(run, new[] { 1, 5, 9 }, Pantry);
+                Toggle(ef, 1);
+                Toggle(ef, 1);
+                Assert.Equal(new[] { "Fruit", "Veg", "Milk" }, Shown(ef));
+                Toggle(ef, 1);
+                Assert.Equal(new[] { "Fruit", " Apple", "  Green", " Pear", "Veg", "Milk" }, Shown(ef));
+                Toggle(ef, 1);
+                Toggle(ef, 5);
+                Toggle(ef, 9);
+                Assert.Equal(new[] { "Fruit", "Veg", " Kale", "  Curly", " Leek", "Milk", " Skim", " Whole" }, Shown(ef));
                 Assert.Equal(Rows(ef), Items(ef));
                 Leave(ef);
             }
+        }
+
+        [Fact]
+        public void InsertNextToItemsCollapsedWhenTheOutlineOpened()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                SDEditForm ef = ReopenFolded(run, null, Garden);
+                Press(ef, 2, 5, '\r');
+                Type(ef, 3, "Pots");
+                Select(ef, 5);
+                Click(ef, "ImgAddItem");
+                Type(ef, 6, "Lime");
+                Click(ef, "ImgHideChkdItem");
+                Select(ef, 2);
+                Click(ef, "ImgAddItem");
+                Type(ef, 3, "Bags");
+                Assert.Equal(new[] { "Seeds", "Tools", "Bags", "Pots", "Water", "Hose", "Lime", "Soil" }, Items(ef));
+                Assert.Equal(Items(ef), Shown(ef));
+                Leave(ef);
+            }
+        }
+
+        [Fact]
+        public void MoveAndDeleteNextToItemsCollapsedWhenTheOutlineOpened()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                SDEditForm ef = ReopenFolded(run, null, Garden);
+                Select(ef, 2);
+                ClickMenu(ef, Options, Item, "Move Down");
+                Assert.Equal(new[] { "Seeds", "Water", "Tools", "Hose", "Soil" }, Items(ef));
+                Assert.Equal(Items(ef), Shown(ef));
+                Select(ef, 4);
+                ClickMenu(ef, Options, Item, SDResources.SDEDITFRMSTR21);
+                Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[3]).m_CheckBox.Checked = true);
+                ClickMenuLater(ef, Options, SDResources.SDEDITFRMSTR7);
+                Answer("Yes");
+                Type(ef, 3, "s");
+                Assert.Equal(new[] { "Seeds", "Water", "Soils" }, Items(ef));
+                Assert.Equal(Items(ef), Shown(ef));
+                Leave(ef);
+            }
+        }
+
+        [Fact]
+        public void AddWhileCheckedItemsAreHiddenPutsTheRowUnderItsItem()
+        {
+            Run(ef =>
+            {
+                Build(ef, "Fruit", " Apple", " Pear", "Tea", "Salt");
+                Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[5]).m_CheckBox.Checked = true);
+                Click(ef, "ImgHideChkdItem");
+                Select(ef, 1);
+                Click(ef, "ImgAddItem");
+                Type(ef, 2, "Fig");
+                Select(ef, 5);
+                Click(ef, "ImgAddItem");
+                Type(ef, 6, "Jam");
+                Assert.Equal(new[] { "Fruit", " Fig", " Apple", " Pear", "Tea", "Jam" }, Items(ef));
+                Assert.Equal(Items(ef), Shown(ef));
+            });
         }
 
         [Fact]

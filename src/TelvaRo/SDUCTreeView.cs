@@ -307,8 +307,8 @@ namespace TelvaRo
 		}
 
 		/// <summary>
-		/// Inserts a row for Nodepos below row index. When that row is collapsed or checked items
-		/// are hidden, the new row goes after the whole subtree of that row. When Indirect is true
+		/// Inserts a row for Nodepos below row index. When that row is collapsed, the new row goes
+		/// after the rows of its subtree that are there (GetRowChildCount). When Indirect is true
 		/// the subtree count is skipped (0), which is how callers rebuilding children place rows
 		/// one after another.
 		/// </summary>
@@ -337,12 +337,10 @@ namespace TelvaRo
 
 				if(((SDEditForm)(this.Parent)).bHideChecked)
 				{
-					if(!Indirect)
+					// As below, an expanded anchor gets the new row right under it.
+					if(!Indirect && !CurrentNode.Expanded)
 					{
-						// GetTotalChildCount counts all descendants, so the new row lands after
-						// the deepest descendant. For example, index 3 with 4 descendants puts it
-						// at child index 8.
-						ChildCount = this.OutlineMgr.GetTotalChildCount(CurrentNode.Nodepos);
+						ChildCount = this.GetRowChildCount(index);
 					}
 					this.Controls.SetChildIndex(this.Controls[(this.Controls.Count - 1)],(index + (int)ChildCount+1));
 					TempNode.NodeIndex	= this.Controls.GetChildIndex(TempNode);
@@ -360,9 +358,7 @@ namespace TelvaRo
 
 					y					= this.Controls[(index+(int)ChildCount)].Location.Y + this.Controls[(index+(int)ChildCount)].Height;
 
-					// The extra 20 pixels leave room for rows that HideCheckedItems later
-					// collapses. The whole list is relaid out there anyway.
-					TempNode.Location	= new Point(0,y+20);
+					TempNode.Location	= new Point(0,y);
 					if(TempNode.HasNote || TempNode.HasDrawing)
 					{
 						if(levelSel == 0 )
@@ -521,7 +517,7 @@ namespace TelvaRo
 				{
 					if(!Indirect)
 					{
-						ChildCount = this.OutlineMgr.GetTotalChildCount(CurrentNode.Nodepos);
+						ChildCount = this.GetRowChildCount(index);
 					}
 					this.Controls.SetChildIndex(this.Controls[(this.Controls.Count - 1)],(index + (int)ChildCount+1));
 					TempNode.NodeIndex				= this.Controls.GetChildIndex(TempNode);
@@ -866,7 +862,21 @@ namespace TelvaRo
 			}
 		}
 		/// <summary>
-		/// Removes row index and then its ChildCount children. Each removal shifts the next row
+		/// Counts the rows after row index that are deeper than it: the rows of its subtree that
+		/// are there. An item collapsed when the outline was opened has none, whatever its
+		/// children in the model, since LoadUCTree loads only the visible items.
+		/// </summary>
+		public uint GetRowChildCount(int index)
+		{
+			int i = index+1;
+			while(i < this.Controls.Count && ((SDUCItem)this.Controls[i]).Level > ((SDUCItem)this.Controls[index]).Level)
+				i++;
+			return (uint)(i-index-1);
+		}
+
+		/// <summary>
+		/// Removes row index and then its children's rows that are there, however many children
+		/// ChildCount says the model has (see GetRowChildCount). Each removal shifts the next row
 		/// into DeleteAt, which is why the recursion always deletes at the same index. It then
 		/// restacks the rest.
 		/// </summary>
@@ -912,7 +922,7 @@ namespace TelvaRo
 				NewLines = ((SDUCItem)this.Controls[DeleteAt]).m_NodeText.LineCount;
 				this.Controls.RemoveAt(DeleteAt);
 
-				for(y=0; y<(int)ChildCount ; ++y)
+				for(y=0; DeleteAt < this.Controls.Count && ((SDUCItem)this.Controls[DeleteAt]).Level > DeleteNode.Level; ++y)
 				{
 					uint LocalChildCount	= this.OutlineMgr.getChildCount(((SDUCItem)this.Controls[DeleteAt]).Nodepos);
 					NewLines				+= ((SDUCItem)this.Controls[DeleteAt]).m_NodeText.LineCount;
@@ -1838,7 +1848,9 @@ namespace TelvaRo
 							ChildNodesCount				= OutlineMgr.getChildCount(Nodepos);
 							object getvisibleNodepos	= 0;
 
-							for(int i=0;i < (int)ChildNodesCount;++i)
+							// An expanded child's own children are visible too, so the walk runs
+							// while the next visible item is deeper than the node, not once per child.
+							for(int i=0;!(getvisibleNodepos = OutlineMgr.getNextVisible(Nodepos)).Equals(0) && OutlineMgr.getAt(getvisibleNodepos).getLevel() > CurrentNode.Level;++i)
 							{
 								getvisibleNodepos		= 0;
 								// getNextVisible walks forward from the previously added child, so
@@ -1959,7 +1971,7 @@ namespace TelvaRo
 						object getvisibleNodepos	= 0;
 						object Nodepos				= ((SDUCItem)this.Controls[Index]).Nodepos;
 
-						for(int i=0;i < (int)ChildNodesCount;++i)
+						for(int i=0;!(getvisibleNodepos = OutlineMgr.getNextVisible(Nodepos)).Equals(0) && OutlineMgr.getAt(getvisibleNodepos).getLevel() > ((SDUCItem)this.Controls[Index]).Level;++i)
 						{
 							getvisibleNodepos		= 0;
 							getvisibleNodepos		= OutlineMgr.getNextVisible(Nodepos);
@@ -2047,7 +2059,9 @@ namespace TelvaRo
 					}
 
 					NextPosy						= this.Controls[index].Location.Y + this.Controls[index].Height;
-					i=y;
+					// A row hidden inside a collapsed parent (Collapse All reaches it too) leaves
+					// the later rows where they are.
+					i=this.Controls[index].Visible ? y : this.Controls.Count;
 					for(;i<this.Controls.Count;i++)
 					{
 						this.Controls[i].Location	= new Point(NextPosx,NextPosy);
@@ -2057,7 +2071,7 @@ namespace TelvaRo
 						if(!((SDUCItem)this.Controls[i]).Expanded)
 						{
 							uint ChildCount							= 0; 
-							ChildCount								= this.OutlineMgr.GetTotalChildCount(((SDUCItem)this.Controls[i]).Nodepos);
+							ChildCount								= this.GetRowChildCount(i);
 							i+=(int)ChildCount;
 						}
 						
@@ -2116,11 +2130,14 @@ namespace TelvaRo
 					}
 
 					bool VisibiltiyFlag				= true;
+					// Rows deeper than FoldLevel are inside a collapsed row and stay hidden.
+					int FoldLevel					= int.MaxValue;
 
 					
 					i=index+1;
 					for(;i < y;i++)
 					{
+						VisibiltiyFlag				= ((SDUCItem)this.Controls[i]).Level <= FoldLevel;
 						this.Controls[i].Visible	= VisibiltiyFlag ;
 						if(VisibiltiyFlag)
 						{
@@ -2129,8 +2146,7 @@ namespace TelvaRo
 							NextPosy					= this.Controls[i].Location.Y + this.Controls[i].Height ;
 						}
 						// Visibility of the next row follows whether this row is an expanded
-						// parent. This is only exact for direct children, since deeper levels are
-						// not tracked.
+						// parent; FoldLevel keeps that for the rows deeper than a collapsed one.
 						if(this.OutlineMgr.getChildCount(((SDUCItem)this.Controls[i]).Nodepos) != 0)
 						{
 							item						= this.OutlineMgr.getAt(((SDUCItem)this.Controls[i]).Nodepos);
@@ -2147,6 +2163,8 @@ namespace TelvaRo
 						{
 							VisibiltiyFlag				= true;
 						}
+						if(((SDUCItem)this.Controls[i]).Level <= FoldLevel)
+							FoldLevel				= VisibiltiyFlag ? int.MaxValue : ((SDUCItem)this.Controls[i]).Level;
 					}
 
 					i=y;
@@ -2158,7 +2176,7 @@ namespace TelvaRo
 						
 						if(!((SDUCItem)this.Controls[i]).Expanded)
 						{
-							uint ChildCount		= this.OutlineMgr.GetTotalChildCount(((SDUCItem)this.Controls[i]).Nodepos);
+							uint ChildCount		= this.GetRowChildCount(i);
 							i+=(int)ChildCount;
 						}
 					}
@@ -2166,10 +2184,12 @@ namespace TelvaRo
 				else
 				{
 					bool VisibiltiyFlag				= true;
+					int FoldLevel					= int.MaxValue;
 
 					i=index+1;
 					for(;i < this.Controls.Count;i++)
 					{
+						VisibiltiyFlag				= ((SDUCItem)this.Controls[i]).Level <= FoldLevel;
 						this.Controls[i].Visible	= true;
 						this.Controls[i].Visible	= VisibiltiyFlag;
 						if(VisibiltiyFlag)
@@ -2194,6 +2214,8 @@ namespace TelvaRo
 						{
 							VisibiltiyFlag				= true;
 						}	
+						if(((SDUCItem)this.Controls[i]).Level <= FoldLevel)
+							FoldLevel				= VisibiltiyFlag ? int.MaxValue : ((SDUCItem)this.Controls[i]).Level;
 					}
 				}
 				((SDUCItem)this.Controls[index]).Expanded		= true;
