@@ -84,6 +84,19 @@ namespace Tests
         }
 
         [Fact]
+        public void TypingAfterEnterInTheMiddleOfARowKeepsTheTextSplitOff()
+        {
+            Run(ef =>
+            {
+                Type(ef, 1, "gamma");
+                Ui(ef, () => Box(ef, 1).Select(1, 0));
+                Stroke(ef, Keys.Enter);
+                Stroke(ef, Keys.X);
+                Assert.Equal(new[] { "g", "Xamma" }, Items(ef));
+            });
+        }
+
+        [Fact]
         public void CancellingAPicturePickKeepsTheDrawing()
         {
             Run(ef =>

@@ -201,6 +201,17 @@ namespace TelvaRo
 				e.Handled = true;
 		}
 
+		/// <summary>
+		/// The caret stays where the code put it. Mono's TextBox selects all its text when it
+		/// first takes the focus after its text was set, so a typed key would replace the row.
+		/// </summary>
+		protected override void OnGotFocus(EventArgs e)
+		{
+			int start = SelectionStart, length = SelectionLength;
+			base.OnGotFocus(e);
+			Select(start, length);
+		}
+
 		protected override void OnFontChanged(EventArgs e)
 		{
 			base.OnFontChanged(e);
