@@ -26,12 +26,12 @@ namespace Tests
 
         /// <summary>Presses and lets go of a key, each message going to the focused control of the
         /// moment, and waits until the loop has handled them.</summary>
-        static void Stroke(SDEditForm ef, Keys key)
+        static void Stroke(Form form, Keys key)
         {
             foreach (int message in new[] { 0x100, 0x101 })  // WM_KEYDOWN, WM_KEYUP
-                Ui(ef, () => PostMessage.Invoke(null, new object[] { FocusedIn(ef).Handle,
+                Ui(form, () => PostMessage.Invoke(null, new object[] { (FocusedIn(form) ?? form).Handle,
                     Enum.ToObject(PostMessage.GetParameters()[1].ParameterType, message), (IntPtr)key, IntPtr.Zero }));
-            Ui(ef, () => { });
+            Ui(form, () => { });
         }
 
         [Fact]
@@ -64,22 +64,38 @@ namespace Tests
             });
         }
 
+        /// <summary>The view's height once the display has answered every size the code set.</summary>
+        static int SettledHeight(SDEditForm ef)
+        {
+            int height = -1;
+            while (height != Ui(ef, () => ef.m_TreeView.Height))
+            {
+                height = Ui(ef, () => ef.m_TreeView.Height);
+                System.Threading.Thread.Sleep(300);
+            }
+            return height;
+        }
+
         [Fact]
         public void SoftKeyboardShrinksTheViewAndClosingItGrowsItBack()
         {
             Run(ef =>
             {
-                // The view is measured once the editor's own layout has settled.
-                int height = -1;
-                while (height != Ui(ef, () => ef.m_TreeView.Height))
-                {
-                    height = Ui(ef, () => ef.m_TreeView.Height);
-                    System.Threading.Thread.Sleep(300);
-                }
+                int height = SettledHeight(ef);
                 Stroke(ef, Keys.F2);
-                Assert.True(Ui(ef, () => ef.m_TreeView.Height) < height);
+                Assert.True(SettledHeight(ef) < height);
                 Stroke(ef, Keys.F2);
-                Assert.Equal(height, Ui(ef, () => ef.m_TreeView.Height));
+                Assert.Equal(height, SettledHeight(ef));
+
+                // In the Font dialog, with no row picked, the keyboard opens and closes as well.
+                ClickMenuLater(ef, Options, Settings, SELVORIO.SDResources.SDFONTSTR1);
+                SDFontDialogForm font = WaitFor<SDFontDialogForm>();
+                Stroke(font, Keys.F2);
+                Assert.True(SettledHeight(ef) < height);
+                Stroke(font, Keys.F2);
+                ClickMenu(font, "OK");
+                Assert.True(SpinUntil(() => font.IsDisposed));
+                Assert.Equal(height, SettledHeight(ef));
             });
         }
 

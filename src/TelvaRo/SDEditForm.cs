@@ -290,7 +290,7 @@ namespace TelvaRo
                 if (OutlineTitleBox.Focused == false && this.b_EditformActive == true)
                 {
                     int pos = m_TreeView.SelectedIndex;
-                    if (pos != -1)
+                    if (pos > 0)
                     {
                         ((SDUCItem)m_TreeView.Controls[pos]).m_NodeText.Focus();
                     }
