@@ -316,6 +316,8 @@ namespace Tests
             using (ProgramHarness run = new ProgramHarness())
             {
                 SDEditForm ef = ReopenFolded(run);
+                // The reused editor's rows end above its toolbar, as the first showing's do.
+                Assert.True(Ui(ef, () => ef.m_TreeView.Bottom <= Field<Control>(ef, "SDToolbar").Top));
                 ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
                 Assert.Equal(new[] { "a", " a1", " a2", "b", " b1" }, Rows(ef));
                 Assert.Equal(Rows(ef), Items(ef));

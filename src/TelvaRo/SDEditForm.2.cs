@@ -1262,7 +1262,7 @@ namespace TelvaRo
             m_lineNrScheme = new SDLineNrScheme(NumberingSelectionType.numberSelectionNone);
             m_TreeView = new SDUCTreeView(OutlineMan, m_lineNrScheme);
             m_TreeView.Location = new Point(0, 28);
-            m_TreeView.setSize(Width, Height);
+            SDEditForm_Resize(this, EventArgs.Empty);
             InitialUpdate();
             this.Controls.Add(m_TreeView);
             // In hide-checked mode the tree is first loaded with every item shown and checkboxes
