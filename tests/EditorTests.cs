@@ -339,6 +339,8 @@ namespace Tests
             {
                 // Fruit holds an expanded Apple, and Veg a collapsed Kale.
                 SDEditForm ef = ReopenFolded(run, new[] { 6, 5, 1, 9 }, Pantry);
+                // The reused editor's rows end above its toolbar, as the first showing's do.
+                Assert.True(Ui(ef, () => ef.m_TreeView.Bottom <= Field<Control>(ef, "SDToolbar").Top));
                 ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
                 Assert.Equal(Pantry, Shown(ef));
                 Assert.Equal(Rows(ef), Items(ef));
