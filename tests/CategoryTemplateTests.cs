@@ -440,6 +440,12 @@ namespace Tests
 					ClickMenu(form, "Done");
 					ClickMenu(options, SDResources.IDS_MENU_CANCEL);
 				}
+				ClickMenu(editor, SDResources.SDEDITFRMSTR3, SDResources.SDEDITFRMSTR8, SDResources.SDEDITFRMSTR3);
+				SDOutlineOptionForm last = WaitFor<SDOutlineOptionForm>(f => !f.IsDisposed);
+				Ui(last, () => last.Controls.OfType<ComboBox>().First().SelectedItem = "Business");
+				ClickMenu(last, SDResources.IDS_MENU_DONE);
+				// The new outline's Category submenu, filled again, ticks the category picked.
+				Assert.Equal("Business", Ui(editor, () => Field<MenuItem>(editor, "CategoryMenuItem").MenuItems.Cast<MenuItem>().Single(m => m.Checked).Text));
 			}
 			File.Delete(SDResources.IDS_WORKING_DIR + "Categories.dat");
 		}

@@ -30,6 +30,13 @@ namespace TelvaRo
         public void OptionsForm_Closed(object sender, System.EventArgs e)
         {
             InitializeCategoryMenu();
+            // A new outline is ticked "Unfiled" there; Done may have given it a listed category.
+            int x = GetCategoryListEvent().IndexOf(OutlineMan.getCategoryName());
+            if (x != -1)
+            {
+                UncheckCategoryMenuItems();
+                CategoryMenuItem.MenuItems[x].Checked = true;
+            }
         }
 
         /// <summary>
