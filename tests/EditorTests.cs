@@ -307,6 +307,20 @@ namespace Tests
                 ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
                 Assert.Equal(new[] { "a", " a1", "  a2", " a3", "b", " b1" }, Items(ef));
                 Assert.Equal(Items(ef), Shown(ef));
+                // a1's hidden row takes no room when rows above it are added, deleted or moved.
+                Toggle(ef, 2);
+                Press(ef, 1, 1, '\r');
+                Type(ef, 2, "x");
+                string[] added = { "a", " x", " a1", " a3", "b", " b1" };
+                Assert.Equal(added, Shown(ef));
+                Press(ef, 2, 1, '\r');
+                Assert.Equal(new[] { "a", " x", " ", " a1", " a3", "b", " b1" }, Shown(ef));
+                ClickMenu(ef, Options, Item, SDResources.SDEDITFRMSTR21);
+                Assert.Equal(added, Shown(ef));
+                Select(ef, 2);
+                ClickMenu(ef, Options, Item, "Move Down");
+                Assert.Equal(new[] { "a", " a1", " x", " a3", "b", " b1" }, Shown(ef));
+                Assert.Equal(Rows(ef), Items(ef));
             });
         }
 

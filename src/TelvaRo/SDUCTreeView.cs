@@ -662,6 +662,10 @@ namespace TelvaRo
 					last							= index+2;
 					for(;last < this.Controls.Count;last++)
 					{
+						// A row hidden inside an item collapsed in the session takes no room. It ends where the
+						// row before it ends, so a row added after it (Move Down) goes right under that row.
+						if(!this.Controls[last].Visible)
+							y							-= this.Controls[last].Height;
 						this.Controls[last].Location	= new Point(this.Controls[last].Location.X,y);
 						y								= this.Controls[last].Location.Y + this.Controls[last].Height ;
 					}
@@ -672,6 +676,8 @@ namespace TelvaRo
 					last							= index+(int)ChildCount+2;
 					for(;last < this.Controls.Count;last++)
 					{
+						if(!this.Controls[last].Visible)
+							y							-= this.Controls[last].Height;
 						this.Controls[last].Location	= new Point(this.Controls[last].Location.X,y);
 						y								= this.Controls[last].Location.Y + this.Controls[last].Height;
 					}
@@ -935,6 +941,8 @@ namespace TelvaRo
 				// NodeIndex values are refreshed.
 				for(y=DeleteAt;y<this.Controls.Count;++y)
 				{
+					if(!this.Controls[y].Visible)
+						NewPosY		-= this.Controls[y].Height;
 					this.Controls[y].Location = new Point(NewPosX,NewPosY);
 					NewPosX			= this.Controls[y].Location.X;
 					NewPosY			= this.Controls[y].Location.Y + this.Controls[y].Height;
