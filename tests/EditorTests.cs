@@ -321,6 +321,20 @@ namespace Tests
                 ClickMenu(ef, Options, Item, "Move Down");
                 Assert.Equal(new[] { "a", " a1", " x", " a3", "b", " b1" }, Shown(ef));
                 Assert.Equal(Rows(ef), Items(ef));
+                // Moved past x, a1 stays collapsed, and expanding it shows a2 once.
+                Select(ef, 4);
+                ClickMenu(ef, Options, Item, "Move Up");
+                Assert.Equal(added, Shown(ef));
+                Assert.Equal(Rows(ef), Items(ef));
+                Toggle(ef, 3);
+                Assert.Equal(new[] { "a", " x", " a1", "  a2", " a3", "b", " b1" }, Shown(ef));
+                Assert.Equal(Rows(ef), Items(ef));
+                // With checked items hidden too, a row added above a1 leaves no gap for a2.
+                Toggle(ef, 3);
+                Click(ef, "ImgHideChkdItem");
+                Select(ef, 1);
+                Click(ef, "ImgAddItem");
+                Assert.Equal(new[] { "a", " ", " x", " a1", " a3", "b", " b1" }, Shown(ef));
             });
         }
 

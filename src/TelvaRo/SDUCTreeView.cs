@@ -485,6 +485,8 @@ namespace TelvaRo
 					last = index+(int)ChildCount+2;
 					for(;last < this.Controls.Count;last++)
 					{
+						if(!this.Controls[last].Visible)
+							y							-= this.Controls[last].Height;
 						this.Controls[last].Location	= new Point(this.Controls[last].Location.X,y);
 						y								= this.Controls[last].Location.Y + this.Controls[last].Height ;
 					}
@@ -1768,7 +1770,10 @@ namespace TelvaRo
 				i=MoveItemDown;
 				for(;i<y;i++)
 				{
-					unGrouped.Add((SDUCItem)this.Controls[i]);
+					// Rows hidden inside an item collapsed in the session are not re-added: the item
+					// moves as one collapsed when the outline opened, and expanding it loads them.
+					if(this.Controls[i].Visible)
+						unGrouped.Add((SDUCItem)this.Controls[i]);
 				}
 
 				this.DeleteItemAt(MoveItemDown, this.OutlineMgr.getChildCount(((SDUCItem)this.Controls[MoveItemDown]).Nodepos));
