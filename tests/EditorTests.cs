@@ -335,6 +335,14 @@ namespace Tests
                 Select(ef, 1);
                 Click(ef, "ImgAddItem");
                 Assert.Equal(new[] { "a", " ", " x", " a1", " a3", "b", " b1" }, Shown(ef));
+                // Hiding a checked row above a1, and showing it again, leaves a2 hidden and no gap.
+                Click(ef, "ImgShowChkbox");
+                Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[2]).m_CheckBox.Checked = true);
+                Click(ef, "ImgHideChkdItem");
+                Assert.Equal(new[] { "a", " x", " a1", " a3", "b", " b1" }, Shown(ef));
+                Click(ef, "ImgShowChkbox");
+                Assert.Equal(new[] { "a", " ", " x", " a1", " a3", "b", " b1" }, Shown(ef));
+                Assert.Equal(Rows(ef), Items(ef));
             });
         }
 

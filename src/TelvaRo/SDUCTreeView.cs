@@ -1226,6 +1226,8 @@ namespace TelvaRo
 					i=y;
 					for(;i<this.Controls.Count;i++)
 					{
+						if(!this.Controls[i].Visible)
+							last		-= this.Controls[i].Height;
 						this.Controls[i].Location	= new Point(first,last);
 						first			= this.Controls[i].Location.X;
 						last			= this.Controls[i].Location.Y + this.Controls[i].Height;
@@ -1287,10 +1289,13 @@ namespace TelvaRo
 						y = i;
 					}
 
+					// A row inside an item collapsed in the session stays hidden and takes no room.
 					i=index;
 					for(;i<this.Controls.Count;i++)
 					{
-						this.Controls[i].Visible	= true;
+						this.Controls[i].Visible	= this.OutlineMgr.isVisible(((SDUCItem)this.Controls[i]).Nodepos);
+						if(!this.Controls[i].Visible)
+							last		-= this.Controls[i].Height;
 						this.Controls[i].Location	= new Point(first,last);
 						first			= this.Controls[i].Location.X;
 						last			= this.Controls[i].Location.Y + this.Controls[i].Height;
@@ -1302,7 +1307,7 @@ namespace TelvaRo
 					i=index;
 					for(;i<this.Controls.Count;i++)
 					{
-						this.Controls[i].Visible	= true;
+						this.Controls[i].Visible	= this.OutlineMgr.isVisible(((SDUCItem)this.Controls[i]).Nodepos);
 					}
 					return this.Controls.Count;
 				}
