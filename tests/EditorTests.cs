@@ -343,6 +343,15 @@ namespace Tests
                 Click(ef, "ImgShowChkbox");
                 Assert.Equal(new[] { "a", " ", " x", " a1", " a3", "b", " b1" }, Shown(ef));
                 Assert.Equal(Rows(ef), Items(ef));
+                // A checked a2 inside a1, collapsed in the session, is not hidden or shown from its parked place.
+                Toggle(ef, 4);
+                Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[5]).m_CheckBox.Checked = true);
+                Toggle(ef, 4);
+                Click(ef, "ImgHideChkdItem");
+                Assert.Equal(new[] { "a", " x", " a1", " a3", "b", " b1" }, Shown(ef));
+                Click(ef, "ImgShowChkbox");
+                Assert.Equal(new[] { "a", " ", " x", " a1", " a3", "b", " b1" }, Shown(ef));
+                Assert.Equal(Rows(ef), Items(ef));
             });
         }
 

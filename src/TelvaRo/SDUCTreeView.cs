@@ -1145,7 +1145,9 @@ namespace TelvaRo
 				for(; i < this.Controls.Count ; i++)
 				{
 					SDUCItem CurrentNode	= (SDUCItem)this.Controls[i];
-					if(CurrentNode.m_CheckBox.CheckState == CheckState.Checked)
+					// A row inside an item collapsed in the session is hidden already, parked at its parent's place.
+					object Parentpos		= this.OutlineMgr.getParentPosition(CurrentNode.Nodepos);
+					if(CurrentNode.m_CheckBox.CheckState == CheckState.Checked && (Parentpos.Equals(0) || this.OutlineMgr.getAt(Parentpos).isExpanded() && this.OutlineMgr.isVisible(Parentpos)))
 						i=this.HideItemAt(CurrentNode.NodeIndex, this.OutlineMgr.getChildCount(CurrentNode.Nodepos) );
 				}
 			}
@@ -1166,7 +1168,7 @@ namespace TelvaRo
 				for(; i < this.Controls.Count ; i++)
 				{
 					SDUCItem CurrentNode	= (SDUCItem)this.Controls[i];
-					if(CurrentNode.m_CheckBox.CheckState == CheckState.Checked)
+					if(CurrentNode.m_CheckBox.CheckState == CheckState.Checked && this.OutlineMgr.isVisible(CurrentNode.Nodepos))
 						i=this.ShowItemsAt(CurrentNode.NodeIndex);
 				}
 			}
