@@ -521,7 +521,7 @@ namespace Tests
                 ef = Reopen(name);
                 Assert.Equal(name, Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text));
                 Assert.Equal(new[] { "a", "c" }, Items(ef));
-                Assert.Equal(Items(ef), Rows(ef));
+                Assert.Equal(Items(ef), Shown(ef));
                 Leave(ef);
             }
         }

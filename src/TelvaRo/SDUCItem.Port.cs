@@ -15,5 +15,17 @@ namespace TelvaRo
         return false;
       return base.ProcessDialogKey(keyData);
     }
+
+    /// <summary>
+    /// Whether the row itself is shown. Visible also reads false for every row while the editor
+    /// is not on screen, as while an outline is being opened, so the restacking reads this.
+    /// </summary>
+    public bool RowShown = true;
+
+    protected override void SetVisibleCore(bool value)
+    {
+      RowShown = value;
+      base.SetVisibleCore(value);
+    }
   }
 }

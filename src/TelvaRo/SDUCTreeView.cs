@@ -485,7 +485,7 @@ namespace TelvaRo
 					last = index+(int)ChildCount+2;
 					for(;last < this.Controls.Count;last++)
 					{
-						if(!this.Controls[last].Visible)
+						if(!((SDUCItem)this.Controls[last]).RowShown)
 							y							-= this.Controls[last].Height;
 						this.Controls[last].Location	= new Point(this.Controls[last].Location.X,y);
 						y								= this.Controls[last].Location.Y + this.Controls[last].Height ;
@@ -666,7 +666,7 @@ namespace TelvaRo
 					{
 						// A row hidden inside an item collapsed in the session takes no room. It ends where the
 						// row before it ends, so a row added after it (Move Down) goes right under that row.
-						if(!this.Controls[last].Visible)
+						if(!((SDUCItem)this.Controls[last]).RowShown)
 							y							-= this.Controls[last].Height;
 						this.Controls[last].Location	= new Point(this.Controls[last].Location.X,y);
 						y								= this.Controls[last].Location.Y + this.Controls[last].Height ;
@@ -678,7 +678,7 @@ namespace TelvaRo
 					last							= index+(int)ChildCount+2;
 					for(;last < this.Controls.Count;last++)
 					{
-						if(!this.Controls[last].Visible)
+						if(!((SDUCItem)this.Controls[last]).RowShown)
 							y							-= this.Controls[last].Height;
 						this.Controls[last].Location	= new Point(this.Controls[last].Location.X,y);
 						y								= this.Controls[last].Location.Y + this.Controls[last].Height;
@@ -943,7 +943,7 @@ namespace TelvaRo
 				// NodeIndex values are refreshed.
 				for(y=DeleteAt;y<this.Controls.Count;++y)
 				{
-					if(!this.Controls[y].Visible)
+					if(!((SDUCItem)this.Controls[y]).RowShown)
 						NewPosY		-= this.Controls[y].Height;
 					this.Controls[y].Location = new Point(NewPosX,NewPosY);
 					NewPosX			= this.Controls[y].Location.X;
@@ -1145,9 +1145,8 @@ namespace TelvaRo
 				for(; i < this.Controls.Count ; i++)
 				{
 					SDUCItem CurrentNode	= (SDUCItem)this.Controls[i];
-					// A row inside an item collapsed in the session is hidden already, parked at its parent's place.
-					object Parentpos		= this.OutlineMgr.getParentPosition(CurrentNode.Nodepos);
-					if(CurrentNode.m_CheckBox.CheckState == CheckState.Checked && (Parentpos.Equals(0) || this.OutlineMgr.getAt(Parentpos).isExpanded() && this.OutlineMgr.isVisible(Parentpos)))
+					// A row hidden already (inside an item collapsed in the session, or hidden before) stays where it is.
+					if(CurrentNode.m_CheckBox.CheckState == CheckState.Checked && CurrentNode.RowShown)
 						i=this.HideItemAt(CurrentNode.NodeIndex, this.OutlineMgr.getChildCount(CurrentNode.Nodepos) );
 				}
 			}
@@ -1228,7 +1227,7 @@ namespace TelvaRo
 					i=y;
 					for(;i<this.Controls.Count;i++)
 					{
-						if(!this.Controls[i].Visible)
+						if(!((SDUCItem)this.Controls[i]).RowShown)
 							last		-= this.Controls[i].Height;
 						this.Controls[i].Location	= new Point(first,last);
 						first			= this.Controls[i].Location.X;
@@ -1296,7 +1295,7 @@ namespace TelvaRo
 					for(;i<this.Controls.Count;i++)
 					{
 						this.Controls[i].Visible	= this.OutlineMgr.isVisible(((SDUCItem)this.Controls[i]).Nodepos);
-						if(!this.Controls[i].Visible)
+						if(!((SDUCItem)this.Controls[i]).RowShown)
 							last		-= this.Controls[i].Height;
 						this.Controls[i].Location	= new Point(first,last);
 						first			= this.Controls[i].Location.X;
@@ -1779,7 +1778,7 @@ namespace TelvaRo
 				{
 					// Rows hidden inside an item collapsed in the session are not re-added: the item
 					// moves as one collapsed when the outline opened, and expanding it loads them.
-					if(this.Controls[i].Visible)
+					if(((SDUCItem)this.Controls[i]).RowShown)
 						unGrouped.Add((SDUCItem)this.Controls[i]);
 				}
 
@@ -2081,7 +2080,7 @@ namespace TelvaRo
 					NextPosy						= this.Controls[index].Location.Y + this.Controls[index].Height;
 					// A row hidden inside a collapsed parent (Collapse All reaches it too) leaves
 					// the later rows where they are.
-					i=this.Controls[index].Visible ? y : this.Controls.Count;
+					i=((SDUCItem)this.Controls[index]).RowShown ? y : this.Controls.Count;
 					for(;i<this.Controls.Count;i++)
 					{
 						this.Controls[i].Location	= new Point(NextPosx,NextPosy);
