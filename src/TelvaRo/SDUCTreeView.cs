@@ -1863,18 +1863,14 @@ namespace TelvaRo
 						if(SelectedIndex+1 == this.Controls.Count || !((CyvoFen.SDTreeMan<CyvoFen.SDOutlineItem>.CTreeNode)((SDUCItem)this.Controls[(SelectedIndex)]).Nodepos).pFirstChildNode.Equals(((SDUCItem)this.Controls[(SelectedIndex+1)]).Nodepos))
 						{
 							OutlineMgr.expandItem(Nodepos);
-							uint ChildNodesCount		= 0;
-							ChildNodesCount				= OutlineMgr.getChildCount(Nodepos);
 							object getvisibleNodepos	= 0;
 
 							// An expanded child's own children are visible too, so the walk runs
 							// while the next visible item is deeper than the node, not once per child.
+							// getNextVisible walks forward from the previously added child, so
+							// rows are added in outline order.
 							for(int i=0;!(getvisibleNodepos = OutlineMgr.getNextVisible(Nodepos)).Equals(0) && OutlineMgr.getAt(getvisibleNodepos).getLevel() > CurrentNode.Level;++i)
 							{
-								getvisibleNodepos		= 0;
-								// getNextVisible walks forward from the previously added child, so
-								// rows are added in outline order.
-								getvisibleNodepos		= OutlineMgr.getNextVisible(Nodepos);
 								uint Level				= OutlineMgr.getAt(getvisibleNodepos).getLevel();
 								AddItemAt(getvisibleNodepos, Level, CurrentNode.NodeIndex+i, true );
 
@@ -1985,15 +1981,11 @@ namespace TelvaRo
 					if(Index+1 == this.Controls.Count || !((CyvoFen.SDTreeMan<CyvoFen.SDOutlineItem>.CTreeNode)((SDUCItem)this.Controls[(Index)]).Nodepos).pFirstChildNode.Equals(((SDUCItem)this.Controls[(Index+1)]).Nodepos))
 					{
 						OutlineMgr.expandItem(((SDUCItem)this.Controls[Index]).Nodepos);
-						uint ChildNodesCount		= 0;
-						ChildNodesCount				= OutlineMgr.getChildCount(((SDUCItem)this.Controls[Index]).Nodepos);
 						object getvisibleNodepos	= 0;
 						object Nodepos				= ((SDUCItem)this.Controls[Index]).Nodepos;
 
 						for(int i=0;!(getvisibleNodepos = OutlineMgr.getNextVisible(Nodepos)).Equals(0) && OutlineMgr.getAt(getvisibleNodepos).getLevel() > ((SDUCItem)this.Controls[Index]).Level;++i)
 						{
-							getvisibleNodepos		= 0;
-							getvisibleNodepos		= OutlineMgr.getNextVisible(Nodepos);
 							uint Level				= OutlineMgr.getAt(getvisibleNodepos).getLevel();
 							AddItemAt(getvisibleNodepos, Level, Index+i, true );
 							Nodepos					= getvisibleNodepos;
