@@ -113,6 +113,23 @@ namespace Tests
         }
 
         [Fact]
+        public void UpBackToTheFirstRowOfALongOutlineShowsItWhole()
+        {
+            using (ProgramHarness run = new ProgramHarness())
+            {
+                SDEditForm ef = ReopenFolded(run, new int[0], Enumerable.Range(1, 34).Select(i => "R" + i).ToArray());
+                Ui(ef, () => Box(ef, 1).Select(0, 0));
+                foreach (Keys key in new[] { Keys.Down, Keys.Up })
+                    for (int i = 0; i < 33; i++)
+                        Stroke(ef, key);
+                Assert.True(Ui(ef, () => Box(ef, 1).Focused));
+                Assert.Equal(0, Ui(ef, () => ef.m_TreeView.Scroller.Value));
+                Assert.True(Ui(ef, () => ef.m_TreeView.Controls[1].Top) >= 0);
+                Leave(ef);
+            }
+        }
+
+        [Fact]
         public void CancellingAPicturePickKeepsTheDrawing()
         {
             Run(ef =>

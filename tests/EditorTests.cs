@@ -457,12 +457,13 @@ namespace Tests
         }
 
         [Fact]
-        public void AddWhileCheckedItemsAreHiddenPutsTheRowUnderItsItem()
+        public void AddAndDeleteWhileCheckedItemsAreHiddenLeaveEveryRowInPlace()
         {
             Run(ef =>
             {
-                Build(ef, "Fruit", " Apple", " Pear", "Tea", "Salt");
-                Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[5]).m_CheckBox.Checked = true);
+                Build(ef, "Fruit", " Apple", " Pear", "Tea", "Salt", "Rice");
+                Func<int, CheckBox> check = i => Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[i]).m_CheckBox);
+                Ui(ef, () => check(5).Checked = true);
                 Click(ef, "ImgHideChkdItem");
                 Select(ef, 1);
                 Click(ef, "ImgAddItem");
@@ -470,8 +471,48 @@ namespace Tests
                 Select(ef, 5);
                 Click(ef, "ImgAddItem");
                 Type(ef, 6, "Jam");
-                Assert.Equal(new[] { "Fruit", " Fig", " Apple", " Pear", "Tea", "Jam" }, Items(ef));
+                Assert.Equal(new[] { "Fruit", " Fig", " Apple", " Pear", "Tea", "Jam", "Rice" }, Items(ef));
                 Assert.Equal(Items(ef), Shown(ef));
+                // Salt, hidden under the added Jam, shows again under it; so does a last row hidden when a row above it goes.
+                Click(ef, "ImgShowChkbox");
+                Assert.Equal(new[] { "Fruit", " Fig", " Apple", " Pear", "Tea", "Jam", "Salt", "Rice" }, Shown(ef));
+                Ui(ef, () => { check(7).Checked = false; check(8).Checked = true; });
+                Click(ef, "ImgHideChkdItem");
+                Select(ef, 6);
+                ClickMenu(ef, Options, Item, SDResources.SDEDITFRMSTR21);
+                Click(ef, "ImgShowChkbox");
+                Assert.Equal(new[] { "Fruit", " Fig", " Apple", " Pear", "Tea", "Salt", "Rice" }, Shown(ef));
+                Assert.Equal(Items(ef), Rows(ef));
+            });
+        }
+
+        [Fact]
+        public void CollapseAndExpandWhileCheckedItemsAreHidden()
+        {
+            Run(ef =>
+            {
+                Build(ef, "Ant", " Ax", " Ay", "Bee", "Cow");
+                Ui(ef, () => { ((SDUCItem)ef.m_TreeView.Controls[2]).m_CheckBox.Checked = true; ((SDUCItem)ef.m_TreeView.Controls[4]).m_CheckBox.Checked = true; });
+                Click(ef, "ImgHideChkdItem");
+                Toggle(ef, 1);
+                Assert.Equal(new[] { "Ant", "Cow" }, Shown(ef));
+                Toggle(ef, 1);
+                Assert.Equal(new[] { "Ant", " Ay", "Cow" }, Shown(ef));
+                Click(ef, "ImgShowChkbox");
+                Assert.Equal(new[] { "Ant", " Ax", " Ay", "Bee", "Cow" }, Shown(ef));
+            });
+        }
+
+        [Fact]
+        public void BackspaceAtTheStartOfARowJoinsItOntoTheRowBefore()
+        {
+            Run(ef =>
+            {
+                Build(ef, "One", " Two", " Three", "Four");
+                Press(ef, 3, 0, '\b');
+                Assert.Equal(new[] { "One", " TwoThree", "Four" }, Items(ef));
+                Assert.Equal(Items(ef), Shown(ef));
+                Assert.Equal(3, Ui(ef, () => ef.m_TreeView.SelectedIndex == 2 ? Box(ef, 2).SelectionStart : -1));
             });
         }
 

@@ -808,7 +808,7 @@ namespace TelvaRo
                         // of the current row. Row 1 line 0 then forces the scroller to exactly 0.
                         if (m_TreeView.Scroller.Value != 0 && m_TreeView.Scroller.Visible)
                         {
-                            m_TreeView.Scroller.Value = m_TreeView.Scroller.Value - (int)((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]).m_NodeText.TextHeight;
+                            m_TreeView.Scroller.Value = Math.Max(m_TreeView.Scroller.Minimum, m_TreeView.Scroller.Value - (int)((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]).m_NodeText.TextHeight);
                         }
                         SDUCItem s2 = (SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex];
                         int pos2 = s2.m_NodeText.CaretLine;

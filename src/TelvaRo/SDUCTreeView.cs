@@ -1038,7 +1038,10 @@ namespace TelvaRo
 						// The previous row's length is read before the delete, because afterwards
 						// SelectedIndex points at that previous row.
 						int strLen			= ((SDUCItem)this.Controls[SelectedIndex-1]).m_NodeText.Text.Length;
+						int PrevIndex		= SelectedIndex-1;
 						this.DeleteItemAt(SelectedIndex, 0);
+						// DeleteItemAt leaves SelectedIndex on the row that followed, when one did.
+						this.SelectedIndex	= PrevIndex;
 
 						object PrevNodepos			= OutlineMgr.getPrev(Nodepos);
 						OutlineMgr.joinItems(PrevNodepos,Nodepos);
@@ -1268,6 +1271,13 @@ namespace TelvaRo
 				SDUCItem CurrentNode	= (SDUCItem)this.Controls[i];
 				first					= CurrentNode.Location.X;
 				last					= CurrentNode.Location.Y;
+				// A hidden row is restacked over the row above it (AddItemAt, DeleteItemAt), or parked
+				// at its parent's (CollapseItem): the rows are laid out from the nearest shown row above.
+				i = index-1;
+				while(i > 0 && !((SDUCItem)this.Controls[i]).RowShown)
+					i--;
+				if(i > 0)
+					last				= this.Controls[i].Location.Y + this.Controls[i].Height;
 			
 				i=index+1;
 				for(;i < this.Controls.Count;++i)
@@ -1309,6 +1319,11 @@ namespace TelvaRo
 					for(;i<this.Controls.Count;i++)
 					{
 						this.Controls[i].Visible	= this.OutlineMgr.isVisible(((SDUCItem)this.Controls[i]).Nodepos);
+						// The subtree at the end is restacked too, as its rows may lie over the rows above.
+						if(!((SDUCItem)this.Controls[i]).RowShown)
+							last		-= this.Controls[i].Height;
+						this.Controls[i].Location	= new Point(first,last);
+						last			= this.Controls[i].Location.Y + this.Controls[i].Height;
 					}
 					return this.Controls.Count;
 				}
@@ -2075,6 +2090,8 @@ namespace TelvaRo
 					i=((SDUCItem)this.Controls[index]).RowShown ? y : this.Controls.Count;
 					for(;i<this.Controls.Count;i++)
 					{
+						if(!((SDUCItem)this.Controls[i]).RowShown)
+							NextPosy				-= this.Controls[i].Height;
 						this.Controls[i].Location	= new Point(NextPosx,NextPosy);
 						NextPosx					= this.Controls[i].Location.X;
 						NextPosy					= this.Controls[i].Location.Y + this.Controls[i].Height ;
@@ -2181,6 +2198,8 @@ namespace TelvaRo
 					i=y;
 					for(;i<this.Controls.Count;i++)
 					{
+						if(!((SDUCItem)this.Controls[i]).RowShown)
+							NextPosy				-= this.Controls[i].Height;
 						this.Controls[i].Location	= new Point(NextPosx,NextPosy);
 						NextPosx					= this.Controls[i].Location.X;
 						NextPosy					= this.Controls[i].Location.Y + this.Controls[i].Height ;
@@ -2230,6 +2249,9 @@ namespace TelvaRo
 					}
 				}
 				((SDUCItem)this.Controls[index]).Expanded		= true;
+				// As AddItemAt does, Hide Checked keeps checked rows hidden.
+				if(((SDEditForm)(this.Parent)).bHideChecked)
+					HideCheckedItems();
 			}
 			catch(Exception e)
 			{
