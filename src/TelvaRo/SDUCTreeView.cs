@@ -1278,6 +1278,19 @@ namespace TelvaRo
 					i--;
 				if(i > 0)
 					last				= this.Controls[i].Location.Y + this.Controls[i].Height;
+
+				// Every row from index on is shown as the outline has it and restacked, the subtree at
+				// the end too. A row inside an item collapsed in the session stays hidden and takes no room.
+				i=index;
+				for(;i<this.Controls.Count;i++)
+				{
+					this.Controls[i].Visible	= this.OutlineMgr.isVisible(((SDUCItem)this.Controls[i]).Nodepos);
+					if(!((SDUCItem)this.Controls[i]).RowShown)
+						last		-= this.Controls[i].Height;
+					this.Controls[i].Location	= new Point(first,last);
+					first			= this.Controls[i].Location.X;
+					last			= this.Controls[i].Location.Y + this.Controls[i].Height;
+				}
 			
 				i=index+1;
 				for(;i < this.Controls.Count;++i)
@@ -1299,32 +1312,10 @@ namespace TelvaRo
 					{
 						y = i;
 					}
-
-					// A row inside an item collapsed in the session stays hidden and takes no room.
-					i=index;
-					for(;i<this.Controls.Count;i++)
-					{
-						this.Controls[i].Visible	= this.OutlineMgr.isVisible(((SDUCItem)this.Controls[i]).Nodepos);
-						if(!((SDUCItem)this.Controls[i]).RowShown)
-							last		-= this.Controls[i].Height;
-						this.Controls[i].Location	= new Point(first,last);
-						first			= this.Controls[i].Location.X;
-						last			= this.Controls[i].Location.Y + this.Controls[i].Height;
-					}
 					return y-1;
 				}
 				else
 				{
-					i=index;
-					for(;i<this.Controls.Count;i++)
-					{
-						this.Controls[i].Visible	= this.OutlineMgr.isVisible(((SDUCItem)this.Controls[i]).Nodepos);
-						// The subtree at the end is restacked too, as its rows may lie over the rows above.
-						if(!((SDUCItem)this.Controls[i]).RowShown)
-							last		-= this.Controls[i].Height;
-						this.Controls[i].Location	= new Point(first,last);
-						last			= this.Controls[i].Location.Y + this.Controls[i].Height;
-					}
 					return this.Controls.Count;
 				}
 			}
