@@ -230,12 +230,17 @@ namespace Tests
         {
             Run(ef =>
             {
+                // The copy of a1 is hidden as checked as it is added; a2's copy goes in its place.
                 Build(ef, "a", " a1", " a2");
+                Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[2]).m_CheckBox.Checked = true);
+                Click(ef, "ImgHideChkdItem");
                 Select(ef, 1);
                 ClickMenu(ef, Options, Item, SDResources.SDEDITFRMSTR20);
-                Type(ef, 5, "x");
-                Assert.Equal(new[] { "a", " a1", " a2", "a", " a1x", " a2" }, Items(ef));
-                Assert.Equal(Items(ef), Rows(ef));
+                Type(ef, 6, "x");
+                Assert.Equal(new[] { "a", " a2", "a", " a2x" }, Shown(ef));
+                Click(ef, "ImgShowChkbox");
+                Assert.Equal(new[] { "a", " a1", " a2", "a", " a1", " a2x" }, Items(ef));
+                Assert.Equal(Items(ef), Shown(ef));
             });
         }
 
@@ -483,6 +488,13 @@ namespace Tests
                 Click(ef, "ImgShowChkbox");
                 Assert.Equal(new[] { "Fruit", " Fig", " Apple", " Pear", "Tea", "Salt", "Rice" }, Shown(ef));
                 Assert.Equal(Items(ef), Rows(ef));
+                // Delete Checked takes Fig, then Tea, which the first deletion restacked over Pear.
+                Ui(ef, () => { check(2).Checked = true; check(5).Checked = true; });
+                Click(ef, "ImgHideChkdItem");
+                ClickMenuLater(ef, Options, SDResources.SDEDITFRMSTR7);
+                Answer("Yes");
+                Assert.True(SpinUntil(() => Items(ef).Length == 4));
+                Assert.Equal(new[] { "Fruit", " Apple", " Pear", "Salt" }, Shown(ef));
             });
         }
 
@@ -491,15 +503,20 @@ namespace Tests
         {
             Run(ef =>
             {
-                Build(ef, "Ant", " Ax", " Ay", "Bee", "Cow");
+                Build(ef, "Ant", " Ax", " Ay", "Bee", " By", "Cow");
+                Toggle(ef, 4);
                 Ui(ef, () => { ((SDUCItem)ef.m_TreeView.Controls[2]).m_CheckBox.Checked = true; ((SDUCItem)ef.m_TreeView.Controls[4]).m_CheckBox.Checked = true; });
                 Click(ef, "ImgHideChkdItem");
+                // Expand All leaves the collapsed Bee, hidden as checked, and its By hidden.
+                ClickMenu(ef, Options, SDResources.SDEDITFRMSTR5);
+                Assert.Equal(new[] { "Ant", " Ay", "Cow" }, Shown(ef));
                 Toggle(ef, 1);
                 Assert.Equal(new[] { "Ant", "Cow" }, Shown(ef));
                 Toggle(ef, 1);
                 Assert.Equal(new[] { "Ant", " Ay", "Cow" }, Shown(ef));
                 Click(ef, "ImgShowChkbox");
-                Assert.Equal(new[] { "Ant", " Ax", " Ay", "Bee", "Cow" }, Shown(ef));
+                Assert.Equal(new[] { "Ant", " Ax", " Ay", "Bee", " By", "Cow" }, Shown(ef));
+                Assert.Equal(Items(ef), Rows(ef));
             });
         }
 

@@ -356,7 +356,8 @@ namespace TelvaRo
 					TempNode.Level		= (int)Level;
 					this.SetNodeProperties(TempNode);
 
-					y					= this.Controls[(index+(int)ChildCount)].Location.Y + this.Controls[(index+(int)ChildCount)].Height;
+					// A new row under a hidden anchor takes the anchor's place.
+					y					= this.ShownBottom(index+(int)ChildCount);
 
 					TempNode.Location	= new Point(0,y);
 					if(TempNode.HasNote || TempNode.HasDrawing)
@@ -883,6 +884,18 @@ namespace TelvaRo
 		}
 
 		/// <summary>
+		/// Where a shown row after row index belongs: below the nearest shown row at or above it, or
+		/// at the first row's place when there is none. A hidden row is restacked over the row above
+		/// it, or parked at its parent's (CollapseItem), so its own place is not that.
+		/// </summary>
+		public int ShownBottom(int index)
+		{
+			while(index > 0 && !((SDUCItem)this.Controls[index]).RowShown)
+				index--;
+			return index > 0 ? this.Controls[index].Location.Y + this.Controls[index].Height : this.Controls[1].Location.Y;
+		}
+
+		/// <summary>
 		/// Removes row index and then its children's rows that are there, however many children
 		/// ChildCount says the model has (see GetRowChildCount). Each removal shifts the next row
 		/// into DeleteAt, which is why the recursion always deletes at the same index. It then
@@ -903,6 +916,9 @@ namespace TelvaRo
 				int NewPosX,NewPosY;
 				NewPosX = DeleteNode.Location.X;
 				NewPosY = DeleteNode.Location.Y;
+				// The rows after a hidden row are laid out from the nearest shown row above.
+				if(!DeleteNode.RowShown)
+					NewPosY = this.ShownBottom(DeleteAt-1);
 
 				// The row above the deleted one is normally its parent candidate. If that parent
 				// has only this one child, it drops to the leaf icon.
@@ -1271,13 +1287,8 @@ namespace TelvaRo
 				SDUCItem CurrentNode	= (SDUCItem)this.Controls[i];
 				first					= CurrentNode.Location.X;
 				last					= CurrentNode.Location.Y;
-				// A hidden row is restacked over the row above it (AddItemAt, DeleteItemAt), or parked
-				// at its parent's (CollapseItem): the rows are laid out from the nearest shown row above.
-				i = index-1;
-				while(i > 0 && !((SDUCItem)this.Controls[i]).RowShown)
-					i--;
-				if(i > 0)
-					last				= this.Controls[i].Location.Y + this.Controls[i].Height;
+				// The rows are laid out from the nearest shown row above.
+				last					= this.ShownBottom(index-1);
 
 				// Every row from index on is shown as the outline has it and restacked, the subtree at
 				// the end too. A row inside an item collapsed in the session stays hidden and takes no room.
@@ -2126,7 +2137,10 @@ namespace TelvaRo
 				CyvoFen.SDOutlineItem item;
 				int NextPosx,NextPosy;
 				NextPosx						= this.Controls[index].Location.X;
-				NextPosy						= this.Controls[index].Location.Y + this.Controls[index].Height;
+				NextPosy						= this.ShownBottom(index);
+				// Rows deeper than FoldLevel are inside a collapsed row and stay hidden. A row hidden
+				// as checked (Expand All reaches it) keeps all its rows hidden; Show Checked shows them.
+				int FoldLevel					= ((SDUCItem)this.Controls[index]).RowShown ? int.MaxValue : ((SDUCItem)this.Controls[index]).Level;
 				i = index+1;
 				for(;i < this.Controls.Count;++i)
 				{
@@ -2149,8 +2163,6 @@ namespace TelvaRo
 					}
 
 					bool VisibiltiyFlag				= true;
-					// Rows deeper than FoldLevel are inside a collapsed row and stay hidden.
-					int FoldLevel					= int.MaxValue;
 
 					
 					i=index+1;
@@ -2205,7 +2217,6 @@ namespace TelvaRo
 				else
 				{
 					bool VisibiltiyFlag				= true;
-					int FoldLevel					= int.MaxValue;
 
 					i=index+1;
 					for(;i < this.Controls.Count;i++)
