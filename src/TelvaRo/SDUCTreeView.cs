@@ -1286,7 +1286,6 @@ namespace TelvaRo
 				int last,first;
 				SDUCItem CurrentNode	= (SDUCItem)this.Controls[i];
 				first					= CurrentNode.Location.X;
-				last					= CurrentNode.Location.Y;
 				// The rows are laid out from the nearest shown row above.
 				last					= this.ShownBottom(index-1);
 
