@@ -145,12 +145,14 @@ namespace Tests
             {
                 TelvaRo.SDEditForm editor = NewOutline(run.StartOnTrial());
                 Ui(editor, () => editor.Controls.OfType<TextBox>().First().Text = "Plan");
+                Ui(editor, () => ((TelvaRo.SDUCItem)editor.m_TreeView.Controls[1]).m_NodeText.Text = @"a\b {c} café");
                 ClickMenuLater(editor, R.SDEDITFRMSTR3, R.SDEDITFRMSTR8, R.SDEDITFRMSTR13);
                 Answer("Yes");
                 Assert.Equal("Outline exported", Answer());
                 string rtf = File.ReadAllText(run.NotesDir + "Plan.rtf");
                 Assert.StartsWith(@"{\rtf1", rtf);
                 Assert.Contains(@"\outlinelevel0", rtf);
+                Assert.Contains(@"{\insrsid1966726 a\\b \{c\} caf\u233?\par }", rtf);
             }
         }
     }

@@ -129,8 +129,12 @@ namespace CyvoFen
 
 
                 text1 += "\\langnp1033\\langfenp1033";
-	            // Text is inserted as-is, so backslashes, braces or non-ASCII characters in it
-	            // reach the RTF unescaped, and ASCII encoding turns non-ASCII into '?'.
+	            // Backslashes and braces are escaped, and characters past ASCII are written as \uN
+	            // with '?' as the reader's fallback (\uc1), so the ASCII encoding loses none.
+	            StringBuilder escaped = new StringBuilder();
+	            foreach (char c in text)
+	                escaped.Append(c == '\\' || c == '{' || c == '}' ? "\\" + c : c > 127 ? "\\u" + (short)c + "?" : c.ToString());
+	            text = escaped.ToString();
 	            text1 += "{\\insrsid1966726 " + text + @"\par }";
 	            text1 += '\n';
                 Byte[] info = Encoding.ASCII.GetBytes(text1);
