@@ -137,6 +137,53 @@ public class OutlineFilesTests
 		back.DeleteOutlineMan();
 	}
 
+	// Drag and drop's moves (SDOutlineMan.moveItem: 0 to the top, 1 between rows at a level), and
+	// an outline loaded again into the same manager.
+	[Fact]
+	public void MovedAndCopiedItems_StayInTheTree_AndCopiesKeepTheirOwnRecords()
+	{
+		string path = Dir() + "DataMoves.tmo";
+		SDOutlineMan man = NewOutline("DataMoves", "Business");
+		object copy = man.moveItem(0, 0, 0, man.getRootPosition(), true);
+		man.getAt(copy).SetItemText("Copy");
+		Assert.True(man.saveFile(path));
+		SDOutlineMan back = new SDOutlineMan();
+		Assert.True(back.loadOutlineFile(path));
+		Assert.Equal(new[] { "0|Copy", "1|milk", "0|Shop\r\nlist \\ with\ttab", "1|milk", "0|Call Bob" }, Items(back).Select(s => string.Join("|", s.Split('|').Take(2))));
+		Assert.True(back.loadOutlineFile(path));
+		Assert.Equal(5u, back.getCount());
+		SDOutlineRecord noNote = new SDOutlineRecord();
+		noNote.BaseObj = back.getOutlineDbPtr().AppendRecordSet();
+		SDOutlineItem top = back.getAt(back.getRootPosition());
+		top.setDBRecord(noNote);
+		top.loadData();
+		Assert.Equal("", top.getNoteText());
+
+		// A > A1 > (A11, A12), B, C: A dropped under its own grandchild stays; C dropped two
+		// levels in goes one, under B, as far as it can.
+		SDOutlineMan t = new SDOutlineMan();
+		t.initNewOutline(false);
+		Assert.False(t.isChildOf(0, man.getRootPosition()));
+		t.addRoot();
+		object a = t.getRootPosition(), b = t.insertNew(a), c = t.insertNew(b), a1 = t.insertNew(a);
+		t.moveRightItem(a1);
+		object a11 = t.insertNew(a1);
+		t.moveRightItem(a11);
+		t.insertNew(a11);
+		Func<string> rows = () => string.Join(",", Walk(t, t.getRootPosition()).Select(s => s.Split('|')[0]));
+		Assert.Equal("0,1,2,2,0,0", rows());
+		Assert.Equal(0, t.moveItem(1, 2, b, a, false));
+		Assert.Equal("0,1,2,2,0,0", rows());
+		t.moveItem(1, 2, c, c, false);
+		Assert.Equal("0,1,2,2,0,1", rows());
+		Assert.Same(c, t.getChildPosition(b, true));
+		// A1 copied to the top keeps both its children one level under it.
+		t.moveItem(0, 0, 0, a1, true);
+		Assert.Equal("0,1,1,0,1,2,2,0,1", rows());
+		back.DeleteOutlineMan();
+		man.DeleteOutlineMan();
+	}
+
 	[Fact]
 	public void OutlineList_ShowsCategoryAndPrivacy_AndDamagedFilesByName()
 	{

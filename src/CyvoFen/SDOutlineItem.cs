@@ -95,6 +95,7 @@ namespace CyvoFen
             getDBRecord().GetText(out ItemText);
 
 
+            m_noteTxt = "";
             if (getDBRecord().HasNote())
             {
                 string ppText;

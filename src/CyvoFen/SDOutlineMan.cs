@@ -2792,11 +2792,11 @@ namespace CyvoFen
 
 				SDOutlineItem pNewItem = getAt(newPos);
 				SDOutlineItem pItem0 = getAt(vector[0]);
-				// The source data is saved into its record before that record is used for the
+				// The source data is saved into its record before that record is copied into the
 				// copy. The source text fields are cleared afterwards.
 				pItem0.saveData();
 
-				pRecord = pItem0.getDBRecord();
+				pRecord.BaseObj = getOutlineDbPtr().CopyRecord(pRecord.BaseObj, pItem0.getDBRecord().BaseObj);
 				// Copies get id 0, so they are stored as new records rather than as the source.
 				pRecord.SetId(0);
 
@@ -2825,14 +2825,15 @@ namespace CyvoFen
 
 					pItem2.saveData();
 
-					pRecord2 = pItem2.getDBRecord();
+					pRecord2.BaseObj = getOutlineDbPtr().CopyRecord(pRecord2.BaseObj, pItem2.getDBRecord().BaseObj);
 					pRecord2.SetId(0);
 
 					pItem2.clearDbTextFields();
 
 					// Each copied record is hung below the nearest already copied node whose level
-					// is below the record's indent. It is then set exactly one level deeper.
-					parentPos = this.findParent(pRecord2.GetIndent(), parentPos);
+					// is below the record's indent less the source's level. It is then set exactly one
+					// level deeper.
+					parentPos = this.findParent(pRecord2.GetIndent() - pItem0.getLevel(), parentPos);
 					if (parentPos.Equals((object)0))
 					{
 						pRecord2.SetIndent(0);
@@ -2965,7 +2966,7 @@ namespace CyvoFen
 					pRecord2.BaseObj = getOutlineDbPtr().AppendRecordSet();
 					if (pRecord2.BaseObj == System.IntPtr.Zero)
 					{
-						return false;
+						return (object)0;
 					}
 
 					SDOutlineItem pItem2 = this.getAt(vector[i]);
@@ -3091,7 +3092,7 @@ namespace CyvoFen
 							{
 								if (canMoveRightItem(posSrc, 0) == true)
 								{
-									for (int j = (int)(level - pItem.getLevel()); j != 0; --j)
+									for (int j = (int)(level - pItem.getLevel()); j != 0 && canMoveRightItem(posSrc, 0); --j)
 									{
 										moveRightItem(posSrc);
 									}
@@ -3129,8 +3130,8 @@ namespace CyvoFen
 					{  // get the parent
 						newParentPos = getParentPosition(newPrevPos);
 					}
-					// An item cannot become its own parent or follow itself, so nothing is moved.
-					if (newParentPos.Equals(posSrc) || newPrevPos.Equals(posSrc))
+					// An item cannot go into its own subtree or follow itself, so nothing is moved.
+					if (isChildOf(posSrc, newParentPos) || newPrevPos.Equals(posSrc))
 					{  // can't hold yourself
 						return (object)0;
 					}
@@ -3151,7 +3152,7 @@ namespace CyvoFen
 					{  // get the parent
 						pNewParentPos = getParentPosition(pNewPrevPos);
 					}
-					if (pNewParentPos.Equals(posSrc) || pNewPrevPos.Equals(posSrc))
+					if (isChildOf(posSrc, pNewParentPos) || pNewPrevPos.Equals(posSrc))
 						return (object)0;
 					return _moveItem(pNewParentPos, pNewPrevPos, posSrc, copy);
 				default:

@@ -333,9 +333,11 @@ namespace CyvoFen
                 // Remove Children
                 removeChildren(m_root.pFirstChildNode);
 
-                // The sentinel's child pointers are reset here, but its nNrOfChildren and m_nCount
-                // are not, so counts report the old sizes afterwards.
+                // The sentinel's child pointers are reset here, and its nNrOfChildren and m_nCount
+                // with them, so counts report an empty tree afterwards.
                 m_root.pFirstChildNode = m_root.pLastChildNode = null;
+                m_root.nNrOfChildren = 0;
+                m_nCount = 0;
             }
         }
         //////////////////////////////////////////////////////////////////////
@@ -349,14 +351,14 @@ namespace CyvoFen
 */
         public object getChildPosition(object posParent, bool bFirst)
         {
-            // 0 selects the sentinel. Note that for the root this branch returns null instead of 0
-            // when there are no top-level nodes, which a caller's Equals(0) test does not catch.
+            // 0 selects the sentinel. Like the other branch, this one returns 0 rather than null
+            // when there are no top-level nodes, so a caller's Equals(0) test ends its walk.
             if (posParent.Equals(0))
             {
                 if (bFirst)
-                    return m_root.pFirstChildNode;
+                    return (object)m_root.pFirstChildNode ?? 0;
                 else
-                    return m_root.pLastChildNode;
+                    return (object)m_root.pLastChildNode ?? 0;
             }
             else
             {
@@ -425,7 +427,7 @@ namespace CyvoFen
 \return  void
 
 */
-        public void getAt(object pos, T pItemData)
+        public void getAt(object pos, ref T pItemData)
         {
             if (!pos.Equals(0))
                 pItemData = ((CTreeNode)pos).data;
