@@ -580,7 +580,12 @@ namespace Tests
                 Assert.Equal(name, Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text));
                 Assert.Equal(new[] { "a", "c" }, Items(ef));
                 Assert.Equal(Items(ef), Shown(ef));
-                Leave(ef);
+
+                // A rename whose move fails, here onto a folder of the new name, says so.
+                System.IO.Directory.CreateDirectory(run.NotesDir + name + "X.tmo");
+                Ui(ef, () => Field<TextBox>(ef, "OutlineTitleBox").Text = name + "X");
+                ClickMenuLater(ef, SDResources.SDEDITFRMSTR1, SDResources.SDEDITFRMSTR1);
+                Assert.Equal("Could not save Outline.", Answer());
             }
         }
 

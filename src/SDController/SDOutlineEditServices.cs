@@ -121,7 +121,7 @@ namespace SDController
         }
 
         /// <summary>
-        /// Any exception from saving, including from File.Move, is swallowed and shows only as a
+        /// Any exception from saving, including from File.Move, shows "Could not save Outline." and a
         /// false return.
         /// </summary>
         private Boolean FileSave(string sFileName)
@@ -135,6 +135,8 @@ namespace SDController
             catch (Exception exc)
             {
                 String sMsg = exc.Message;
+                MessageBox.Show("Could not save Outline.", "Outline Alert", MessageBoxButtons.OK, MessageBoxIcon.Exclamation,
+                                MessageBoxDefaultButton.Button1);
                 System.GC.Collect();
                 return false;
             }
