@@ -606,6 +606,7 @@ namespace SDController
                 {
                     EditView.Dispose();
                     EditView = null;
+                    m_Controller.SetEditForm(EditView);
                 }
             }
         }
