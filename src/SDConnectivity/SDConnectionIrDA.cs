@@ -22,18 +22,13 @@ namespace SDConnectivity
                 // Creating an IrDA socket throws on devices without IrDA support; the catch below
                 // reports that case.
                 Socket socket = new Socket(AddressFamily.Irda, SocketType.Stream, ProtocolType.IP);
-
-                if(null==socket.LocalEndPoint)
-                {
-                MessageBox.Show("Device Doesn't support IrDA beaming option.Use other beaming options to send file.", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-                return;
-                }
+                socket.Close();
 
                 if (File.Exists("\\Windows\\Beam.exe"))
                 {
                     // Starts the system beam tool with the file path as its argument and returns
                     // without waiting for the transfer.
-                    Process.Start("\\Windows\\Beam.exe", Attachment);
+                    Process.Start("\\Windows\\Beam.exe", "\"" + Attachment + "\"");
                 }
                 else
                 {
