@@ -53,13 +53,8 @@ namespace SDController
                 irSock =
                        new Socket(AddressFamily.Irda,
                            SocketType.Stream, ProtocolType.IP);
-                // A socket with no local end point is treated as a device without IrDA.
-                if (irSock.LocalEndPoint == null)
-                {
-                    MessageBox.Show("Device Doesn't support IrDA beaming option.Use other beaming options to send file.", "Beam", MessageBoxButtons.OK,
-           MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-                    return false;
-                }
+                // Creating the socket throws on a device without IrDA; it is only a probe.
+                irSock.Close();
                 irClient = new IrDAClient();
 
             }
@@ -88,8 +83,8 @@ namespace SDController
             }
             try
             {
-                // Connects to the IrCOMM service of the first device found.
-                irEndP = new IrDAEndPoint(irDevices[0].DeviceID, "IrDA:IrCOMM");
+                // Connects to the OBEX service of the first device found.
+                irEndP = new IrDAEndPoint(irDevices[0].DeviceID, "OBEX");
             }
             catch (Exception)
             {
@@ -123,15 +118,26 @@ namespace SDController
 
                 String sFileName = m_Controller.GetListForm().GetList().FocusedItem.SubItems[1].Text;
                 String srcFileName = SDResources.IDS_WORKING_DIR + sFileName + ".tmo";
-                // The whole file is read into memory, as the PUT is built as one packet.
+                // The whole file is read into memory, and the PUT sends it in parts.
                 fileStream = new FileStream(srcFileName, FileMode.Open);
                 String fType = "";
                 int fileSize = (int)fileStream.Length;
                 byte[] content = new byte[fileSize];
                 fileStream.Read(content, 0, fileSize);
                 fileStream.Close();
-                // The full path is passed, so the name header carries the working directory too.
-                RetVal = OBEXRequest("PUT", srcFileName, fType, content);
+                // The name header carries the bare file name. Each packet keeps within the 8 KB
+                // (0x2000) asked for in OBEXConnect: the body goes in parts, all but the last sent
+                // without the final bit, each answered with 0x90 (continue).
+                String sName = sFileName + ".tmo";
+                int partLen = 0x2000 - 3 - (3 + sName.Length * 2 + 2) - 3;
+                int sent = 0;
+                do
+                {
+                    byte[] part = new byte[Math.Min(partLen, fileSize - sent)];
+                    Array.Copy(content, sent, part, 0, part.Length);
+                    sent += part.Length;
+                    RetVal = OBEXRequest(sent < fileSize ? "PUT-PART" : "PUT", sName, fType, part);
+                } while (RetVal == 0x90 && sent < fileSize);
             }
             else
             {
@@ -235,6 +241,8 @@ namespace SDController
 
             if ((tReqType == "GET")) { reqType = 0x83; }
             if ((tReqType == "PUT")) { reqType = 0x82; }
+            // A part of a longer PUT goes without the final bit, in a Body (0x48) header.
+            if ((tReqType == "PUT-PART")) { reqType = 0x02; }
 
             hdrSize = 3;
             int nameLen = tName.Length;
@@ -257,8 +265,6 @@ namespace SDController
                 hdrSize = hdrSize + ctypeLen;
             }
             int contentLen = tFileContent.Length;
-            // The whole file goes into a single body header, so a packet over 65535 bytes cannot
-            // be encoded in the 2-byte length.
             int contentHdrLen = 3 + contentLen;
             int selfcLen = (contentHdrLen & 0xFF00) / 0xFF;
             int allcLen = contentHdrLen & 0xFF;
@@ -299,16 +305,13 @@ namespace SDController
                 filePosition = filePosition + 3 + typeLen + 1;
             }
 
-            packet[filePosition + 1] = 0x49;
+            packet[filePosition + 1] = (byte)(reqType == 0x02 ? 0x48 : 0x49);
             packet[filePosition + 2] = Convert.ToByte(selfcLen);
             packet[filePosition + 3] = Convert.ToByte(allcLen);
             for (i = 0; i <= (contentLen - 1); i++)
             {
                 packet[filePosition + 4 + i] = tFileContent[i];
             }
-            // This writes one byte past the body header; hdrSize leaves no room for it, so it
-            // lands out of range.
-            packet[filePosition + 4 + contentLen] = 0x00;
             filePosition = filePosition + 3 + contentLen;
 
 
@@ -319,7 +322,7 @@ namespace SDController
             Count = netstrm.Read(recvPacket, 0, 3);
             int l2 = netstrm.DataAvailable ? 1 : 0;
 
-            if (recvPacket[0] == 0xA0)
+            if (recvPacket[0] == 0xA0 || recvPacket[0] == 0x90)
             {
                 // Remaining reply length is the 16-bit length minus the 3 bytes already read.
                 int resLen = (recvPacket[1] * 256) + (recvPacket[2] - 3);
@@ -330,7 +333,7 @@ namespace SDController
                     string tempStr = Convert.ToString(resPacket);
                 }
 
-                return 0xA0;
+                return recvPacket[0];
             }
 
             if (recvPacket[0] == 0xC5)
