@@ -265,6 +265,8 @@ namespace SDController
                 hdrSize = hdrSize + ctypeLen;
             }
             int contentLen = tFileContent.Length;
+            // Each part that SendViaIr sends goes into one body header; a packet over 65535 bytes cannot
+            // be encoded in the 2-byte length.
             int contentHdrLen = 3 + contentLen;
             int selfcLen = (contentHdrLen & 0xFF00) / 0xFF;
             int allcLen = contentHdrLen & 0xFF;

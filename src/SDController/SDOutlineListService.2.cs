@@ -229,17 +229,10 @@ namespace SDController
             try
             {
 
+                // Creating the socket throws on a device without IrDA; it is only a probe.
                 Socket mysocket = new Socket(AddressFamily.Irda, SocketType.Stream, ProtocolType.IP);
-
-                if (mysocket.LocalEndPoint != null)
-                {
-                    irClient = new IrDAClient();
-                }
-                else
-                {
-                    MessageBox.Show("Device Doesn't support IrDA beaming option.Use other beaming options to send file.", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-                    return false;
-                }
+                mysocket.Close();
+                irClient = new IrDAClient();
 
             }
             catch (Exception)
@@ -274,10 +267,10 @@ namespace SDController
             try
             {
 
-                // Connects through the "IrDA:IrCOMM" service name on the first discovered device.
+                // Connects through the "OBEX" service name on the first discovered device.
                 // Each later step has its own catch, so a failure at any stage shows the same
                 // message and returns false.
-                irEndP = new IrDAEndPoint(irDevices[0].DeviceID, "IrDA:IrCOMM");
+                irEndP = new IrDAEndPoint(irDevices[0].DeviceID, "OBEX");
             }
             catch (Exception)
             {
@@ -326,8 +319,19 @@ namespace SDController
                 fileStream.Read(szFileContents, 0, dwFileSize);
                 fileStream.Close();
 
-                // The full working path is passed as the object name, not just the file name.
-                ind = OBEXRequest("PUT", Filename, ct, szFileContents);
+                // The object name is the bare file name. Each packet keeps within the 8 KB (0x2000)
+                // asked for in OBEXConnect: the body goes in parts, all but the last sent without the
+                // final bit, each answered with 0x90 (continue).
+                string ObjName = FileName + ".tmo";
+                Int32 dwPartSize = 0x2000 - 3 - (3 + ObjName.Length * 2 + 2) - 3;
+                Int32 dwSent = 0;
+                do
+                {
+                    Byte[] szPart = new Byte[Math.Min(dwPartSize, dwFileSize - dwSent)];
+                    Array.Copy(szFileContents, dwSent, szPart, 0, szPart.Length);
+                    dwSent += szPart.Length;
+                    ind = OBEXRequest(dwSent < dwFileSize ? "PUT-PART" : "PUT", ObjName, ct, szPart);
+                } while (ind == 0x90 && dwSent < dwFileSize);
             }
             else
             {
@@ -339,12 +343,12 @@ namespace SDController
             // The stream and client are closed in both outcomes before any result is shown.
             OBEXCloseStream();
                                 
-            // This switch maps the value returned by OBEXRequest to a message. Only a zero result
+            // This switch maps the value returned by OBEXRequest to a message. Only 0xA0 (success)
             // shows the success text. Every other value, whether listed or not, shows the connect
             // failure text.
             switch (ind)
             {
-                case 0x00:
+                case 0xA0:
                     MessageBox.Show("File Sent Successfully", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     break;
 
@@ -450,6 +454,11 @@ namespace SDController
             {
                 ReqType = 0x82;
             }
+            // A part of a longer PUT goes without the final bit, in a Body (0x48) header.
+            if (tReqType == "PUT-PART")
+            {
+                ReqType = 0x02;
+            }
             totallen = 3;
             int namelen = tName.Length;
             // The name is sent as UTF-16 with a two-byte zero terminator. For example, a
@@ -532,7 +541,7 @@ namespace SDController
                 ind = ind + 3 + typelen + 1;
             }
 
-            ReqBuffer[ind + 1] = 0x49;
+            ReqBuffer[ind + 1] = (Byte)(ReqType == 0x02 ? 0x48 : 0x49);
             ReqBuffer[ind + 2] = tlenB1;
             ReqBuffer[ind + 3] = tlenB2;
 
@@ -553,7 +562,7 @@ namespace SDController
             netstrm.Read(Response, 0, 3);
 
             netstrm.DataAvailable.ToString();
-            if (Response[0] == 0xA0)
+            if (Response[0] == 0xA0 || Response[0] == 0x90)
             {
                 // The reply length here uses a multiplier of 256. Any bytes beyond the three-byte
                 // prefix are read so they do not remain in the stream.
@@ -565,8 +574,8 @@ namespace SDController
                     netstrm.Read(Response2, 0, respLen);
                 }
 
-                // On success this returns 0xA0 itself, not 0.
-                return 0xA0;
+                // On success this returns 0xA0 (0x90 to go on with a longer PUT) itself, not 0.
+                return Response[0];
 
             }
             else if (Response[0] == 0xC5)
