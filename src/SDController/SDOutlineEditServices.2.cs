@@ -125,19 +125,8 @@ namespace SDController
                 byte[] content = new byte[fileSize];
                 fileStream.Read(content, 0, fileSize);
                 fileStream.Close();
-                // The name header carries the bare file name. Each packet keeps within the 8 KB
-                // (0x2000) asked for in OBEXConnect: the body goes in parts, all but the last sent
-                // without the final bit, each answered with 0x90 (continue).
-                String sName = sFileName + ".tmo";
-                int partLen = 0x2000 - 3 - (3 + sName.Length * 2 + 2) - 3;
-                int sent = 0;
-                do
-                {
-                    byte[] part = new byte[Math.Min(partLen, fileSize - sent)];
-                    Array.Copy(content, sent, part, 0, part.Length);
-                    sent += part.Length;
-                    RetVal = OBEXRequest(sent < fileSize ? "PUT-PART" : "PUT", sName, fType, part);
-                } while (RetVal == 0x90 && sent < fileSize);
+                // The name header carries the bare file name, without the working directory.
+                RetVal = PutInParts(sFileName + ".tmo", content, (type, name, part) => OBEXRequest(type, name, fType, part));
             }
             else
             {
@@ -221,6 +210,26 @@ namespace SDController
         private void OBEXCloseStream()
         {
             irClient.Close();
+        }
+
+        /// <summary>
+        /// Sends content as one PUT in parts that keep each packet within the 8 KB (0x2000) asked for
+        /// in OBEXConnect: all but the last go without the final bit, each answered with 0x90
+        /// (continue). Returns the last reply code; the list service sends through it too.
+        /// </summary>
+        internal static int PutInParts(string tName, byte[] content, Func<string, string, byte[], int> request)
+        {
+            int partLen = 0x2000 - 3 - (3 + tName.Length * 2 + 2) - 3;
+            int sent = 0;
+            int reply;
+            do
+            {
+                byte[] part = new byte[Math.Min(partLen, content.Length - sent)];
+                Array.Copy(content, sent, part, 0, part.Length);
+                sent += part.Length;
+                reply = request(sent < content.Length ? "PUT-PART" : "PUT", tName, part);
+            } while (reply == 0x90 && sent < content.Length);
+            return reply;
         }
 
         /// <summary>

@@ -319,19 +319,9 @@ namespace SDController
                 fileStream.Read(szFileContents, 0, dwFileSize);
                 fileStream.Close();
 
-                // The object name is the bare file name. Each packet keeps within the 8 KB (0x2000)
-                // asked for in OBEXConnect: the body goes in parts, all but the last sent without the
-                // final bit, each answered with 0x90 (continue).
-                string ObjName = FileName + ".tmo";
-                Int32 dwPartSize = 0x2000 - 3 - (3 + ObjName.Length * 2 + 2) - 3;
-                Int32 dwSent = 0;
-                do
-                {
-                    Byte[] szPart = new Byte[Math.Min(dwPartSize, dwFileSize - dwSent)];
-                    Array.Copy(szFileContents, dwSent, szPart, 0, szPart.Length);
-                    dwSent += szPart.Length;
-                    ind = OBEXRequest(dwSent < dwFileSize ? "PUT-PART" : "PUT", ObjName, ct, szPart);
-                } while (ind == 0x90 && dwSent < dwFileSize);
+                // The object name is the bare file name, without the working directory; the body
+                // goes in parts within the 8 KB asked for in OBEXConnect.
+                ind = SDOutlineEditServices.PutInParts(FileName + ".tmo", szFileContents, (type, name, part) => OBEXRequest(type, name, ct, part));
             }
             else
             {
