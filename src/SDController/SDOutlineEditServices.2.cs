@@ -234,7 +234,7 @@ namespace SDController
 
         /// <summary>
         /// Builds one OBEX request: opcode, 2-byte length, Name header (0x01), optional Type header
-        /// (0x42) and Body header (0x49).
+        /// (0x42) and Body header (0x49, or 0x48 in a part of a longer PUT).
         /// </summary>
         private int OBEXRequest(string tReqType, string tName, string tType, byte[] tFileContent)
         {
@@ -274,7 +274,7 @@ namespace SDController
                 hdrSize = hdrSize + ctypeLen;
             }
             int contentLen = tFileContent.Length;
-            // Each part that SendViaIr sends goes into one body header; a packet over 65535 bytes cannot
+            // Each part that PutInParts sends goes into one body header; a packet over 65535 bytes cannot
             // be encoded in the 2-byte length.
             int contentHdrLen = 3 + contentLen;
             int selfcLen = (contentHdrLen & 0xFF00) / 0xFF;

@@ -434,7 +434,7 @@ namespace SDController
             Byte typelenB2 = 3;
             int totallen = 3;
 
-            // Only "GET" and "PUT" set the opcode; any other string keeps the PUT value of 0x82.
+            // Only "GET", "PUT" and "PUT-PART" set the opcode; any other string keeps the PUT value of 0x82.
             if (tReqType == "GET")
             {
                 ReqType = 0x83;
