@@ -53,13 +53,8 @@ namespace SDController
                 irSock =
                        new Socket(AddressFamily.Irda,
                            SocketType.Stream, ProtocolType.IP);
-                // A socket with no local end point is treated as a device without IrDA.
-                if (irSock.LocalEndPoint == null)
-                {
-                    MessageBox.Show("Device Doesn't support IrDA beaming option.Use other beaming options to send file.", "Beam", MessageBoxButtons.OK,
-           MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-                    return false;
-                }
+                // Creating the socket throws on a device without IrDA; it is only a probe.
+                irSock.Close();
                 irClient = new IrDAClient();
 
             }
@@ -88,8 +83,8 @@ namespace SDController
             }
             try
             {
-                // Connects to the IrCOMM service of the first device found.
-                irEndP = new IrDAEndPoint(irDevices[0].DeviceID, "IrDA:IrCOMM");
+                // Connects to the OBEX service of the first device found.
+                irEndP = new IrDAEndPoint(irDevices[0].DeviceID, "OBEX");
             }
             catch (Exception)
             {
@@ -123,15 +118,15 @@ namespace SDController
 
                 String sFileName = m_Controller.GetListForm().GetList().FocusedItem.SubItems[1].Text;
                 String srcFileName = SDResources.IDS_WORKING_DIR + sFileName + ".tmo";
-                // The whole file is read into memory, as the PUT is built as one packet.
+                // The whole file is read into memory, and the PUT sends it in parts.
                 fileStream = new FileStream(srcFileName, FileMode.Open);
                 String fType = "";
                 int fileSize = (int)fileStream.Length;
                 byte[] content = new byte[fileSize];
                 fileStream.Read(content, 0, fileSize);
                 fileStream.Close();
-                // The full path is passed, so the name header carries the working directory too.
-                RetVal = OBEXRequest("PUT", srcFileName, fType, content);
+                // The name header carries the bare file name, without the working directory.
+                RetVal = PutInParts(sFileName + ".tmo", content, (type, name, part) => OBEXRequest(type, name, fType, part));
             }
             else
             {
@@ -218,8 +213,28 @@ namespace SDController
         }
 
         /// <summary>
+        /// Sends content as one PUT in parts that keep each packet within the 8 KB (0x2000) asked for
+        /// in OBEXConnect: all but the last go without the final bit, each answered with 0x90
+        /// (continue). Returns the last reply code; the list service sends through it too.
+        /// </summary>
+        internal static int PutInParts(string tName, byte[] content, Func<string, string, byte[], int> request)
+        {
+            int partLen = 0x2000 - 3 - (3 + tName.Length * 2 + 2) - 3;
+            int sent = 0;
+            int reply;
+            do
+            {
+                byte[] part = new byte[Math.Min(partLen, content.Length - sent)];
+                Array.Copy(content, sent, part, 0, part.Length);
+                sent += part.Length;
+                reply = request(sent < content.Length ? "PUT-PART" : "PUT", tName, part);
+            } while (reply == 0x90 && sent < content.Length);
+            return reply;
+        }
+
+        /// <summary>
         /// Builds one OBEX request: opcode, 2-byte length, Name header (0x01), optional Type header
-        /// (0x42) and Body header (0x49).
+        /// (0x42) and Body header (0x49, or 0x48 in a part of a longer PUT).
         /// </summary>
         private int OBEXRequest(string tReqType, string tName, string tType, byte[] tFileContent)
         {
@@ -235,6 +250,8 @@ namespace SDController
 
             if ((tReqType == "GET")) { reqType = 0x83; }
             if ((tReqType == "PUT")) { reqType = 0x82; }
+            // A part of a longer PUT goes without the final bit, in a Body (0x48) header.
+            if ((tReqType == "PUT-PART")) { reqType = 0x02; }
 
             hdrSize = 3;
             int nameLen = tName.Length;
@@ -257,7 +274,7 @@ namespace SDController
                 hdrSize = hdrSize + ctypeLen;
             }
             int contentLen = tFileContent.Length;
-            // The whole file goes into a single body header, so a packet over 65535 bytes cannot
+            // Each part that PutInParts sends goes into one body header; a packet over 65535 bytes cannot
             // be encoded in the 2-byte length.
             int contentHdrLen = 3 + contentLen;
             int selfcLen = (contentHdrLen & 0xFF00) / 0xFF;
@@ -299,16 +316,13 @@ namespace SDController
                 filePosition = filePosition + 3 + typeLen + 1;
             }
 
-            packet[filePosition + 1] = 0x49;
+            packet[filePosition + 1] = (byte)(reqType == 0x02 ? 0x48 : 0x49);
             packet[filePosition + 2] = Convert.ToByte(selfcLen);
             packet[filePosition + 3] = Convert.ToByte(allcLen);
             for (i = 0; i <= (contentLen - 1); i++)
             {
                 packet[filePosition + 4 + i] = tFileContent[i];
             }
-            // This writes one byte past the body header; hdrSize leaves no room for it, so it
-            // lands out of range.
-            packet[filePosition + 4 + contentLen] = 0x00;
             filePosition = filePosition + 3 + contentLen;
 
 
@@ -319,7 +333,7 @@ namespace SDController
             Count = netstrm.Read(recvPacket, 0, 3);
             int l2 = netstrm.DataAvailable ? 1 : 0;
 
-            if (recvPacket[0] == 0xA0)
+            if (recvPacket[0] == 0xA0 || recvPacket[0] == 0x90)
             {
                 // Remaining reply length is the 16-bit length minus the 3 bytes already read.
                 int resLen = (recvPacket[1] * 256) + (recvPacket[2] - 3);
@@ -330,7 +344,7 @@ namespace SDController
                     string tempStr = Convert.ToString(resPacket);
                 }
 
-                return 0xA0;
+                return recvPacket[0];
             }
 
             if (recvPacket[0] == 0xC5)

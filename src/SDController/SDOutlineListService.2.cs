@@ -229,17 +229,10 @@ namespace SDController
             try
             {
 
+                // Creating the socket throws on a device without IrDA; it is only a probe.
                 Socket mysocket = new Socket(AddressFamily.Irda, SocketType.Stream, ProtocolType.IP);
-
-                if (mysocket.LocalEndPoint != null)
-                {
-                    irClient = new IrDAClient();
-                }
-                else
-                {
-                    MessageBox.Show("Device Doesn't support IrDA beaming option.Use other beaming options to send file.", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
-                    return false;
-                }
+                mysocket.Close();
+                irClient = new IrDAClient();
 
             }
             catch (Exception)
@@ -274,10 +267,10 @@ namespace SDController
             try
             {
 
-                // Connects through the "IrDA:IrCOMM" service name on the first discovered device.
+                // Connects through the "OBEX" service name on the first discovered device.
                 // Each later step has its own catch, so a failure at any stage shows the same
                 // message and returns false.
-                irEndP = new IrDAEndPoint(irDevices[0].DeviceID, "IrDA:IrCOMM");
+                irEndP = new IrDAEndPoint(irDevices[0].DeviceID, "OBEX");
             }
             catch (Exception)
             {
@@ -326,8 +319,9 @@ namespace SDController
                 fileStream.Read(szFileContents, 0, dwFileSize);
                 fileStream.Close();
 
-                // The full working path is passed as the object name, not just the file name.
-                ind = OBEXRequest("PUT", Filename, ct, szFileContents);
+                // The object name is the bare file name, without the working directory; the body
+                // goes in parts within the 8 KB asked for in OBEXConnect.
+                ind = SDOutlineEditServices.PutInParts(FileName + ".tmo", szFileContents, (type, name, part) => OBEXRequest(type, name, ct, part));
             }
             else
             {
@@ -339,12 +333,12 @@ namespace SDController
             // The stream and client are closed in both outcomes before any result is shown.
             OBEXCloseStream();
                                 
-            // This switch maps the value returned by OBEXRequest to a message. Only a zero result
+            // This switch maps the value returned by OBEXRequest to a message. Only 0xA0 (success)
             // shows the success text. Every other value, whether listed or not, shows the connect
             // failure text.
             switch (ind)
             {
-                case 0x00:
+                case 0xA0:
                     MessageBox.Show("File Sent Successfully", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     break;
 
@@ -440,7 +434,7 @@ namespace SDController
             Byte typelenB2 = 3;
             int totallen = 3;
 
-            // Only "GET" and "PUT" set the opcode; any other string keeps the PUT value of 0x82.
+            // Only "GET", "PUT" and "PUT-PART" set the opcode; any other string keeps the PUT value of 0x82.
             if (tReqType == "GET")
             {
                 ReqType = 0x83;
@@ -449,6 +443,11 @@ namespace SDController
             if (tReqType == "PUT")
             {
                 ReqType = 0x82;
+            }
+            // A part of a longer PUT goes without the final bit, in a Body (0x48) header.
+            if (tReqType == "PUT-PART")
+            {
+                ReqType = 0x02;
             }
             totallen = 3;
             int namelen = tName.Length;
@@ -532,7 +531,7 @@ namespace SDController
                 ind = ind + 3 + typelen + 1;
             }
 
-            ReqBuffer[ind + 1] = 0x49;
+            ReqBuffer[ind + 1] = (Byte)(ReqType == 0x02 ? 0x48 : 0x49);
             ReqBuffer[ind + 2] = tlenB1;
             ReqBuffer[ind + 3] = tlenB2;
 
@@ -553,7 +552,7 @@ namespace SDController
             netstrm.Read(Response, 0, 3);
 
             netstrm.DataAvailable.ToString();
-            if (Response[0] == 0xA0)
+            if (Response[0] == 0xA0 || Response[0] == 0x90)
             {
                 // The reply length here uses a multiplier of 256. Any bytes beyond the three-byte
                 // prefix are read so they do not remain in the stream.
@@ -565,8 +564,8 @@ namespace SDController
                     netstrm.Read(Response2, 0, respLen);
                 }
 
-                // On success this returns 0xA0 itself, not 0.
-                return 0xA0;
+                // On success this returns 0xA0 (0x90 to go on with a longer PUT) itself, not 0.
+                return Response[0];
 
             }
             else if (Response[0] == 0xC5)
