@@ -189,6 +189,8 @@ namespace TelvaRo
 
 		public Bitmap CreateBitmap()
 		{
+			// Initialize left the stream after the header; the image is read from the file start.
+			stream.Position = 0;
 			return new Bitmap(stream);
 		}
 
