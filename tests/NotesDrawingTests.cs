@@ -54,6 +54,39 @@ namespace Tests
             Assert.Equal(IntPtr.Zero, SDEditForm.BitmapToDIB(path + ".missing", IntPtr.Zero));
         }
 
+        /// <summary>A key typed into the note's text box: its KeyPress, then the text box puts it at the caret.</summary>
+        static void Press(TextBox box, int caret, char key)
+        {
+            box.Select(caret, 0);
+            Raise(box, "OnKeyPress", new KeyPressEventArgs(key));
+            if (key == '\b')
+                box.Select(caret - 1, 1);
+            box.SelectedText = key == '\b' ? "" : key.ToString();
+        }
+
+        [Fact]
+        public void UndoTakesBackTheLastKeyOnlyWhileItsPlaceIsThere()
+        {
+            using (SDOutlineNoteForm note = new SDOutlineNoteForm("abcd"))
+            {
+                TextBox box = note.Controls.OfType<TextBox>().Single();
+                Press(box, 3, 'X');
+                ClickMenu(note, "Options", "Undo");
+                Assert.Equal("abcd", box.Text);
+                // A backspace, then the text shortened under its place, as Delete does.
+                Press(box, 4, '\b');
+                box.Text = "ab";
+                ClickMenu(note, "Options", "Undo");
+                Assert.Equal("ab", box.Text);
+                // A key typed, then Clear, then text pasted.
+                Press(box, 1, 'X');
+                ClickMenu(note, "Options", "Clear");
+                box.SelectedText = "xy";
+                ClickMenu(note, "Options", "Undo");
+                Assert.Equal("xy", box.Text);
+            }
+        }
+
         static Form WaitForOther()
         {
             return WaitFor<Form>(f => !(f is SDBaseForm) && !(f is SplashForm), 10000);

@@ -117,7 +117,9 @@ namespace TelvaRo
             // Only one of Remove or Add is true at a time, and each is cleared once used, so a
             // second Undo does nothing until another key is pressed.
             bool m = false;
-            if (Remove == true)
+            // The text may have shrunk since the backspace (Delete, cut); past its end there is no
+            // place to put the character back.
+            if (Remove == true && MousePos <= this.m_ctlRichInk.Text.Length + 1)
             {
                 Remove = false;
                 int j = this.m_ctlRichInk.Text.Length;
@@ -151,11 +153,12 @@ namespace TelvaRo
                 // typed character lands at. For example, "axbc" with MousePos 1 becomes "abc".
                 char[] cArr = new char[j - 1];
                 int l = 0;
-                for (int i = 0; i < j - 1; i++)
+                for (int i = 0; i < j - 1 || m == true; i++)
                 {                    
                     // At MousePos no slot is written and l skips the added character. The flag m
                     // makes the next pass step i back, so that same slot is filled from the
-                    // following source character.
+                    // following source character; with the skip on the last slot that pass is one
+                    // more, which the loop runs while m is set.
                     if (i == MousePos)
                     {
                         l++;
@@ -200,6 +203,8 @@ namespace TelvaRo
         private void ClearInkData()
         {
             this.m_ctlRichInk.Text = "";
+            // The typed or erased character is gone with the rest, so Undo has nothing to undo.
+            Add = Remove = false;
             ResetData();
         }
 
