@@ -314,6 +314,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void FontDialogOkKeepsAFamilyAndSizeItsListsLack()
+		{
+			System.Drawing.FontFamily other = System.Drawing.FontFamily.Families.First(f => f.Name != System.Drawing.FontFamily.GenericMonospace.Name
+				&& f.Name != System.Drawing.FontFamily.GenericSansSerif.Name && f.Name != System.Drawing.FontFamily.GenericSerif.Name);
+			using (SDFontDialogForm dialog = new SDFontDialogForm(other, 9.5f, System.Drawing.FontStyle.Regular))
+			{
+				ClickMenu(dialog, "OK");
+				Assert.Equal(other.Name, dialog.TextFF.Name);
+				Assert.Equal(9.5f, dialog.TextSize);
+			}
+		}
+
+		[Fact]
 		public void AboutShowsVersionAndTrialDaysAndItsMorePage()
 		{
 			using (ProgramHarness run = new ProgramHarness())

@@ -83,7 +83,7 @@ namespace TelvaRo
 			// 
 			this.CmbFontName.Name = "comboBox1";			
 			CmbFontName.TabIndex = 0;
-			// Only the three generic families are offered. GetFontProperties maps only these names
+			// The three generic families are offered. GetFontProperties maps only these names
 			// back, so TextFF changes only when one of them is selected.
 			CmbFontName.Items.Add(FontFamily.GenericMonospace.Name);
 			CmbFontName.Items.Add(FontFamily.GenericSansSerif.Name);
@@ -255,9 +255,9 @@ namespace TelvaRo
 			if (CmbFontName.SelectedItem.ToString() == FontFamily.GenericSerif.Name)
 				TextFF = FontFamily.GenericSerif;
 			
-			// The items are whole-number floats, so their text parses as Int32 and TextSize always
-			// ends up a whole number.
-			TextSize = Convert.ToInt32(CmbFontSize.SelectedItem.ToString());
+			// The items are floats: the whole sizes 8 to 12, and the incoming size when it is none
+			// of them, which may be fractional.
+			TextSize = Convert.ToSingle(CmbFontSize.SelectedItem);
 
 						
 			// Styles are ORed onto TextFStyle, which SetFontProperties reset to Regular, so only
@@ -299,6 +299,12 @@ namespace TelvaRo
 			
 			CmbFontName.Text = TextFF.Name;
 			CmbFontSize.Text = TextSize.ToString();
+			// A family or size the lists lack selects no item, or keeps size 10: it is added and
+			// selected, so OK without a choice keeps it.
+			if (CmbFontName.Text != TextFF.Name)
+				CmbFontName.SelectedIndex = CmbFontName.Items.Add(TextFF.Name);
+			if (CmbFontSize.Text != TextSize.ToString())
+				CmbFontSize.SelectedIndex = CmbFontSize.Items.Add(TextSize);
 		}
 	}
 }
