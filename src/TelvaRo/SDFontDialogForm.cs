@@ -220,7 +220,7 @@ namespace TelvaRo
 			ChkBold.Location = new Point(LblFontname.Location.X, CmbFontSize.Location.Y + CmbFontSize.Height + 10);
 			ChkBold.Size = new Size((int)(NewW * 0.42), 20);
 			
-			ChkUnderline.Location = new Point((int)(NewW * 0.375), ChkBold.Location.Y);
+			ChkUnderline.Location = new Point((int)(NewW * 0.5), ChkBold.Location.Y);
 			ChkUnderline.Size = new Size(ChkBold.Width, ChkBold.Height);	
 				
 			ChkItalic.Location = new Point(LblFontname.Location.X, ChkBold.Location.Y + ChkBold.Height + yDistance);
