@@ -144,9 +144,8 @@ namespace TelvaRo
         /// <param name="e"></param>
         private void SDAboutForm_Resize(object sender, EventArgs e)
         {
-            // Only Angle0, Angle90 and Angle270 update NewH and NewW. Under any other orientation
-            // the previous values are kept, and these are 0 before the first update.
-            if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0)
+            // Each of the four orientations updates NewH and NewW; 180 is portrait, as 0 is.
+            if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0 || Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle180)
             {
                 NewH = Screen.PrimaryScreen.WorkingArea.Height;
                 NewW = Screen.PrimaryScreen.WorkingArea.Width;

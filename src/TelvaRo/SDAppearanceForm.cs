@@ -719,10 +719,9 @@ namespace TelvaRo
         /// </summary>
         private void SDAppearanceForm_Resize(object sender, EventArgs e)
         {
-            // With any orientation other than 0, 90 or 270, NewH and NewW keep their previous
-            // values. On a first resize those values are zero.
+            // Each of the four orientations updates NewH and NewW; 180 is portrait, as 0 is.
             if (SystemSettings.ScreenOrientation ==
-    ScreenOrientation.Angle0)
+    ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
                 NewH = Screen.PrimaryScreen.WorkingArea.Height;
                 NewW = Screen.PrimaryScreen.WorkingArea.Width;

@@ -161,12 +161,11 @@ namespace TelvaRo
         }
         /// <summary>
         /// Replaces the fixed positions set in InitializePrefForm with a stack of rows scaled to
-        /// the working area. As in the About form, another orientation value reuses the last NewW
-        /// and NewH.
+        /// the working area, in each of the four orientations as in the About form.
         /// </summary>
         private void SDPreferenceForm_Resize(object sender, System.EventArgs e)
         {
-            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0)
+            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
                 NewH = Screen.PrimaryScreen.WorkingArea.Height;
                 NewW = Screen.PrimaryScreen.WorkingArea.Width;
