@@ -84,6 +84,10 @@ namespace Tests
                 box.SelectedText = "xy";
                 ClickMenu(note, "Options", "Undo");
                 Assert.Equal("xy", box.Text);
+                // Copy (Ctrl+C) types nothing.
+                Raise(box, "OnKeyPress", new KeyPressEventArgs((char)3));
+                ClickMenu(note, "Options", "Undo");
+                Assert.Equal("xy", box.Text);
             }
         }
 

@@ -98,9 +98,9 @@ namespace TelvaRo
                 MousePos = this.m_ctlRichInk.SelectionStart;
                 RemovedChar = this.m_ctlRichInk.Text[MousePos - 1];
             }
-            // Any key other than backspace is recorded as an addition. Add and Remove are
+            // A typed character or Enter is an addition; Ctrl+C and such are not. Add and Remove are
             // exclusive, so Undo reverses only the most recent typed or erased character.
-            if ((e.KeyChar >= 'a') || (e.KeyChar <= 'z'))
+            if ((e.KeyChar >= ' ') || (e.KeyChar == '\r'))
             {
                 if (e.KeyChar != (char)8)
                 {
