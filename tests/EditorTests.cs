@@ -589,9 +589,14 @@ namespace Tests
         {
             Run(ef =>
             {
+                // The capital put in for a first letter is what Undo takes out; Escape is no typing.
+                Press(ef, 1, 0, 'q');
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
+                Assert.Equal("", Ui(ef, () => Box(ef, 1).Text));
                 Type(ef, 1, "abc");
                 Press(ef, 1, 3, 'x');
                 Type(ef, 1, "x");
+                Press(ef, 1, 4, '\u001b');
                 ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
                 Assert.Equal("abc", Ui(ef, () => Box(ef, 1).Text));
 

@@ -252,12 +252,14 @@ namespace TelvaRo
         //  Capitalize first letter of node
         if (m_NodeText.SelectionStart == 0 && (e.KeyChar >= 'a' && e.KeyChar <= 'z'))
         {
-            // Replaces the text with the capital letter and puts the caret after it. Marking the
+            // Puts the capital letter in place of any selection and the caret after it. Marking the
             // key as handled stops the lowercase letter from being inserted too.
             FirstChar = true;
             m_NodeText.Text = e.KeyChar.ToString().ToUpper() + m_NodeText.Text.Substring(m_NodeText.SelectionLength);
             m_NodeText.SelectionStart = 1;
             e.Handled = true;
+            // Undoing it takes the capital out again at 0.
+            UndoEvent(0, (int)utilities.Undo.ADD, m_NodeText.Text.Substring(0, 1));
         }
 
         //  Prepare and register undo action delete
@@ -275,7 +277,9 @@ namespace TelvaRo
         }
 
         //  Prepare and register undo action add
-        if ((e.KeyChar >= 'a' || e.KeyChar <= 'z'))
+        //  Only for a character the text box puts in itself: not Enter, Backspace or another
+        //  control key, nor the capital put in above.
+        if (!e.Handled && !Char.IsControl(e.KeyChar))
         {
             if ((e.KeyChar != (char)Keys.Back)&&(m_NodeText.SelectionStart!=0))
             {
