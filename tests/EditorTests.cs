@@ -630,6 +630,20 @@ namespace Tests
                 Select(ef, 2);
                 ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
                 Assert.Equal(new[] { "Alpha", "Be" }, Items(ef));
+                // After a copy in another row a cut is still undone in its own row; so is a paste.
+                Select(ef, 1);
+                Ui(ef, () => Box(ef, 1).Select(0, 2));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR15);
+                Select(ef, 2);
+                Ui(ef, () => Box(ef, 2).Select(0, 1));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR16);
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
+                Assert.Equal(new[] { "Alpha", "Be" }, Items(ef));
+                Ui(ef, () => Box(ef, 2).Select(2, 0));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR17);
+                Select(ef, 1);
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
+                Assert.Equal(new[] { "Alpha", "Be" }, Items(ef));
             });
         }
 

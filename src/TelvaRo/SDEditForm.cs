@@ -638,8 +638,9 @@ namespace TelvaRo
             String sNodeText = "";
             SDUCItem objUCItem = null;
             int nIndex = m_TreeView.SelectedIndex;
-            // A typing undo goes to the row it was recorded in; a row since taken out has none.
-            if (m_iUndoAction < 2 && (nIndex = m_TreeView.Controls.IndexOf(m_TypedUCItem)) < 0)
+            // A typing or paste undo goes to the row it was recorded in; a row since taken out has
+            // none.
+            if (m_iUndoAction != 2 && (nIndex = m_TreeView.Controls.IndexOf(m_TypedUCItem)) < 0)
                 return;
 
             objUCItem = (SDUCItem)m_TreeView.Controls[nIndex];
@@ -1295,6 +1296,7 @@ namespace TelvaRo
             m_textBeforePaste = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]).m_NodeText.Text;
             m_sUndoText = SelectedText;
             m_iUndoAction = 3;
+            m_TypedUCItem = (SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex];
             // The paste inserts at the caret and does not replace a selection. SelectedText is the
             // form's own clipboard, filled only by Copy and Cut. When it is empty, nothing is
             // inserted.
@@ -1371,7 +1373,9 @@ namespace TelvaRo
         {
             // m_bCut false makes a later paste undo remove only the pasted text and leave this
             // item alone.
-            m_UndoUCItem = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]);
+            // A cut still to be undone keeps the item it was made in.
+            if (m_iUndoAction != 2)
+                m_UndoUCItem = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]);
             m_bCut = false;
             SelectedText = ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]).m_NodeText.SelectedText;
             ((SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex]).m_NodeText.Focus();
