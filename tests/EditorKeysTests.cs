@@ -109,6 +109,13 @@ namespace Tests
                 Stroke(ef, Keys.Enter);
                 Stroke(ef, Keys.X);
                 Assert.Equal(new[] { "g", "Xamma" }, Items(ef));
+                // Home, Delete and End reach the text; Undo then has nothing to take out.
+                Stroke(ef, Keys.Home);
+                Stroke(ef, Keys.Delete);
+                ClickMenu(ef, Options, Edit, SELVORIO.SDResources.SDEDITFRMSTR14);
+                Stroke(ef, Keys.End);
+                Stroke(ef, Keys.Y);
+                Assert.Equal(new[] { "g", "ammay" }, Items(ef));
             });
         }
 

@@ -533,12 +533,16 @@ namespace TelvaRo
 
         #region "Keyboard"
         /// <summary>
-        /// Marks every key as handled, so the default key handling does not also move focus or the
-        /// caret. All navigation is done in SDEditForm_KeyUp.
+        /// Marks every key but Delete, Home and End as handled, so the default key handling does not
+        /// also move focus or the caret. SDEditForm_KeyUp does the rest of the navigation; those
+        /// three, which it lacks, are left to the text box. A Delete is not recorded for Undo, so,
+        /// as after Enter, there is nothing left to undo.
         /// </summary>
         private void SDEditForm_KeyDown(object sender, KeyEventArgs e)
         {
-            e.Handled = true;
+            e.Handled = e.KeyCode != Keys.Delete && e.KeyCode != Keys.Home && e.KeyCode != Keys.End;
+            if (e.KeyCode == Keys.Delete)
+                m_iUndoAction = -1;
         }
 
         private int CheckOrientation(int Index)
@@ -618,7 +622,7 @@ namespace TelvaRo
         #region "Movement"
 
         /// <summary>
-        /// Arrow and Enter navigation is done here by hand, because KeyDown marks every key
+        /// Arrow and Enter navigation is done here by hand, because KeyDown marks those keys
         /// handled. Rows start at Controls index 1, and SelectedIndex names the current row. Within
         /// a row, focus moves among checkbox, indicator button, text, note and drawing. The focused
         /// part is shown black, and the part being left is reset to white.

@@ -30,9 +30,10 @@ namespace TelvaRo
 	  
 		void m_NodeText_KeyDown(object sender, KeyEventArgs e)
 		{
-			// Every KeyDown is marked handled. Characters still arrive through KeyPress, which
+			// Every KeyDown but Delete, Home and End, which the editor's KeyUp does not do, is
+			// marked handled. Characters still arrive through KeyPress, which
 			// does the editing logic.
-			e.Handled = true;
+			e.Handled = e.KeyCode != Keys.Delete && e.KeyCode != Keys.Home && e.KeyCode != Keys.End;
 		}
 
 
