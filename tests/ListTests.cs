@@ -102,12 +102,26 @@ namespace Tests
 				Raise(list, list.GetList(), "OnItemActivate", EventArgs.Empty);
 				SDEditForm edit = Editor("Work");
 				Assert.Equal(new[] { "plan", "budget" }, Ui(edit, () => edit.m_TreeView.Controls.OfType<SDUCItem>().Select(i => i.m_NodeText.Text).ToArray()));
+				SDUCItem row = Ui(edit, () => edit.m_TreeView.Controls.OfType<SDUCItem>().First());
 				CloseEditor(edit);
+				Assert.True(row.IsDisposed);
 
 				Select(list, "Memo");
 				ContextClick(list, "Open");
 				CloseEditor(Editor("Memo"));
 				Assert.Null(run.Failure);
+
+				// A damaged outline disposes the editor; typing in the next one reaches that one alone.
+				File.WriteAllText(SDResources.IDS_WORKING_DIR + "Broken.tmo", "SDOUTLINE 1\nbroken header\n");
+				ClickMenu(list, SDResources.IDS_MENU_OPTIONS, SDResources.IDS_MENU_OPTIONS_REFRESH);
+				Select(list, "Broken");
+				list.BeginInvoke((Action)(() => ProgramHarness.Raise(list.GetList(), "OnItemActivate", EventArgs.Empty)));
+				Answer("OK");
+				ClickMenu(list, SDResources.IDS_MENU_NEW, SDResources.IDS_MENU_NEW);
+				edit = WaitFor<SDEditForm>();
+				SDUCTextBox box = Ui(edit, () => ((SDUCItem)edit.m_TreeView.Controls[1]).m_NodeText);
+				Ui(edit, () => { box.Text = "a"; box.Select(1, 0); ProgramHarness.Raise(box, "OnKeyPress", new KeyPressEventArgs('b')); });
+				CloseEditor(edit);
 			}
 		}
 

@@ -522,7 +522,7 @@ namespace TelvaRo
             
             this.Resize += new EventHandler(SDEditForm_Resize);
             // UndoEvent and ScrollText are static events, so each edit form adds its handler and
-            // is kept reachable by them.
+            // is kept reachable by them until Dispose takes it off.
             SDUCItem.UndoEvent += new SDUCItem.UndoDelegate(SDUCItem_UndoEvent);
             this.KeyUp += new KeyEventHandler(SDEditForm_KeyUp);
             this.KeyDown +=new KeyEventHandler(SDEditForm_KeyDown);
@@ -543,6 +543,17 @@ namespace TelvaRo
             e.Handled = e.KeyCode != Keys.Delete && e.KeyCode != Keys.Home && e.KeyCode != Keys.End;
             if (e.KeyCode == Keys.Delete)
                 m_iUndoAction = -1;
+        }
+
+        /// <summary>
+        /// A disposed editor leaves the static UndoEvent and ScrollText, which would otherwise keep
+        /// it and call its handlers, whose tree DisposeAllControls has taken away.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            SDUCItem.UndoEvent -= new SDUCItem.UndoDelegate(SDUCItem_UndoEvent);
+            SDUCTextBox.ScrollText -= new SDUCTextBox.TextBoxEventHandler(SDUCTextBox_ScrollText);
+            base.Dispose(disposing);
         }
 
         private int CheckOrientation(int Index)

@@ -1567,7 +1567,7 @@ namespace TelvaRo
                     m_TreeView.ImgList.Dispose();
                     m_TreeView.ImgList = null;
                 }
-                m_TreeView.Controls.Clear();
+                m_TreeView.ClearControls();
                 m_TreeView.Dispose();
                 m_TreeView = null;
                 GC.Collect();

@@ -2578,6 +2578,9 @@ namespace TelvaRo
 		/// </summary>
 		public void ClearControls()
 		{
+			// The rows are disposed, which takes each out of Controls, so they keep no handles.
+			while(this.Controls.Count > 1)
+				this.Controls[1].Dispose();
 			this.Controls.Clear();
 			this.Controls.Add(Scroller);
 			this.NextXLocation			= this.RootLocation.X;
