@@ -197,6 +197,22 @@ namespace Tests
                 ClickMenu(ef, Options, Item, SDResources.SDEDITFRMSTR21);
                 Assert.Equal(new[] { "new", "a", "a", "c" }, Items(ef));
                 Assert.Equal(Items(ef), Rows(ef));
+                // An item whose first child has children moves with its whole subtree, either way.
+                Press(ef, 4, 1, '\r');
+                Type(ef, 5, "c1");
+                Click(ef, "ImgIndentRight");
+                Press(ef, 5, 2, '\r');
+                Type(ef, 6, "c11");
+                Click(ef, "ImgIndentRight");
+                Press(ef, 6, 3, '\r');
+                Type(ef, 7, "c2");
+                Click(ef, "ImgIndentLeft");
+                Select(ef, 4);
+                Click(ef, "ImgIndentRight");
+                Assert.Equal(new[] { "new", "a", "a", " c", "  c1", "   c11", "  c2" }, Items(ef));
+                Assert.Equal(Items(ef), Rows(ef));
+                Click(ef, "ImgIndentLeft");
+                Assert.Equal(Items(ef), Rows(ef));
             });
         }
 
@@ -434,6 +450,11 @@ namespace Tests
                 Click(ef, "ImgAddItem");
                 Type(ef, 3, "Bags");
                 Assert.Equal(new[] { "Seeds", "Tools", "Bags", "Pots", "Water", "Hose", "Lime", "Soil" }, Items(ef));
+                Assert.Equal(Items(ef), Shown(ef));
+                // Indenting Tools, which has no rows for its children, moves no row after it.
+                Select(ef, 2);
+                Click(ef, "ImgIndentRight");
+                Assert.Equal(new[] { "Seeds", " Tools", "Bags", "Pots", "Water", "Hose", "Lime", "Soil" }, Items(ef));
                 Assert.Equal(Items(ef), Shown(ef));
                 Leave(ef);
             }
@@ -709,6 +730,14 @@ namespace Tests
             ClickMenu(options, SDResources.IDS_MENU_CANCEL);
             Assert.True(Ui(ef, () => ef.b_EditformActive));
             Assert.Equal("1-2", Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[3]).NumberingText));
+            // A row that got its child while numbered takes that child along when it is indented.
+            Press(ef, 4, 1, '\r');
+            Type(ef, 5, "c");
+            Click(ef, "ImgIndentRight");
+            Select(ef, 4);
+            Click(ef, "ImgIndentRight");
+            Assert.Equal(new[] { "a", " a1", " a2", " b", "  c" }, Items(ef));
+            Assert.Equal(Items(ef), Rows(ef));
             });
         }
 

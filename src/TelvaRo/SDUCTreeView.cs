@@ -1399,6 +1399,8 @@ namespace TelvaRo
 					}
 				}
 
+				// The rows of its subtree that are there, counted while they are still deeper than it.
+				uint RowCount			= this.GetRowChildCount(MoveRightItem);
 				TempNode.Level			= (int)level;
 
 				item					= this.OutlineMgr.getAt(TempNode.Nodepos);
@@ -1504,13 +1506,16 @@ namespace TelvaRo
 					if(((SDUCItem)this.Controls[TempNode.NodeIndex]).m_CheckBox.Checked && ((SDUCItem)this.Controls[TempNode.NodeIndex]).Level > ((SDUCItem)this.Controls[TempNode.NodeIndex-1]).Level)
 						((SDUCItem)this.Controls[TempNode.NodeIndex-1]).m_CheckBox.Checked = true;
 
-				if(TempNode.HasChildren)
+				// HasChildren is not set on a row that got its children while numbered.
+				if(RowCount != 0)
 				{
-					uint ChildCount			= this.OutlineMgr.getChildCount(TempNode.Nodepos);
-					// Children are consecutive rows after the moved row, so child i is at
-					// NodeIndex+1+i.
-					for(int i=0 ; i < (int) ChildCount ; ++i )
-						this.MoveItemRight(TempNode.NodeIndex+1+i, (uint)TempNode.Level+1, false);
+					// Each child's row follows the rows of the child before it, so the next child
+					// is found past those. An item collapsed when the outline opened has no rows.
+					for(int i=MoveRightItem+1, n=0 ; i <= MoveRightItem+(int)RowCount ; i += n+1 )
+					{
+						n = (int)this.GetRowChildCount(i);
+						this.MoveItemRight(i, (uint)TempNode.Level+1, false);
+					}
 				}
 			}
 			catch(Exception)
@@ -1580,6 +1585,8 @@ namespace TelvaRo
 					}
 				}
 
+				// As in MoveItemRight, counted before the level changes.
+				uint RowCount			= this.GetRowChildCount(MoveLeftItem);
 				TempNode.Level			= (int)level;
 				item					= this.OutlineMgr.getAt(TempNode.Nodepos);
 				byte LevelSelection		= this.m_NrScheme.getLevelSelection((int)item.getLevel());
@@ -1682,11 +1689,13 @@ namespace TelvaRo
 					if(((SDUCItem)this.Controls[TempNode.NodeIndex-1]).m_CheckBox.Checked)
 						((SDUCItem)this.Controls[TempNode.NodeIndex-1]).m_CheckBox.Checked = false;
 
-				if(TempNode.HasChildren)
+				if(RowCount != 0)
 				{
-					uint ChildCount			= this.OutlineMgr.getChildCount(TempNode.Nodepos);
-					for(int i=0 ;i < (int)ChildCount ; ++i)
-						this.MoveItemLeft(TempNode.NodeIndex+1+i, (uint)TempNode.Level+1, false);
+					for(int i=MoveLeftItem+1, n=0 ; i <= MoveLeftItem+(int)RowCount ; i += n+1 )
+					{
+						n = (int)this.GetRowChildCount(i);
+						this.MoveItemLeft(i, (uint)TempNode.Level+1, false);
+					}
 				}
 			}
 			catch(Exception)
