@@ -1899,16 +1899,18 @@ namespace TelvaRo
 								uint Level				= OutlineMgr.getAt(getvisibleNodepos).getLevel();
 								AddItemAt(getvisibleNodepos, Level, CurrentNode.NodeIndex+i, true );
 
-								item					= OutlineMgr.getAt(Nodepos);
+								// The added row got its own numbering or icon from AddItemAt; the
+								// expanded row gets its numbering or the expanded icon, as below.
+								item					= OutlineMgr.getAt(CurrentNode.Nodepos);
 								byte LevelSelection     = this.m_NrScheme.getLevelSelection((int)item.getLevel());
 		
 								if(LevelSelection!=0)
 								{
-									this.UpdateNumbering((SDUCItem)this.Controls[i+1]);	
+									this.UpdateNumbering(CurrentNode);	
 								}
 								else
 								{
-									((SDUCItem)this.Controls[i+1]).m_IndicatorBtn.Image = this.ImgList.Images[1];
+									CurrentNode.m_IndicatorBtn.Image = this.ImgList.Images[1];
 								}
 
 								Nodepos					= getvisibleNodepos;
