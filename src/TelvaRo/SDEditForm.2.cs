@@ -533,10 +533,10 @@ namespace TelvaRo
 
         #region "Keyboard"
         /// <summary>
-        /// Marks every key but Delete, Home and End as handled, so the default key handling does not
-        /// also move focus or the caret. SDEditForm_KeyUp does the rest of the navigation; those
-        /// three, which it lacks, are left to the text box. A Delete is not recorded for Undo, so,
-        /// as after Enter, there is nothing left to undo.
+        /// Marks every key but Delete, Home and End as handled, so the default key handling does
+        /// not also move focus or the caret. SDEditForm_KeyUp does the rest of the navigation;
+        /// those three, which it lacks, are left to the text box. A Delete is not recorded for
+        /// Undo, so, as after Enter, there is nothing left to undo.
         /// </summary>
         private void SDEditForm_KeyDown(object sender, KeyEventArgs e)
         {

@@ -1399,7 +1399,7 @@ namespace TelvaRo
 					}
 				}
 
-				// The rows of its subtree that are there, counted while they are still deeper than it.
+				// The rows of its subtree that are there, counted while they are deeper than it.
 				uint RowCount			= this.GetRowChildCount(MoveRightItem);
 				TempNode.Level			= (int)level;
 
