@@ -197,6 +197,22 @@ namespace Tests
                 ClickMenu(ef, Options, Item, SDResources.SDEDITFRMSTR21);
                 Assert.Equal(new[] { "new", "a", "a", "c" }, Items(ef));
                 Assert.Equal(Items(ef), Rows(ef));
+                // An item whose first child has children moves with its whole subtree, either way.
+                Press(ef, 4, 1, '\r');
+                Type(ef, 5, "c1");
+                Click(ef, "ImgIndentRight");
+                Press(ef, 5, 2, '\r');
+                Type(ef, 6, "c11");
+                Click(ef, "ImgIndentRight");
+                Press(ef, 6, 3, '\r');
+                Type(ef, 7, "c2");
+                Click(ef, "ImgIndentLeft");
+                Select(ef, 4);
+                Click(ef, "ImgIndentRight");
+                Assert.Equal(new[] { "new", "a", "a", " c", "  c1", "   c11", "  c2" }, Items(ef));
+                Assert.Equal(Items(ef), Rows(ef));
+                Click(ef, "ImgIndentLeft");
+                Assert.Equal(Items(ef), Rows(ef));
             });
         }
 
@@ -435,6 +451,11 @@ namespace Tests
                 Type(ef, 3, "Bags");
                 Assert.Equal(new[] { "Seeds", "Tools", "Bags", "Pots", "Water", "Hose", "Lime", "Soil" }, Items(ef));
                 Assert.Equal(Items(ef), Shown(ef));
+                // Indenting Tools, which has no rows for its children, moves no row after it.
+                Select(ef, 2);
+                Click(ef, "ImgIndentRight");
+                Assert.Equal(new[] { "Seeds", " Tools", "Bags", "Pots", "Water", "Hose", "Lime", "Soil" }, Items(ef));
+                Assert.Equal(Items(ef), Shown(ef));
                 Leave(ef);
             }
         }
@@ -594,9 +615,14 @@ namespace Tests
         {
             Run(ef =>
             {
+                // The capital put in for a first letter is what Undo takes out; Escape is no typing.
+                Press(ef, 1, 0, 'q');
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
+                Assert.Equal("", Ui(ef, () => Box(ef, 1).Text));
                 Type(ef, 1, "abc");
                 Press(ef, 1, 3, 'x');
                 Type(ef, 1, "x");
+                Press(ef, 1, 4, '\u001b');
                 ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
                 Assert.Equal("abc", Ui(ef, () => Box(ef, 1).Text));
 
@@ -628,6 +654,20 @@ namespace Tests
                 Press(ef, 1, 5, 'x');
                 Type(ef, 1, "x");
                 Select(ef, 2);
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
+                Assert.Equal(new[] { "Alpha", "Be" }, Items(ef));
+                // After a copy in another row a cut is still undone in its own row; so is a paste.
+                Select(ef, 1);
+                Ui(ef, () => Box(ef, 1).Select(0, 2));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR15);
+                Select(ef, 2);
+                Ui(ef, () => Box(ef, 2).Select(0, 1));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR16);
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
+                Assert.Equal(new[] { "Alpha", "Be" }, Items(ef));
+                Ui(ef, () => Box(ef, 2).Select(2, 0));
+                ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR17);
+                Select(ef, 1);
                 ClickMenu(ef, Options, Edit, SDResources.SDEDITFRMSTR14);
                 Assert.Equal(new[] { "Alpha", "Be" }, Items(ef));
             });
@@ -695,6 +735,14 @@ namespace Tests
             ClickMenu(options, SDResources.IDS_MENU_CANCEL);
             Assert.True(Ui(ef, () => ef.b_EditformActive));
             Assert.Equal("1-2", Ui(ef, () => ((SDUCItem)ef.m_TreeView.Controls[3]).NumberingText));
+            // A row that got its child while numbered takes that child along when it is indented.
+            Press(ef, 4, 1, '\r');
+            Type(ef, 5, "c");
+            Click(ef, "ImgIndentRight");
+            Select(ef, 4);
+            Click(ef, "ImgIndentRight");
+            Assert.Equal(new[] { "a", " a1", " a2", " b", "  c" }, Items(ef));
+            Assert.Equal(Items(ef), Rows(ef));
             });
         }
 
