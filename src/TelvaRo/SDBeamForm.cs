@@ -120,7 +120,7 @@ namespace TelvaRo
     private void SDBeamForm_Resize(object sender, EventArgs e)
     {
       //Reset the Location
-      if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0)
+      if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
       {
         NewH = Screen.PrimaryScreen.WorkingArea.Height;
         NewW = Screen.PrimaryScreen.WorkingArea.Width;

@@ -123,7 +123,7 @@ namespace TelvaRo
 		}
 		private void SDBluetoothListForm_Resize(object sender, EventArgs e)
 		{  
-			if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0)
+			if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0 || Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle180)
 			{
 				NewH = Screen.PrimaryScreen.WorkingArea.Height;
 			    NewW = Screen.PrimaryScreen.WorkingArea.Width;

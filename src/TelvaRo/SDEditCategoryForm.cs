@@ -188,12 +188,12 @@ namespace TelvaRo
             }
         }
         /// <summary>
-        /// Both handled orientations read the same working area. For any other orientation the
-        /// previous NewH and NewW are kept, which are 0 before the first assignment.
+        /// Both orientation branches, portrait (0 and 180 degrees) and landscape, read the same
+        /// working area.
         /// </summary>
         void SDEditCategoryForm_Resize(object sender, EventArgs e)
         {
-            if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0)
+            if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0 || Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle180)
             {
                 NewH = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height;
                 NewW = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width;

@@ -787,8 +787,8 @@ namespace TelvaRo
         /// <summary>
         /// In portrait a working area of 215 px or less gives the tree 68 % of the height,
         /// otherwise 76 %. Example: 294 px gives 223. In landscape the toolbar height is taken off
-        /// first, so 214 px gives (214 - 26) * 0.76 = 142. Other orientations reuse the last NewW
-        /// and NewH. LoadUCTreeView repeats these rules and must stay in step.
+        /// first, so 214 px gives (214 - 26) * 0.76 = 142. Portrait is 0 or 180 degrees.
+        /// LoadUCTreeView repeats these rules and must stay in step.
         /// </summary>
         private void SDEditForm_Resize(object sender, EventArgs e)
         {
@@ -797,7 +797,7 @@ namespace TelvaRo
             {
                 return;
             }
-            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0)
+            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
                 NewH = (int)Screen.PrimaryScreen.WorkingArea.Height;
                 NewW = (int)Screen.PrimaryScreen.WorkingArea.Width;
@@ -1896,7 +1896,7 @@ namespace TelvaRo
                 m_TreeView.Scroller.Size = new System.Drawing.Size(14, m_TreeView.Height);
 
             }
-            else if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0)
+            else if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
                 m_TreeView.Scroller.Location = new System.Drawing.Point(226, 0);
                 m_TreeView.Scroller.Size = new System.Drawing.Size(14, m_TreeView.Height);
@@ -2106,7 +2106,7 @@ namespace TelvaRo
             {
                 return;
             }
-            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0)
+            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
                 NewH = (int)Screen.PrimaryScreen.WorkingArea.Height;
                 NewW= (int)Screen.PrimaryScreen.WorkingArea.Width;

@@ -182,7 +182,7 @@ namespace TelvaRo
 		{
 			// yDistance is assigned only in portrait, so in landscape it keeps its previous value,
 			// which is 0 if the form never laid out in portrait.
-			if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0)
+			if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
 			{
 				yDistance = 5;
 				NewH = Screen.PrimaryScreen.WorkingArea.Height;

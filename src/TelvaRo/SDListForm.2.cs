@@ -122,7 +122,7 @@ namespace TelvaRo
 
             // Portrait (Angle0) and both landscape angles take the working area as it is;
             // yDistance is the only value that differs between them.
-            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0)
+            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
                 yDistance = 0;
                 NewH = Screen.PrimaryScreen.WorkingArea.Height;

@@ -69,13 +69,12 @@ namespace TelvaRo
 		}
 
 		/// <summary>
-		/// Both orientation branches read the same working area, so the layout follows its current
-		/// size after rotation. For any other orientation value NewW and NewH keep their previous
-		/// values, zero on the first resize.
+		/// Both orientation branches, portrait (0 and 180 degrees) and landscape, read the same
+		/// working area, so the layout follows its current size after rotation.
 		/// </summary>
 		private void SDMoreForm_Resize (object sender, EventArgs e)
 		{
-			if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0)
+			if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
 			{
 				NewH = Screen.PrimaryScreen.WorkingArea.Height ;
 				NewW = Screen.PrimaryScreen.WorkingArea.Width ;

@@ -112,7 +112,7 @@ namespace TelvaRo
 
         private void SDRegistration_Resize(object sender, System.EventArgs e)
         {
-            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0)
+            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
                 NewH = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height;
                 NewW = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width;

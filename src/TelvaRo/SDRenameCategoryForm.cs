@@ -133,7 +133,7 @@ namespace TelvaRo
         {
             // Both orientation branches read the same working area, so the layout follows the
             // current screen size either way.
-            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0)
+            if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
                 NewH = Screen.PrimaryScreen.WorkingArea.Height;
                 NewW = Screen.PrimaryScreen.WorkingArea.Width;

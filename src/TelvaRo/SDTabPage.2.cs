@@ -14,7 +14,7 @@ namespace TelvaRo
         public SDTabPage()
         {
 			//Manage the Portrait and the landscape.
-            if(Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0)
+            if(Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0 || Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle180)
             {
                 NewH = Screen.PrimaryScreen.WorkingArea.Height;
                 NewW = Screen.PrimaryScreen.WorkingArea.Width;

@@ -148,7 +148,7 @@ namespace TelvaRo
 		/// </summary>
 		private void SDTemplateListForm_Resize(object sender, System.EventArgs e)
 		{
-			if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0)
+			if (Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle0 || Microsoft.WindowsCE.Forms.SystemSettings.ScreenOrientation == Microsoft.WindowsCE.Forms.ScreenOrientation.Angle180)
 			{			
 				NewH = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height ;
 				NewW = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width;
