@@ -70,7 +70,7 @@ namespace Tests
                 Beam(StartWithPlan(run), "Outlook Mail");
                 Assert.Equal("Account: Work\nAttachment: Trip Plan.tmo\n", WaitForFile(Path.Combine(Outbox(run), "Mail 1", "message.txt")));
                 Assert.Equal("plan bytes", File.ReadAllText(Path.Combine(Outbox(run), "Mail 1", "Trip Plan.tmo")));
-                Assert.Equal("Account: Home\nAttachment: Trip Plan.tmo\n", File.ReadAllText(Path.Combine(Outbox(run), "Mail 2", "message.txt")));
+                Assert.Equal("Account: Home\nAttachment: Trip Plan.tmo\n", WaitForFile(Path.Combine(Outbox(run), "Mail 2", "message.txt")));
             }
         }
 
