@@ -210,9 +210,9 @@ namespace CyvoFen
             if (Level < 0)
                 Level = 0;
 
-            // FIRST_LEVEL + LAST_LEVEL is 10, so valid levels are 0..9. Example: 12 is stored as
+            // FIRST_LEVEL + LEVEL_COUNT is 10, so valid levels are 0..9. Example: 12 is stored as
             // 9.
-            if (Level >= FIRST_LEVEL + LAST_LEVEL)
+            if (Level >= FIRST_LEVEL + LEVEL_COUNT)
                 Level = getMaxValidLevel();
 
             m_level = Level;
@@ -232,7 +232,7 @@ returned.
                 return false;
 
             // The upper bound is exclusive: 10 is invalid and 9 is the highest level.
-            if (Level >= FIRST_LEVEL + LAST_LEVEL)
+            if (Level >= FIRST_LEVEL + LEVEL_COUNT)
                 return false;
 
             return true;
@@ -399,10 +399,10 @@ returned.
         //---------------------------------------------------------------------------
         public const int FIRST_LEVEL = 0;	//!< Index of first valid indentation level
         /// <summary>
-        /// Used as a count, not an index: levels run from FIRST_LEVEL to FIRST_LEVEL + LAST_LEVEL -
+        /// Used as a count, not an index: levels run from FIRST_LEVEL to FIRST_LEVEL + LEVEL_COUNT -
         /// 1.
         /// </summary>
-        public const int LAST_LEVEL = 10;	//!< Index of last valid indentation level
+        public const int LEVEL_COUNT = 10;	//!< Number of valid indentation levels
 
         public void setDeleted(bool del)
         {

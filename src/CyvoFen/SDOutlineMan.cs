@@ -15,7 +15,7 @@ namespace CyvoFen
 	public class SDOutlineMan: SDTreeMan<SDOutlineItem>
 	{
 		private const int FIRST_LEVEL = 0;
-		private const int LAST_LEVEL = 10;
+		private const int LEVEL_COUNT = 10;
 
 		private const int TARGET_TOP = 0;
 		private const int TARGET_MIDDLE = 1;
@@ -49,8 +49,8 @@ namespace CyvoFen
 			// in saveFile reports a change.
 			m_nrOfRecords = 0xFFFFFFFF;
 			// One slot per level, indexed by level number; setMaxLineNr therefore needs a level
-			// below LAST_LEVEL.
-			m_maxLineNr = new TMaxLineNr[LAST_LEVEL];
+			// below LEVEL_COUNT.
+			m_maxLineNr = new TMaxLineNr[LEVEL_COUNT];
 		}
 
 		public void DeleteOutlineMan()
@@ -259,7 +259,7 @@ namespace CyvoFen
 
 			// A new array is all zeros, so every level starts with numbering style 0, which
 			// validateNumbering accepts.
-			byte[] Buffer = new Byte[LAST_LEVEL];
+			byte[] Buffer = new Byte[LEVEL_COUNT];
 			Buffer.Initialize();
 
 			setNumbering(Buffer);
@@ -1652,9 +1652,9 @@ namespace CyvoFen
 			uint nItemLevel = pItem.getLevel();
 			uint nMaxChildLevel = getMaxChildLevel(pos);
 
-			// Free depth is LAST_LEVEL - 1 minus the deepest level in the subtree. For example, an
+			// Free depth is LEVEL_COUNT - 1 minus the deepest level in the subtree. For example, an
 			// item at level 2 whose deepest descendant is at level 5 can reach 2 + (9 - 5) = 6.
-			return (nItemLevel + (LAST_LEVEL - 1 - nMaxChildLevel));
+			return (nItemLevel + (LEVEL_COUNT - 1 - nMaxChildLevel));
 		}
 
 		/// 
@@ -3209,7 +3209,7 @@ namespace CyvoFen
 		public bool validateNumbering(byte[] pNm)
 		{
 			bool ok = true;
-			for (int i = 0; i < LAST_LEVEL; i++)
+			for (int i = 0; i < LEVEL_COUNT; i++)
 			{
 				// Allowed styles are 0 to 6. Larger values are reset to 0 in the caller's array,
 				// and false is returned.
