@@ -97,10 +97,10 @@ namespace CyvoFen
         {
             try
             {
-                string APIString = "";                
-                APIString = "\\widowctrl\\ftnbj\\aenddoc\\noxlattoyen\\expshrtn\\noultrlspc\\dntblnsbdb\\nospaceforul\\formshade\\horzdoc\\dgmargin\\dghspace180\\dgvspace180\\dghorigin1800\\dgvorigin1440\\dghshow1\\dgvshow1\n\\jexpand\\viewkind2\\viewscale100\\pgbrdrhead\\pgbrdrfoot\\splytwnine\\ftnlytwnine\\htmautsp\\nolnhtadjtbl\\useltbaln\\alntblind\\lytcalctblwd\\lyttblrtgr\\lnbrkrule\\nobrkwrptbl\\snaptogridincell\\allowfieldendsel\\wrppunct\n";
-                APIString += "\\asianbrkrule\\rsidroot1966726\\newtblstyruls\\nogrowautofit \\fet0\\sectd \\linex0\\endnhere\\sectlinegrid360\\sectdefaultcl\\sftnbj\n";
-                Byte[] info = Encoding.ASCII.GetBytes(APIString);
+                string documentFormat = "";                
+                documentFormat = "\\widowctrl\\ftnbj\\aenddoc\\noxlattoyen\\expshrtn\\noultrlspc\\dntblnsbdb\\nospaceforul\\formshade\\horzdoc\\dgmargin\\dghspace180\\dgvspace180\\dghorigin1800\\dgvorigin1440\\dghshow1\\dgvshow1\n\\jexpand\\viewkind2\\viewscale100\\pgbrdrhead\\pgbrdrfoot\\splytwnine\\ftnlytwnine\\htmautsp\\nolnhtadjtbl\\useltbaln\\alntblind\\lytcalctblwd\\lyttblrtgr\\lnbrkrule\\nobrkwrptbl\\snaptogridincell\\allowfieldendsel\\wrppunct\n";
+                documentFormat += "\\asianbrkrule\\rsidroot1966726\\newtblstyruls\\nogrowautofit \\fet0\\sectd \\linex0\\endnhere\\sectlinegrid360\\sectdefaultcl\\sftnbj\n";
+                Byte[] info = Encoding.ASCII.GetBytes(documentFormat);
                 rtfFile.Write(info,0,info.Length);
                 return true;
             }
@@ -118,26 +118,26 @@ namespace CyvoFen
         {
             try
             {
-                string text1="";
-                text1 = "\\pard\\plain ";
-	            text1 += @"\s" + (level + 1) + @"\ql ";
-	            text1 += "\\li0\\ri0\\sb240\\sa60\\keepn\\widctlpar\\aspalpha\\aspnum\\faauto";
-	            text1 += @"\outlinelevel" + level;
-	            text1 += @"\adjustright\rin0\lin0\itap0\pararsid1966726 ";
+                string paragraph="";
+                paragraph = "\\pard\\plain ";
+	            paragraph += @"\s" + (level + 1) + @"\ql ";
+	            paragraph += "\\li0\\ri0\\sb240\\sa60\\keepn\\widctlpar\\aspalpha\\aspnum\\faauto";
+	            paragraph += @"\outlinelevel" + level;
+	            paragraph += @"\adjustright\rin0\lin0\itap0\pararsid1966726 ";
 
-	            text1 += @"\b\f1\fs24\lang1033\langfe1033\cgrid";
+	            paragraph += @"\b\f1\fs24\lang1033\langfe1033\cgrid";
 
 
-                text1 += "\\langnp1033\\langfenp1033";
+                paragraph += "\\langnp1033\\langfenp1033";
 	            // Backslashes and braces are escaped, and characters past ASCII are written as \uN
 	            // with '?' as the reader's fallback (\uc1), so the ASCII encoding loses none.
 	            StringBuilder escaped = new StringBuilder();
 	            foreach (char c in text)
 	                escaped.Append(c == '\\' || c == '{' || c == '}' ? "\\" + c : c > 127 ? "\\u" + (short)c + "?" : c.ToString());
 	            text = escaped.ToString();
-	            text1 += "{\\insrsid1966726 " + text + @"\par }";
-	            text1 += '\n';
-                Byte[] info = Encoding.ASCII.GetBytes(text1);
+	            paragraph += "{\\insrsid1966726 " + text + @"\par }";
+	            paragraph += '\n';
+                Byte[] info = Encoding.ASCII.GetBytes(paragraph);
                 rtfFile.Write(info, 0,info.Length);
             }
             catch (Exception exp)
