@@ -671,12 +671,12 @@ namespace CyvoFen
 		public void treeToRS(IntPtr pRS)
 		{
             object pos;
-            object pos1;
+            object nextPos;
 			// The next sibling is read before the current item is added, and the walk then goes
 			// from sibling to sibling.
-			for (pos = this.getRootPosition(); !pos.Equals((object)0); pos = pos1)
+			for (pos = this.getRootPosition(); !pos.Equals((object)0); pos = nextPos)
 			{
-				pos1 = this.getNextPosition(pos);
+				nextPos = this.getNextPosition(pos);
 				addItemToRS(pos, pRS);
 			}
 		}
@@ -2376,7 +2376,7 @@ namespace CyvoFen
 			isVisible(pos);
 
 			SDOutlineItem pItem = getAt(pos);
-			bool tmp = pItem.hasDrawing();
+			bool hadDrawing = pItem.hasDrawing();
 
 			if (handle != (IntPtr.Zero))
 			{
@@ -2387,8 +2387,8 @@ namespace CyvoFen
 				pItem.deleteDrawing();
 			}
 
-			bool tmp2 = tmp;
-			tmp2 = pItem.hasDrawing();
+			bool hasDrawing = hadDrawing;
+			hasDrawing = pItem.hasDrawing();
 		}
 
 		//! Set the note of an item, or delete it if the text is empty
@@ -2400,7 +2400,7 @@ namespace CyvoFen
 			isVisible(pos);
 
 			SDOutlineItem pItem = getAt(pos);
-			bool tmp = pItem.hasNote();
+			bool hadNote = pItem.hasNote();
 
 			// An empty string deletes the note instead of storing an empty one.
 			if (pNote != "")
@@ -2412,8 +2412,8 @@ namespace CyvoFen
 				pItem.deleteNote();
 			}
 
-			bool tmp2 = tmp;
-			tmp2 = pItem.hasNote();
+			bool hasNote = hadNote;
+			hasNote = pItem.hasNote();
 		}
 
 		//! Collect the positions of an item and all its descendants
@@ -2807,12 +2807,12 @@ namespace CyvoFen
 				pNewItem.setDBRecord(pRecord);
 				pNewItem.loadData();
 
-				int pVector = vector.Count;
+				int nCount = vector.Count;
 
 				object parentPos = newPos;
 				newPosSrc = parentPos;
 
-				for (int i = 1; i < pVector; i++)
+				for (int i = 1; i < nCount; i++)
 				{
 					SDOutlineRecord pRecord2 = new SDOutlineRecord();
 					pRecord2.BaseObj = getOutlineDbPtr().AppendRecordSet();
@@ -2954,12 +2954,12 @@ namespace CyvoFen
 				pNewItem.setDBRecord(pRecord);
 				pNewItem.loadData();
 
-				int pVector = vector.Count;
+				int nCount = vector.Count;
 
 				object parentPos = newPos;
 				newPosSrc = parentPos;
 
-				for (int i = 1; i < pVector; i++)
+				for (int i = 1; i < nCount; i++)
 				{
 
 					SDOutlineRecord pRecord2 = new SDOutlineRecord();
@@ -2979,11 +2979,11 @@ namespace CyvoFen
 					pItem2.clearDbTextFields();
 
 					// calc new indent with this level delta
-					int newParentIndent = (int)(pRecord2.GetIndent() + levelDelta);
+					int newIndent = (int)(pRecord2.GetIndent() + levelDelta);
 
 					// Each copied child is placed under the nearest copied node above its adjusted
 					// indent. Its indent is then set one below that node.
-					parentPos = this.findParent((uint)newParentIndent, parentPos);
+					parentPos = this.findParent((uint)newIndent, parentPos);
 					if (parentPos.Equals((object)0))
 					{
 						pRecord2.SetIndent(0);
@@ -3014,17 +3014,17 @@ namespace CyvoFen
 					this.insertAfter(posSrc, posNewParent, posNewPrev);
 				}
 
-				int tmp = 0;
+				int newLevel = 0;
 				if (!posNewParent.Equals((object)0))
 				{
 					SDOutlineItem pParentItem = this.getAt(posNewParent);
-					tmp = (int)pParentItem.getLevel() + 1;
+					newLevel = (int)pParentItem.getLevel() + 1;
 				}
 
 				SDOutlineItem pSrcItem = getAt(posSrc);
-				pSrcItem.setLevel((uint)tmp);
+				pSrcItem.setLevel((uint)newLevel);
 
-				updateChildrenLevel(posSrc, (uint)(tmp + 1));
+				updateChildrenLevel(posSrc, (uint)(newLevel + 1));
 				parentPos = getParentPosition(posSrc);
 				prevPos = getPrevPosition(posSrc);
 
