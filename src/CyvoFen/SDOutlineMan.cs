@@ -731,8 +731,6 @@ namespace CyvoFen
 			}
 		}
 
-		#region checkstill
-
 		/// 
 		/// Updates the change flags of all records.
 		///
@@ -809,8 +807,6 @@ namespace CyvoFen
 				pItem.expand(true);
 			}
 		}
-
-		#endregion
 
 
 		#region ExpandCollapse
@@ -1380,7 +1376,6 @@ namespace CyvoFen
 		}
 		#endregion
 
-		#region doubtware
 		//! If the outline would be empty after deleting an item, this function
 		//! will generate one
 		/*!
@@ -1433,7 +1428,6 @@ namespace CyvoFen
 			pos = getFirstVisible();
 			return (!pos.Equals((object)0));
 		}
-		#endregion
 
 		#region Expandandcollapse
 		//! Check item, if it can be expanded
