@@ -33,7 +33,7 @@ namespace CyvoFen
 		private string m_title;
 		private string m_category;
 		private bool m_private;
-		private byte[] m_numbering = new byte[10];
+		private byte[] m_numbering = new byte[SDOutlineItem.LEVEL_COUNT];
 		private uint m_divider;
 		// Private header.
 		private uint m_showChecked;
@@ -64,7 +64,7 @@ namespace CyvoFen
 		{
 			m_title = m_category = "";
 			m_private = false;
-			m_numbering = new byte[10];
+			m_numbering = new byte[SDOutlineItem.LEVEL_COUNT];
 			m_divider = 0;
 			m_showChecked = 0;
 			m_fontFace = "Times";
@@ -237,7 +237,7 @@ namespace CyvoFen
 		{
 			string[] f = Fields(line, 5);
 			byte[] numbering = f[3].Split(',').Select(s => byte.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-			if (numbering.Length != 10)
+			if (numbering.Length != SDOutlineItem.LEVEL_COUNT)
 			{
 				throw new FormatException("numbering");
 			}

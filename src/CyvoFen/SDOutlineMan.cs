@@ -404,7 +404,7 @@ namespace CyvoFen
                     attribs = (int)fileinfo.Attributes;
                     string name = fileinfo.FullName;
 
-					if (false == m_pOutlineDB.Open(lpszPathName, 2u))
+					if (false == m_pOutlineDB.Open(lpszPathName, SDOUTLINEDB_MODE.SDOUTLINEDB_MODIFY))
 					{
 						return false;
 					}
