@@ -145,9 +145,7 @@ namespace CyvoFen
 		///
 		public void setNumberingDivider(char div)
 		{
-			uint div2; div2 = div;
-			div2 = div;
-			getOutlineDbPtr().setNumberingDivider(div2);
+			getOutlineDbPtr().setNumberingDivider(div);
 		}
 		///  a divider like '.' or '_' for level > 0 numbering
 		///
@@ -155,10 +153,7 @@ namespace CyvoFen
 		{
 			uint div = getOutlineDbPtr().getNumberingDivider();
 
-			char x = Convert.ToChar(0);
-			 x = Convert.ToChar(div);
-
-			return x; 
+			return Convert.ToChar(div);
 		}
 
 		/// set a pointer to the internal outline database
@@ -1383,8 +1378,6 @@ namespace CyvoFen
 		  */
 		public object ensureNotEmpty(object pPos)
 		{
-			object pos = (object)0;
-
 			// With no position given, a root is added only when no active item is left.
 			if (pPos.Equals((object)0))
 			{
@@ -1393,8 +1386,7 @@ namespace CyvoFen
 					return (object)0;
 				}
 
-				pos = addRoot();
-				return pos;
+				return addRoot();
 			}
 
 			object first = getFirstVisible();
@@ -1417,8 +1409,7 @@ namespace CyvoFen
 
 			// No other active top-level item exists, so a root is added to keep the outline from
 			// being empty.
-			pos = addRoot();
-			return pos;
+			return addRoot();
 		}
 
 		//! Check if an outline has any visible item
@@ -3237,9 +3228,7 @@ namespace CyvoFen
 			}
 
 			SDOutlineItem item = getAt(pos);
-			bool b = item.isChecked();
-
-			return !b;
+			return !item.isChecked();
 		}
 		#endregion
 	}
