@@ -98,12 +98,7 @@ namespace CyvoFen
             m_noteTxt = "";
             if (getDBRecord().HasNote())
             {
-                string ppText;
-                ppText = "";
-
-                getDBRecord().GetNote(out ppText);
-
-                m_noteTxt = ppText;
+                getDBRecord().GetNote(out m_noteTxt);
             }
 
             // Clear dynamically allocated DB fields
@@ -124,12 +119,7 @@ namespace CyvoFen
             getDBRecord().SetChecked(m_checked);
             getDBRecord().SetExpanded(m_expanded);
 
-            string pText = "";
-
-            pText = GetItemText();
-
-
-            getDBRecord().SetText(pText);
+            getDBRecord().SetText(GetItemText());
 
             getDBRecord().SetNote(m_noteTxt);
         }
