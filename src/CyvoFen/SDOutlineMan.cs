@@ -179,7 +179,7 @@ namespace CyvoFen
 			string FontName = NewFontFamily.Name;
 			// Converts points to pixels. For example, 10 pt at 96 dpi gives 10 * 96 / 72 = 13.33,
 			// stored as 13.
-			int Size = Convert.ToInt32((NewSize)*(float)graphic / (float)72);
+			int Size = Convert.ToInt32((NewSize)*graphic / (float)72);
 			
 			// Weight 400 is normal and 700 is bold; only these two values are produced here.
 			int Weight = 400; // NORMAL
