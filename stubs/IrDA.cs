@@ -1,7 +1,7 @@
 // Stand-in for the Compact Framework's IrDA classes (System.Net.IrDA.dll), which the full framework
 // and Mono lack. This machine has no infrared port: discovery finds no device, and connecting fails.
-// SDOutlineEditServices.2.cs names IrDAEndPoint with only System.Net.Sockets imported: the alias
-// below resolves it.
+// SDOutlineEditServices.InfraredAndSave.cs and SDOutlineListService.Beam.cs name IrDAEndPoint with
+// only System.Net.Sockets imported: the alias below resolves it.
 global using IrDAEndPoint = System.Net.IrDAEndPoint;
 
 namespace System.Net
