@@ -195,10 +195,10 @@ namespace SDController
                 responseleng = (Int32)(255 * Recpacket[1] + Recpacket[2]);
                 byte[] ResponsePacket = new byte[(responseleng - 3)];
                 response = netstrm.Read(ResponsePacket, 0, (responseleng - 3));
-                byte response7 = ResponsePacket[0];
-                byte response8 = ResponsePacket[1];
-                byte response9 = ResponsePacket[2];
-                byte response10 = ResponsePacket[3];
+                byte version = ResponsePacket[0];
+                byte connectFlags = ResponsePacket[1];
+                byte packetLenByte1 = ResponsePacket[2];
+                byte packetLenByte2 = ResponsePacket[3];
                 return true;
             }
             else
@@ -245,8 +245,8 @@ namespace SDController
 
             int hdrSize = 3;
             int ctypeLen;
-            int csize = 3;
-            int ctype = 0;
+            int ctypeLenLow = 3;
+            int ctypeLenHigh = 0;
 
             if ((tReqType == "GET")) { reqType = 0x83; }
             if ((tReqType == "PUT")) { reqType = 0x82; }
@@ -261,41 +261,41 @@ namespace SDController
             // The high byte is split out by dividing by 0xFF, not 256; for 0x0100 this gives 1,
             // for 0x0200 gives 2, but sizes near 0xFF00 give one too many and overflow
             // Convert.ToByte.
-            int selfNameLen = (nameHdrLen & 0xFF00) / 0xFF;
-            int allNameLen = nameHdrLen & 0xFF;
+            int nameHdrLenHigh = (nameHdrLen & 0xFF00) / 0xFF;
+            int nameHdrLenLow = nameHdrLen & 0xFF;
             hdrSize = hdrSize + nameHdrLen;
 
             if (tType != "")
             {
                 typeLen = tType.Length;
                 ctypeLen = 3 + typeLen + 1;
-                ctype = (ctypeLen & 0xFF00) / 0xFF;
-                csize = ctypeLen & 0xFF;
+                ctypeLenHigh = (ctypeLen & 0xFF00) / 0xFF;
+                ctypeLenLow = ctypeLen & 0xFF;
                 hdrSize = hdrSize + ctypeLen;
             }
             int contentLen = tFileContent.Length;
             // Each part that PutInParts sends goes into one body header; a packet over 65535 bytes cannot
             // be encoded in the 2-byte length.
             int contentHdrLen = 3 + contentLen;
-            int selfcLen = (contentHdrLen & 0xFF00) / 0xFF;
-            int allcLen = contentHdrLen & 0xFF;
+            int contentHdrLenHigh = (contentHdrLen & 0xFF00) / 0xFF;
+            int contentHdrLenLow = contentHdrLen & 0xFF;
             hdrSize = hdrSize + contentHdrLen;
 
-            int pLength = (hdrSize & 0xFF00) / 0xFF;
-            int cLength = hdrSize & 0xFF;
+            int hdrSizeHigh = (hdrSize & 0xFF00) / 0xFF;
+            int hdrSizeLow = hdrSize & 0xFF;
 
             byte[] packet = new byte[hdrSize];
 
             packet[0] = reqType;
-            packet[1] = Convert.ToByte(pLength);
-            packet[2] = Convert.ToByte(cLength);
+            packet[1] = Convert.ToByte(hdrSizeHigh);
+            packet[2] = Convert.ToByte(hdrSizeLow);
 
             int filePosition = 2;
             packet[filePosition + 1] = 0x01;
-            packet[filePosition + 2] = Convert.ToByte(selfNameLen);
-            packet[filePosition + 3] = Convert.ToByte(allNameLen);
-            byte[] Res2 = System.Text.Encoding.BigEndianUnicode.GetBytes(tName);
-            Res2.CopyTo(packet, (filePosition + 4));
+            packet[filePosition + 2] = Convert.ToByte(nameHdrLenHigh);
+            packet[filePosition + 3] = Convert.ToByte(nameHdrLenLow);
+            byte[] nameBytes = System.Text.Encoding.BigEndianUnicode.GetBytes(tName);
+            nameBytes.CopyTo(packet, (filePosition + 4));
 
             filePosition = filePosition + 3 + (nameLen * 2);
             packet[filePosition + 1] = 0x00;
@@ -305,8 +305,8 @@ namespace SDController
             if (tType != "")
             {
                 packet[filePosition + 1] = 0x42;
-                packet[filePosition + 2] = Convert.ToByte(ctype);
-                packet[filePosition + 3] = Convert.ToByte(csize);
+                packet[filePosition + 2] = Convert.ToByte(ctypeLenHigh);
+                packet[filePosition + 3] = Convert.ToByte(ctypeLenLow);
                 for (i = 0; i <= (typeLen - 1); i++)
                 {
                     char typeChar = Convert.ToChar(tType.Substring(i, 1));
@@ -317,8 +317,8 @@ namespace SDController
             }
 
             packet[filePosition + 1] = (byte)(reqType == 0x02 ? 0x48 : 0x49);
-            packet[filePosition + 2] = Convert.ToByte(selfcLen);
-            packet[filePosition + 3] = Convert.ToByte(allcLen);
+            packet[filePosition + 2] = Convert.ToByte(contentHdrLenHigh);
+            packet[filePosition + 3] = Convert.ToByte(contentHdrLenLow);
             for (i = 0; i <= (contentLen - 1); i++)
             {
                 packet[filePosition + 4 + i] = tFileContent[i];
@@ -328,10 +328,10 @@ namespace SDController
 
             netstrm.Write(packet, 0, packet.Length);
 
-            int l1 = netstrm.DataAvailable ? 1 : 0;
+            int availableBefore = netstrm.DataAvailable ? 1 : 0;
             byte[] recvPacket = new byte[3];
             Count = netstrm.Read(recvPacket, 0, 3);
-            int l2 = netstrm.DataAvailable ? 1 : 0;
+            int availableAfter = netstrm.DataAvailable ? 1 : 0;
 
             if (recvPacket[0] == 0xA0 || recvPacket[0] == 0x90)
             {
