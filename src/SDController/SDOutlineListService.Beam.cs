@@ -245,7 +245,7 @@ namespace SDController
             // peer that answers.
             irDevices = irClient.DiscoverDevices(1);
             int lenDevices = irDevices.Length;
-            int ind = 0;
+            int reply = 0;
             // With no peer in range there is nothing to connect to, so the method stops here
             // before indexing irDevices[0].
             if (lenDevices == 0)
@@ -321,7 +321,7 @@ namespace SDController
 
                 // The object name is the bare file name, without the working directory; the body
                 // goes in parts within the 8 KB asked for in OBEXConnect.
-                ind = SDOutlineEditServices.PutInParts(FileName + ".tmo", szFileContents, (type, name, part) => OBEXRequest(type, name, ct, part));
+                reply = SDOutlineEditServices.PutInParts(FileName + ".tmo", szFileContents, (type, name, part) => OBEXRequest(type, name, ct, part));
             }
             else
             {
@@ -336,7 +336,7 @@ namespace SDController
             // This switch maps the value returned by OBEXRequest to a message. Only 0xA0 (success)
             // shows the success text. Every other value, whether listed or not, shows the connect
             // failure text.
-            switch (ind)
+            switch (reply)
             {
                 case 0xA0:
                     MessageBox.Show("File Sent Successfully", "Beam", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
@@ -483,15 +483,15 @@ namespace SDController
 
             totallen = totallen + tlenB;
 
-            Byte db1 = (Byte)((totallen & 0xFF00) / 255);
-            Byte db2 = (Byte)(totallen & 0xFF);
+            Byte totallenB1 = (Byte)((totallen & 0xFF00) / 255);
+            Byte totallenB2 = (Byte)(totallen & 0xFF);
 
             // The buffer is sized from totallen, so every header written below must add exactly
             // what was counted above. Otherwise the writes overrun or leave trailing zero bytes.
             Byte[] ReqBuffer = new Byte[totallen];
             ReqBuffer[0] = ReqType;
-            ReqBuffer[1] = (Byte)db1;
-            ReqBuffer[2] = (Byte)db2;
+            ReqBuffer[1] = (Byte)totallenB1;
+            ReqBuffer[2] = (Byte)totallenB2;
             // ind always points at the last byte written, which is why each write below uses ind +
             // 1 onward.
             ind = 2;
