@@ -192,7 +192,7 @@ namespace SDController
             {
                 // The length field is read with 255 rather than 256 as the high-byte weight; a
                 // reply shorter than 7 bytes makes the index reads below throw.
-                responseleng = (Int32)(255 * Recpacket[1] + Recpacket[2]);
+                responseleng = 255 * Recpacket[1] + Recpacket[2];
                 byte[] ResponsePacket = new byte[(responseleng - 3)];
                 response = netstrm.Read(ResponsePacket, 0, (responseleng - 3));
                 byte version = ResponsePacket[0];

@@ -490,8 +490,8 @@ namespace SDController
             // what was counted above. Otherwise the writes overrun or leave trailing zero bytes.
             Byte[] ReqBuffer = new Byte[totallen];
             ReqBuffer[0] = ReqType;
-            ReqBuffer[1] = (Byte)totallenB1;
-            ReqBuffer[2] = (Byte)totallenB2;
+            ReqBuffer[1] = totallenB1;
+            ReqBuffer[2] = totallenB2;
             // ind always points at the last byte written, which is why each write below uses ind +
             // 1 onward.
             ind = 2;
