@@ -21,7 +21,7 @@ namespace SDController
                 {
                     string outlineName = SDResources.IDS_WORKING_DIR + R["Name"].ToString() + ".tmo";
                     SDOutlineDB m_OutlineDB = new SDOutlineDB();
-                    m_OutlineDB.Open(outlineName, 2);
+                    m_OutlineDB.Open(outlineName, SDOUTLINEDB_MODE.SDOUTLINEDB_MODIFY);
 
                     // The header is read first, so the header written back is the file's own with
                     // only the category replaced.
