@@ -206,8 +206,8 @@ namespace SDController
         /// </summary>
         void SDEditForm_Close_ClickEvent()
         {
-            System.Type CurrentForm = typeof(SDTemplateListForm);
-            if (CurrentForm.IsInstanceOfType(m_Controller.GetCurrentForm()) == true)
+            System.Type TemplateFormType = typeof(SDTemplateListForm);
+            if (TemplateFormType.IsInstanceOfType(m_Controller.GetCurrentForm()) == true)
             {
                 m_Controller.GetDataSet().GetSDTemplateDT().LoadTemplateData();
                 ((SDTemplateListForm)m_Controller.GetCurrentForm()).m_ObjTemplateTable = m_Controller.GetDataSet().GetSDTemplateDT();  

@@ -148,14 +148,14 @@ namespace SDController
             // control, and its tabs 0, 1 and 2 are appearance, preference and security, each
             // holding its user control at Controls[0]. Reordering those controls breaks these
             // casts with InvalidCastException, which this method does not catch.
-            SDTabCtrl SDappearanceCtrlArea = (SDTabCtrl)m_SettingsForm.Controls[0];
-            SDTabPage SDappearanceCtrlvalues = (SDTabPage)SDappearanceCtrlArea.Controls[0];
+            SDTabCtrl SDSettingsCtrlArea = (SDTabCtrl)m_SettingsForm.Controls[0];
+            SDTabPage SDappearanceCtrlvalues = (SDTabPage)SDSettingsCtrlArea.Controls[0];
             SDAppearenceUC SDappearenceUC = (SDAppearenceUC)SDappearanceCtrlvalues.Controls[0];
 
-            SDTabPage SDPreferenceCtrlValues = (SDTabPage)SDappearanceCtrlArea.Controls[1];
+            SDTabPage SDPreferenceCtrlValues = (SDTabPage)SDSettingsCtrlArea.Controls[1];
             SDPreferenceUC SDPreferenceUC = (SDPreferenceUC)SDPreferenceCtrlValues.Controls[0];
 
-            SDTabPage SDSecurityCtrlValues = (SDTabPage)SDappearanceCtrlArea.Controls[2];
+            SDTabPage SDSecurityCtrlValues = (SDTabPage)SDSettingsCtrlArea.Controls[2];
             SDSecurityUC SDSecurityUC = (SDSecurityUC)SDSecurityCtrlValues.Controls[0];
 
             SDappearenceUC.BtnAlternatingColor.BackColor = System.Drawing.Color.FromArgb(Convert.ToInt32(m_Controller.ConfigData.Appearances["AlternateColor"].Value));
@@ -172,7 +172,7 @@ namespace SDController
             SDSecurityUC.CmbPrivacy.Text = m_Controller.ConfigData.Security["Privacy"].Value;
             // The form opens on the appearance tab and is modeless. Values are saved only when the
             // form raises SettingsDoneEvent.
-            SDappearanceCtrlArea.SelectedIndex = 0;
+            SDSettingsCtrlArea.SelectedIndex = 0;
             m_SettingsForm.Show();
         }
 
@@ -369,19 +369,19 @@ namespace SDController
 
         private void SDListForm_SecurityMenuItem_ClickEvent(PassValue e)
         {
-            SDSettingsForm appearanceForm = new SDSettingsForm();
+            SDSettingsForm settingsForm = new SDSettingsForm();
             // Only the security tab is enabled and filled. The form opens on it by index 2.
-            appearanceForm.secu = true;
-            SDTabCtrl SDappearanceCtrlArea = (SDTabCtrl)appearanceForm.Controls[0];
-            SDappearanceCtrlArea.Controls[0].Enabled = false;
-            SDappearanceCtrlArea.Controls[1].Enabled = false;
-            SDappearanceCtrlArea.Controls[2].Enabled = true;
-            SDTabPage SDSecurityCtrlValues = (SDTabPage)SDappearanceCtrlArea.Controls[2];
+            settingsForm.secu = true;
+            SDTabCtrl SDSettingsCtrlArea = (SDTabCtrl)settingsForm.Controls[0];
+            SDSettingsCtrlArea.Controls[0].Enabled = false;
+            SDSettingsCtrlArea.Controls[1].Enabled = false;
+            SDSettingsCtrlArea.Controls[2].Enabled = true;
+            SDTabPage SDSecurityCtrlValues = (SDTabPage)SDSettingsCtrlArea.Controls[2];
             SDSecurityUC SDSecurityUC = (SDSecurityUC)SDSecurityCtrlValues.Controls[0];
             SDSecurityUC.CmbPrivacy.Text = m_Controller.ConfigData.Security["Privacy"].Value;
 
-            SDappearanceCtrlArea.SelectedIndex = 2;
-            appearanceForm.Show();
+            SDSettingsCtrlArea.SelectedIndex = 2;
+            settingsForm.Show();
         }
 
         private void SDListForm_FontMenuItem_ClickEvent(PassValue e)
