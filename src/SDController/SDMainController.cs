@@ -121,8 +121,7 @@ namespace SDController
 		private void LoadCategory(string OutlineDir)
 		{
 			this.GetDataModel().GetOutlineModel().CreateCategoryMan();
-			string text = OutlineDir + "\\Categories.dat";
-			this.GetDataModel().GetOutlineModel().LoadCategoryFile(text);
+			this.GetDataModel().GetOutlineModel().LoadCategoryFile(OutlineDir + "\\Categories.dat");
 		}
 		public CyvoFen.SDDataSet GetDataSet()
 		{
@@ -244,8 +243,7 @@ namespace SDController
 		public void DisplayListForm()
 		{
 			this.m_ListForm = new TelvaRo.SDListForm();
-			CyvoFen.SDOutlineDT sdoutlineDT = this.m_DataSet.GetSDOutlineDT();
-			this.m_ListForm.InitializeformCompenents(sdoutlineDT, this.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList());
+			this.m_ListForm.InitializeformCompenents(this.m_DataSet.GetSDOutlineDT(), this.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList());
 			this.CreateForm(this.m_ListForm);
 		}
 		public bool CheckRegistration()

@@ -225,8 +225,7 @@ namespace SDController
         {
             string Category;
             m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().getDbPtr().GetCategoryName(out Category);
-            Boolean Private = m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().GetPrivate();
-            m_OutlineOptionForm = new TelvaRo.SDOutlineOptionForm(m_Controller.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList(), Category, Private);
+            m_OutlineOptionForm = new TelvaRo.SDOutlineOptionForm(m_Controller.GetDataModel().GetOutlineModel().GetCategoryMan().GetCategoryList(), Category, m_Controller.GetDataModel().GetOutlineModel().GetOutlineMan().GetPrivate());
 
             if (m_Controller.GetEditForm() != null)
             {

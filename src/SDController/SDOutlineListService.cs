@@ -86,8 +86,7 @@ namespace SDController
                 if (DialogResult.OK == MessageBox.Show("Permanently delete this template? This operation cannot be undone.", "Delete Template", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
                 {
  
-                    string templateName = SDResources.IDS_WORKING_DIR + e.FileName;
-                    File.Delete(templateName);
+                    File.Delete(SDResources.IDS_WORKING_DIR + e.FileName);
                     // The record key is the file name minus its last four characters, the
                     // extension. For example, "Shopping.tmo" gives "Shopping". A name shorter than
                     // four characters throws ArgumentOutOfRangeException, which the catch below
@@ -483,8 +482,7 @@ namespace SDController
             {
                 if (DialogResult.OK == MessageBox.Show("Permanently delete this outline? This operation cannot be undone.", "Delete Outline", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
                 {
-                    string outlineName = SDResources.IDS_WORKING_DIR + e.FileName;
-                    File.Delete(outlineName);
+                    File.Delete(SDResources.IDS_WORKING_DIR + e.FileName);
                     // This uses the same four-character extension strip as template deletion. The
                     // file is deleted before the record, so a failed delete leaves both in place.
                     // The list is refreshed even when the user cancels.
@@ -533,8 +531,7 @@ namespace SDController
             // working directory and already includes its extension.
             if (e.FileName != "")
             {
-                string fileName = SDResources.IDS_WORKING_DIR + e.FileName;
-                if (!m_Controller.GetDataModel().GetOutlineModel().LoadOutlineFile(fileName))
+                if (!m_Controller.GetDataModel().GetOutlineModel().LoadOutlineFile(SDResources.IDS_WORKING_DIR + e.FileName))
                 {
                     m_Controller.GetDataModel().GetOutlineModel().DeleteOutlineMan();
                     // After a failed load the cached edit form is disposed and cleared on the
