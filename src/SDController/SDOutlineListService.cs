@@ -86,8 +86,7 @@ namespace SDController
                 if (DialogResult.OK == MessageBox.Show("Permanently delete this template? This operation cannot be undone.", "Delete Template", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
                 {
  
-                    string templateName = SDResources.IDS_WORKING_DIR + e.FileName;
-                    File.Delete(templateName);
+                    File.Delete(SDResources.IDS_WORKING_DIR + e.FileName);
                     // The record key is the file name minus its last four characters, the
                     // extension. For example, "Shopping.tmo" gives "Shopping". A name shorter than
                     // four characters throws ArgumentOutOfRangeException, which the catch below
@@ -148,14 +147,14 @@ namespace SDController
             // control, and its tabs 0, 1 and 2 are appearance, preference and security, each
             // holding its user control at Controls[0]. Reordering those controls breaks these
             // casts with InvalidCastException, which this method does not catch.
-            SDTabCtrl SDappearanceCtrlArea = (SDTabCtrl)m_SettingsForm.Controls[0];
-            SDTabPage SDappearanceCtrlvalues = (SDTabPage)SDappearanceCtrlArea.Controls[0];
+            SDTabCtrl SDSettingsCtrlArea = (SDTabCtrl)m_SettingsForm.Controls[0];
+            SDTabPage SDappearanceCtrlvalues = (SDTabPage)SDSettingsCtrlArea.Controls[0];
             SDAppearenceUC SDappearenceUC = (SDAppearenceUC)SDappearanceCtrlvalues.Controls[0];
 
-            SDTabPage SDPreferenceCtrlValues = (SDTabPage)SDappearanceCtrlArea.Controls[1];
+            SDTabPage SDPreferenceCtrlValues = (SDTabPage)SDSettingsCtrlArea.Controls[1];
             SDPreferenceUC SDPreferenceUC = (SDPreferenceUC)SDPreferenceCtrlValues.Controls[0];
 
-            SDTabPage SDSecurityCtrlValues = (SDTabPage)SDappearanceCtrlArea.Controls[2];
+            SDTabPage SDSecurityCtrlValues = (SDTabPage)SDSettingsCtrlArea.Controls[2];
             SDSecurityUC SDSecurityUC = (SDSecurityUC)SDSecurityCtrlValues.Controls[0];
 
             SDappearenceUC.BtnAlternatingColor.BackColor = System.Drawing.Color.FromArgb(Convert.ToInt32(m_Controller.ConfigData.Appearances["AlternateColor"].Value));
@@ -172,7 +171,7 @@ namespace SDController
             SDSecurityUC.CmbPrivacy.Text = m_Controller.ConfigData.Security["Privacy"].Value;
             // The form opens on the appearance tab and is modeless. Values are saved only when the
             // form raises SettingsDoneEvent.
-            SDappearanceCtrlArea.SelectedIndex = 0;
+            SDSettingsCtrlArea.SelectedIndex = 0;
             m_SettingsForm.Show();
         }
 
@@ -369,19 +368,19 @@ namespace SDController
 
         private void SDListForm_SecurityMenuItem_ClickEvent(PassValue e)
         {
-            SDSettingsForm appearanceForm = new SDSettingsForm();
+            SDSettingsForm settingsForm = new SDSettingsForm();
             // Only the security tab is enabled and filled. The form opens on it by index 2.
-            appearanceForm.secu = true;
-            SDTabCtrl SDappearanceCtrlArea = (SDTabCtrl)appearanceForm.Controls[0];
-            SDappearanceCtrlArea.Controls[0].Enabled = false;
-            SDappearanceCtrlArea.Controls[1].Enabled = false;
-            SDappearanceCtrlArea.Controls[2].Enabled = true;
-            SDTabPage SDSecurityCtrlValues = (SDTabPage)SDappearanceCtrlArea.Controls[2];
+            settingsForm.secu = true;
+            SDTabCtrl SDSettingsCtrlArea = (SDTabCtrl)settingsForm.Controls[0];
+            SDSettingsCtrlArea.Controls[0].Enabled = false;
+            SDSettingsCtrlArea.Controls[1].Enabled = false;
+            SDSettingsCtrlArea.Controls[2].Enabled = true;
+            SDTabPage SDSecurityCtrlValues = (SDTabPage)SDSettingsCtrlArea.Controls[2];
             SDSecurityUC SDSecurityUC = (SDSecurityUC)SDSecurityCtrlValues.Controls[0];
             SDSecurityUC.CmbPrivacy.Text = m_Controller.ConfigData.Security["Privacy"].Value;
 
-            SDappearanceCtrlArea.SelectedIndex = 2;
-            appearanceForm.Show();
+            SDSettingsCtrlArea.SelectedIndex = 2;
+            settingsForm.Show();
         }
 
         private void SDListForm_FontMenuItem_ClickEvent(PassValue e)
@@ -483,8 +482,7 @@ namespace SDController
             {
                 if (DialogResult.OK == MessageBox.Show("Permanently delete this outline? This operation cannot be undone.", "Delete Outline", MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1))
                 {
-                    string outlineName = SDResources.IDS_WORKING_DIR + e.FileName;
-                    File.Delete(outlineName);
+                    File.Delete(SDResources.IDS_WORKING_DIR + e.FileName);
                     // This uses the same four-character extension strip as template deletion. The
                     // file is deleted before the record, so a failed delete leaves both in place.
                     // The list is refreshed even when the user cancels.
@@ -533,8 +531,7 @@ namespace SDController
             // working directory and already includes its extension.
             if (e.FileName != "")
             {
-                string fileName = SDResources.IDS_WORKING_DIR + e.FileName;
-                if (!m_Controller.GetDataModel().GetOutlineModel().LoadOutlineFile(fileName))
+                if (!m_Controller.GetDataModel().GetOutlineModel().LoadOutlineFile(SDResources.IDS_WORKING_DIR + e.FileName))
                 {
                     m_Controller.GetDataModel().GetOutlineModel().DeleteOutlineMan();
                     // After a failed load the cached edit form is disposed and cleared on the
