@@ -89,7 +89,7 @@ namespace SDController
                 MessageBox.Show("Winsock Error");
 
 
-            BthForm.listView1.Items.Clear();
+            BthForm.DeviceListView.Items.Clear();
 
             Cursor.Current = Cursors.WaitCursor;
             m_Utility.SearchBluetoothDevices();
@@ -109,13 +109,13 @@ namespace SDController
                 DevName = System.Runtime.InteropServices.Marshal.PtrToStringUni(Item);
 
                 ListViewItem m_lvItem = new ListViewItem(DevName);
-                BthForm.listView1.Items.Add(m_lvItem);
-                BthForm.menuItem2.Enabled = true;
+                BthForm.DeviceListView.Items.Add(m_lvItem);
+                BthForm.OptionsMenu.Enabled = true;
 
             }
             if (count > 0)
             {
-                BthForm.menuItem1.Enabled = true;
+                BthForm.SendMenuItem.Enabled = true;
             }
 
             if (count == 0)
@@ -137,11 +137,11 @@ namespace SDController
             string FileName = m_Controller.GetListForm().GetList().FocusedItem.SubItems[1].Text;
             string Filename = SDResources.IDS_WORKING_DIR + FileName + ".tmo";
 
-            if (BthForm.listView1.Items.Count != 0)
+            if (BthForm.DeviceListView.Items.Count != 0)
             {
                 // This assumes a device row is selected whenever the list is not empty;
                 // SelectedIndices[0] throws if nothing is selected.
-                String RemoteDeviceName = BthForm.listView1.Items[BthForm.listView1.SelectedIndices[0]].Text;
+                String RemoteDeviceName = BthForm.DeviceListView.Items[BthForm.DeviceListView.SelectedIndices[0]].Text;
                 res = m_Utility.FileTransfer(RemoteDeviceName, FileName, Filename);
                 switch (res)
                 {
