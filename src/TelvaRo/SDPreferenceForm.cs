@@ -254,41 +254,41 @@ namespace TelvaRo
     /// </summary>
     public class Preferencecustom
     {
-        private string cb;
-        private bool ck1;
-        private bool ck2;
-        private bool ck3;
-        private bool ck4;
-    public  Preferencecustom (string cbb , bool ckk1 , bool ckk2 , bool ckk3 , bool ckk4)
+        private string sorting;
+        private bool showCategory;
+        private bool showCreationDate;
+        private bool showModificationDate;
+        private bool autoCheck;
+    public  Preferencecustom (string sSorting , bool bShowCategory , bool bShowCreationDate , bool bShowModificationDate , bool bAutoCheck)
     {
-        cb = cbb;
-        ck1 = ckk1;
-        ck2 = ckk2;
-        ck3 = ckk3;
-        ck4 = ckk4;
+        sorting = sSorting;
+        showCategory = bShowCategory;
+        showCreationDate = bShowCreationDate;
+        showModificationDate = bShowModificationDate;
+        autoCheck = bAutoCheck;
     }
     public string PrefSort
     {
-        get { return cb; }
+        get { return sorting; }
     }
 
     public bool ChkPrefCategory
     {
-        get { return ck1; }
+        get { return showCategory; }
     }
 
     public bool ChkPrefCreationdate
     {
-        get { return ck2; }
+        get { return showCreationDate; }
     }
     public bool ChkPrefModificationdate
     {
-        get { return ck3; }
+        get { return showModificationDate; }
     }
 
     public bool ChkPrefAutocheck
     {
-        get { return ck4; }
+        get { return autoCheck; }
     }
     
     }
