@@ -46,8 +46,8 @@ namespace TelvaRo
 
            // The rename dialog is shown modelessly; its result arrives later through
            // EditCategoryEvent, which is why the old name is kept in m_oldName.
-           SDRenameCategoryForm f2 = new SDRenameCategoryForm("Rename",m_oldName);
-            f2.Show();
+           SDRenameCategoryForm RenameForm = new SDRenameCategoryForm("Rename",m_oldName);
+            RenameForm.Show();
             }
         }
 
@@ -60,8 +60,8 @@ namespace TelvaRo
                 MessageBox.Show("Maximum count of categories is reached!\n");
                 return;
             }
-            SDRenameCategoryForm f2 = new SDRenameCategoryForm("New","");
-            f2.Show();
+            SDRenameCategoryForm RenameForm = new SDRenameCategoryForm("New","");
+            RenameForm.Show();
         }
 
         private void DoneMenuItem_Click(object sender, EventArgs e)
@@ -72,9 +72,9 @@ namespace TelvaRo
                 m_mainController.GetListForm().UpdateCategoryCombo(m_CategoryList);
             
                 System.Type FormType = typeof(SDOutlineOptionForm);
-                string strTempDir = SDResources.IDS_WORKING_DIR + "Categories.dat";
+                string strCategoryFile = SDResources.IDS_WORKING_DIR + "Categories.dat";
 
-                m_mainController.GetDataModel().GetOutlineModel().SaveCategoryFile(strTempDir);
+                m_mainController.GetDataModel().GetOutlineModel().SaveCategoryFile(strCategoryFile);
                 m_mainController.GetDataModel().GetOutlineModel().GetCategoryMan().SetCategoryList(m_CategoryList);
 
                 this.Hide();
