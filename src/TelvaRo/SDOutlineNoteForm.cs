@@ -144,13 +144,13 @@ namespace TelvaRo
         private void SDOutlineNoteForm_Paint(object sender, PaintEventArgs e)
         {
             
-            int imgwidth,imgheight,destWidth,destHeight;
+            int maxWidth,maxHeight,destWidth,destHeight;
             System.IO.Stream	file; 
             // Each side is clamped to the working area on its own, so the aspect ratio is not
             // kept. A 480x320 image on a 240x268 area is drawn at 240x268 from the full source.
             Rectangle ScreenRect=System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
-            imgwidth = ScreenRect.Width;
-            imgheight = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height;
+            maxWidth = ScreenRect.Width;
+            maxHeight = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height;
             destWidth = 0;
             destHeight = 0 ;
 
@@ -162,10 +162,10 @@ namespace TelvaRo
                 destWidth = Bmp.Width;
                 destHeight = Bmp.Height ;
                
-                if (Bmp.Width > imgwidth)
-                    destWidth = imgwidth;
-                if (Bmp.Height > imgheight)
-                    destHeight = imgheight;
+                if (Bmp.Width > maxWidth)
+                    destWidth = maxWidth;
+                if (Bmp.Height > maxHeight)
+                    destHeight = maxHeight;
 
                 DestRect = new Rectangle(0, 0, destWidth, destHeight);
                 srcRect = new Rectangle(0, 0, Bmp.Width, Bmp.Height);
@@ -186,10 +186,10 @@ namespace TelvaRo
                 destWidth = Img.Width;
                 destHeight = Img.Height ;
 
-                if (Img.Width > imgwidth)
-                    destWidth = imgwidth;
-                if (Img.Height > imgheight)
-                    destHeight = imgheight;
+                if (Img.Width > maxWidth)
+                    destWidth = maxWidth;
+                if (Img.Height > maxHeight)
+                    destHeight = maxHeight;
 
                 DestRect = new Rectangle(0, 0, destWidth, destHeight);
                 srcRect = new Rectangle(0, 0, Img.Width, Img.Height);
