@@ -54,10 +54,10 @@ namespace TelvaRo
       // The base form runs first, before BaseFormMainMenu is replaced here.
       base.Initialize(); //Base Form init
 
-      ListViewItem Lvi1 = new ListViewItem();
-      ListViewItem Lvi2 = new ListViewItem();
-      ListViewItem Lvi3 = new ListViewItem();
-      ListViewItem Lvi4 = new ListViewItem();
+      ListViewItem LviOutlookMail = new ListViewItem();
+      ListViewItem LviSms = new ListViewItem();
+      ListViewItem LviInfrared = new ListViewItem();
+      ListViewItem LviBluetooth = new ListViewItem();
 
       BaseFormMainMenu = new MainMenu();
       DoneMenuItem = new MenuItem();
@@ -87,15 +87,15 @@ namespace TelvaRo
       this.LvBeam.Font = new Font(FontFamily.GenericMonospace, 8, FontStyle.Bold);
       this.LvBeam.FullRowSelect = true;
 
-      Lvi1.Text = SELVORIO.SDResources.SDBEAMSTR2;
-      Lvi2.Text = SELVORIO.SDResources.SDBEAMSTR3;
-      Lvi3.Text = SELVORIO.SDResources.SDBEAMSTR4;
-      Lvi4.Text = SELVORIO.SDResources.SDBEAMSTR5;
+      LviOutlookMail.Text = SELVORIO.SDResources.SDBEAMSTR2;
+      LviSms.Text = SELVORIO.SDResources.SDBEAMSTR3;
+      LviInfrared.Text = SELVORIO.SDResources.SDBEAMSTR4;
+      LviBluetooth.Text = SELVORIO.SDResources.SDBEAMSTR5;
 
-      this.LvBeam.Items.Add(Lvi1);
-      this.LvBeam.Items.Add(Lvi2);
-      this.LvBeam.Items.Add(Lvi3);
-      this.LvBeam.Items.Add(Lvi4);
+      this.LvBeam.Items.Add(LviOutlookMail);
+      this.LvBeam.Items.Add(LviSms);
+      this.LvBeam.Items.Add(LviInfrared);
+      this.LvBeam.Items.Add(LviBluetooth);
 
       this.LvBeam.Name = "listView1";
       this.LvBeam.TabIndex = 0;
