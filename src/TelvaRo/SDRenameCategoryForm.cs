@@ -29,14 +29,14 @@ namespace TelvaRo
         /// </summary>
         private String Original_Category = "";
         /// <summary>
-        /// sName selects the mode: "New" or "Rename"; other values make OK do nothing.
+        /// sMode selects the mode: "New" or "Rename"; other values make OK do nothing.
         /// </summary>
-        public SDRenameCategoryForm(String sName, String sCategory)
+        public SDRenameCategoryForm(String sMode, String sCategory)
         {
             Initialize();
             Original_Category = sCategory;
             TxtCategory.Text = sCategory;
-            FormType = sName;
+            FormType = sMode;
         }
         #endregion
 
