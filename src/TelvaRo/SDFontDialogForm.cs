@@ -71,7 +71,7 @@ namespace TelvaRo
 			LblFont.Text = SDResources.SDFONTSTR1;
 			LblFont.Font = new Font(FontFamily.GenericSerif,10F, FontStyle.Bold);
 			LblFont.TextAlign = ContentAlignment.TopLeft;
-			this.LblFont.Anchor = ((AnchorStyles)AnchorStyles.Top | AnchorStyles.Left);
+			this.LblFont.Anchor = (AnchorStyles.Top | AnchorStyles.Left);
 			// 
 			// label2
 			// 
