@@ -235,12 +235,12 @@ namespace TelvaRo
                 if (Img != null)
                     hBitmap = Img.GetHbitmap();
                 else
-                    hBitmap = (IntPtr)0;
+                    hBitmap = IntPtr.Zero;
             }
             catch (Exception)
             {
                 
-                hBitmap = (IntPtr)0;
+                hBitmap = IntPtr.Zero;
             }
             this.DialogResult = DialogResult.OK;
         }
