@@ -359,7 +359,7 @@ namespace TelvaRo
 				// Throws when nothing is selected. The catch then selects and focuses the first
 				// row, or does nothing if the list is empty.
 				index =m_OutlineListView.SelectedIndices[0];
-				if (movetocombo == true && e.KeyValue == 38)
+				if (movetocombo == true && e.KeyValue == (int)Keys.Up)
 				{
 					CategoryCombo.Focus();
 					movetocombo=false;
@@ -367,7 +367,7 @@ namespace TelvaRo
 				}
 				// Any other key disarms the jump, so only two Up presses in a row reach the combo.
 				movetocombo = false;
-				if (((e.KeyValue == 38) && (index == 0)) || ((e.KeyValue == 40) && (index == 0)))
+				if (((e.KeyValue == (int)Keys.Up) && (index == 0)) || ((e.KeyValue == (int)Keys.Down) && (index == 0)))
 				{
 					movetocombo = true;
 				}
