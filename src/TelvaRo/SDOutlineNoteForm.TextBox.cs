@@ -140,8 +140,7 @@ namespace TelvaRo
                         l++;
                     }
                 }
-                string text = new string(cArr);
-                this.m_ctlRichInk.Text = text;
+                this.m_ctlRichInk.Text = new string(cArr);
             }
             
             if (Add == true)
@@ -175,8 +174,7 @@ namespace TelvaRo
                         l++;
                     }
                 }
-                string text = new string(cArr);
-                this.m_ctlRichInk.Text = text;
+                this.m_ctlRichInk.Text = new string(cArr);
             }
 
         }

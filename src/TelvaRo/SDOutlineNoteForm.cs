@@ -148,8 +148,7 @@ namespace TelvaRo
             System.IO.Stream	file; 
             // Each side is clamped to the working area on its own, so the aspect ratio is not
             // kept. A 480x320 image on a 240x268 area is drawn at 240x268 from the full source.
-            Rectangle ScreenRect=System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
-            maxWidth = ScreenRect.Width;
+            maxWidth = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Width;
             maxHeight = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea.Height;
             destWidth = 0;
             destHeight = 0 ;
