@@ -756,7 +756,7 @@ namespace TelvaRo
                     lvl = sdoutline.getLevel();
                     string itemText = sdoutline.GetItemText();
                     
-                    rtfDoc.WriteOutlineItem((string)(itemText), (int)(lvl));
+                    rtfDoc.WriteOutlineItem(itemText, (int)(lvl));
 
                     pos = OutlineMan.getNextVisible(pos);
                 }
@@ -799,8 +799,8 @@ namespace TelvaRo
             }
             if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
-                NewH = (int)Screen.PrimaryScreen.WorkingArea.Height;
-                NewW = (int)Screen.PrimaryScreen.WorkingArea.Width;
+                NewH = Screen.PrimaryScreen.WorkingArea.Height;
+                NewW = Screen.PrimaryScreen.WorkingArea.Width;
                 if (NewH <= 215)
                 {
                     flag = true;
@@ -809,8 +809,8 @@ namespace TelvaRo
             else if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle270 ||
                 SystemSettings.ScreenOrientation == ScreenOrientation.Angle90)
             {
-                NewH = (int)Screen.PrimaryScreen.WorkingArea.Height;
-                NewW = (int)Screen.PrimaryScreen.WorkingArea.Width;
+                NewH = Screen.PrimaryScreen.WorkingArea.Height;
+                NewW = Screen.PrimaryScreen.WorkingArea.Width;
                 NewH -= SDToolbar.Height;
 
             }
@@ -2108,8 +2108,8 @@ namespace TelvaRo
             }
             if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
-                NewH = (int)Screen.PrimaryScreen.WorkingArea.Height;
-                NewW= (int)Screen.PrimaryScreen.WorkingArea.Width;
+                NewH = Screen.PrimaryScreen.WorkingArea.Height;
+                NewW= Screen.PrimaryScreen.WorkingArea.Width;
                 if (NewH <= 215)
                 {
                     bFlag = true;
@@ -2118,8 +2118,8 @@ namespace TelvaRo
             else if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle270 ||
                 SystemSettings.ScreenOrientation == ScreenOrientation.Angle90)
             {
-                NewH = (int)Screen.PrimaryScreen.WorkingArea.Height;
-                NewW = (int)Screen.PrimaryScreen.WorkingArea.Width;
+                NewH = Screen.PrimaryScreen.WorkingArea.Height;
+                NewW = Screen.PrimaryScreen.WorkingArea.Width;
                 NewH -= SDToolbar.Height;
 
             }

@@ -272,7 +272,7 @@ namespace TelvaRo
                 this.iundoAction = (int)utilities.Undo.DELETE;
                 this.sUndoText = m_NodeText.Text[m_NodeText.SelectionStart - 1].ToString();
                 // UndoEvent is static, so handlers receive undo records from every row.
-                UndoEvent((int)m_NodeText.SelectionStart, this.iundoAction, this.sUndoText);
+                UndoEvent(m_NodeText.SelectionStart, this.iundoAction, this.sUndoText);
             }
         }
 
@@ -287,7 +287,7 @@ namespace TelvaRo
                 // KeyPress runs before the key reaches the text, so this records the character
                 // already before the caret.
                 this.sUndoText = m_NodeText.Text[m_NodeText.SelectionStart - 1].ToString();
-                UndoEvent((int)m_NodeText.SelectionStart, this.iundoAction, this.sUndoText);
+                UndoEvent(m_NodeText.SelectionStart, this.iundoAction, this.sUndoText);
             }
         }
 
@@ -411,7 +411,7 @@ namespace TelvaRo
                   // Moves every later sibling so that it sits directly under the previous one.
                   // This assumes NodeIndex equals this row's position in Parent.Controls. Example:
                   // this row at Y=32 with height 32 puts the next row at Y=64.
-                  for (int i = (int)this.NodeIndex + 1; i < this.Parent.Controls.Count; i++)
+                  for (int i = this.NodeIndex + 1; i < this.Parent.Controls.Count; i++)
                   {
                       this.Parent.Controls[i].Location = new Point(this.Parent.Controls[i].Location.X, nextYpos);
                       nextYpos = this.Parent.Controls[i].Location.Y + this.Parent.Controls[i].Height;
