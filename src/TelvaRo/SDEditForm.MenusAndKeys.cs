@@ -647,7 +647,7 @@ namespace TelvaRo
                 // Key value 40 is Down. From the title box it goes to the first row. From a
                 // one-line row, or from the last line of a multi-line row, it moves to the next
                 // row. Otherwise it moves the caret down one line inside the row.
-                if (e.KeyValue == 40)  // Down
+                if (e.KeyValue == (int)Keys.Down)
                 {
                     if (m_TreeView.SelectedIndex > m_TreeView.Controls.Count - 1)
                         return;
@@ -749,7 +749,7 @@ namespace TelvaRo
                     return;
                 }
                 else
-                    if (e.KeyValue == 38)  // Up
+                    if (e.KeyValue == (int)Keys.Up)
                     {
                         if (m_TreeView.SelectedIndex > m_TreeView.Controls.Count - 1)
                             return;
@@ -834,7 +834,7 @@ namespace TelvaRo
                         return;
                     }
                     else  // Left
-                        if (e.KeyValue == 37)
+                        if (e.KeyValue == (int)Keys.Left)
                         {
                             if (OutlineTitleBox.Focused)
                             {
@@ -886,7 +886,7 @@ namespace TelvaRo
                             }
                         }
                         else   // Right
-                            if (e.KeyValue == 39)
+                            if (e.KeyValue == (int)Keys.Right)
                             {
 
                                 if (OutlineTitleBox.Focused)
@@ -954,7 +954,7 @@ namespace TelvaRo
                                         ucItem.m_NodeText.SelectionStart = ucItem.m_NodeText.SelectionStart + 1;
                                 }
                             }
-                            else if (e.KeyValue == 13)
+                            else if (e.KeyValue == (int)Keys.Enter)
                             {
                                 SDUCItem ucItem = (SDUCItem)m_TreeView.Controls[m_TreeView.SelectedIndex];
                                 if (ucItem.m_Note.Focused)
