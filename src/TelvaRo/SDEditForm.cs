@@ -7,6 +7,7 @@ using System.IO;
 using System.Drawing;
 using System.ComponentModel;
 using Microsoft.WindowsCE.Forms;
+using SDUtilities;
 
 
 using System.Runtime.InteropServices;
@@ -645,7 +646,7 @@ namespace TelvaRo
 
             objUCItem = (SDUCItem)m_TreeView.Controls[nIndex];
 
-            if (m_iUndoAction == 0)
+            if (m_iUndoAction == (int)utilities.Undo.DELETE)
             {
                 sNodeText = ((SDUCItem)m_TreeView.Controls[nIndex]).m_NodeText.Text;
                 // Action 0 puts m_sUndoText back one place before the reported position. For
@@ -658,7 +659,7 @@ namespace TelvaRo
                 return;
             }
 
-            if (m_iUndoAction == 1)
+            if (m_iUndoAction == (int)utilities.Undo.ADD)
             {
                 sNodeText = ((SDUCItem)m_TreeView.Controls[nIndex]).m_NodeText.Text;
                 // Action 1 takes out the single character at m_iPos.
