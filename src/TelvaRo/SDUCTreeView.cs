@@ -1363,7 +1363,7 @@ namespace TelvaRo
 						int NumberOfNrs				= 0;
 						if(localLevelSel != 0 )
 						{
-							if(1 == localLevelSel)
+							if((byte)NumberingLevelType.numberLevelLegal == localLevelSel)
 							{
 								this.OutlineMgr.getLineNrs(((SDUCItem)this.Controls[MoveRightItem-1]).Nodepos ,LineNrs , out NumberOfNrs); 
 							}
@@ -1549,7 +1549,7 @@ namespace TelvaRo
 						int NumberOfNrs				= 0;
 						if(localLevelSel != 0 )
 						{
-							if(1 == localLevelSel)
+							if((byte)NumberingLevelType.numberLevelLegal == localLevelSel)
 							{
 								this.OutlineMgr.getLineNrs(((SDUCItem)this.Controls[MoveLeftItem-1]).Nodepos ,LineNrs , out NumberOfNrs); 
 							}
@@ -2306,7 +2306,7 @@ namespace TelvaRo
 				// value means the item's own number only. LineNrs has room for 10 levels.
 				if(this.levelSel != 0 )
 				{
-					if(1 == this.levelSel)
+					if((byte)NumberingLevelType.numberLevelLegal == this.levelSel)
 					{
 						this.OutlineMgr.getLineNrs(NewNode.Nodepos ,LineNrs , out NumberOfNrs); 
 					}
@@ -2364,7 +2364,7 @@ namespace TelvaRo
 			int NumberOfNrs				= 0;
 			if(LevelSelection != 0 )
 			{
-				if(1 == LevelSelection)
+				if((byte)NumberingLevelType.numberLevelLegal == LevelSelection)
 				{
 					this.OutlineMgr.getLineNrs(Node.Nodepos ,LineNrs , out NumberOfNrs); 
 				}
