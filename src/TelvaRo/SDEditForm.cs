@@ -857,8 +857,7 @@ namespace TelvaRo
                 // for the reason given in UncheckAllMenuItem_Click.
                 for (int i = 1; i < m_TreeView.Controls.Count; i++)
                 {
-                    SDUCItem listItem = ((SDUCItem)m_TreeView.Controls[i]);
-                    this.m_TreeView.UpdateNumbering(listItem);
+                    this.m_TreeView.UpdateNumbering((SDUCItem)m_TreeView.Controls[i]);
                 }
             }
         }
@@ -1201,8 +1200,7 @@ namespace TelvaRo
                     // selected index.
                     for (int i = m_TreeView.SelectedIndex; i < m_TreeView.Controls.Count; i++)
                     {
-                        SDUCItem listItem = ((SDUCItem)m_TreeView.Controls[i]);
-                        this.m_TreeView.UpdateNumbering(listItem);
+                        this.m_TreeView.UpdateNumbering((SDUCItem)m_TreeView.Controls[i]);
                     }
                 }
             }
@@ -1716,8 +1714,7 @@ namespace TelvaRo
                 // Numbers change from the moved item downwards, so earlier rows are left alone.
                 for (int i = m_TreeView.SelectedIndex; i < m_TreeView.Controls.Count; i++)
                 {
-                    SDUCItem listItem = ((SDUCItem)m_TreeView.Controls[i]);
-                    this.m_TreeView.UpdateNumbering(listItem);
+                    this.m_TreeView.UpdateNumbering((SDUCItem)m_TreeView.Controls[i]);
                 }
             }
         }
@@ -1752,8 +1749,7 @@ namespace TelvaRo
 
                 for (int i = m_TreeView.SelectedIndex; i < m_TreeView.Controls.Count; i++)
                 {
-                    SDUCItem listItem = ((SDUCItem)m_TreeView.Controls[i]);
-                    this.m_TreeView.UpdateNumbering(listItem);
+                    this.m_TreeView.UpdateNumbering((SDUCItem)m_TreeView.Controls[i]);
                 }
             }
         }

@@ -320,8 +320,7 @@ namespace TelvaRo
             {
                 // Text from the caret to the end moves to a new row. Example: "Buy milk" with the
                 // caret at 4 gives "milk".
-                string x = m_NodeText.Text.Substring(m_NodeText.SelectionStart);
-                ((SDUCTreeView)this.Parent).AddItemAndText(x);
+                ((SDUCTreeView)this.Parent).AddItemAndText(m_NodeText.Text.Substring(m_NodeText.SelectionStart));
             }
 
             //  Create new Item on Enter

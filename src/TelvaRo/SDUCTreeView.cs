@@ -510,10 +510,9 @@ namespace TelvaRo
 					{
 						((SDUCItem)this.Controls[last]).NodeIndex = this.Controls.GetChildIndex(this.Controls[last]);
 					
-						SDUCItem ChildNode			= (SDUCItem)this.Controls[last];
 						// Rows after the insert point change position in the outline, so their
 						// numbering text is rebuilt.
-						UpdateNumbering(ChildNode);
+						UpdateNumbering((SDUCItem)this.Controls[last]);
 					}
 				}
 				else if(!CurrentNode.Expanded)
@@ -529,8 +528,7 @@ namespace TelvaRo
 					{
 						((SDUCItem)this.Controls[last]).NodeIndex = this.Controls.GetChildIndex(this.Controls[last]);
 					
-						SDUCItem ChildNode			= (SDUCItem)this.Controls[last];
-						UpdateNumbering(ChildNode);
+						UpdateNumbering((SDUCItem)this.Controls[last]);
 					}
 				}
 
@@ -1095,8 +1093,7 @@ namespace TelvaRo
 						// Every row from the joined one down may have shifted numbering.
 						for(int i=SelectedIndex;i<this.Controls.Count;i++)
 						{
-							SDUCItem Node = (SDUCItem)this.Controls[i];
-							UpdateNumbering(Node);
+							UpdateNumbering((SDUCItem)this.Controls[i]);
 						}
 
 						float LineSpace = 0f;
