@@ -7,6 +7,7 @@ using System.IO;
 using System.Drawing;
 using System.ComponentModel;
 using Microsoft.WindowsCE.Forms;
+using SDUtilities;
 
 
 using System.Runtime.InteropServices;
@@ -645,7 +646,7 @@ namespace TelvaRo
 
             objUCItem = (SDUCItem)m_TreeView.Controls[nIndex];
 
-            if (m_iUndoAction == 0)
+            if (m_iUndoAction == (int)utilities.Undo.DELETE)
             {
                 sNodeText = ((SDUCItem)m_TreeView.Controls[nIndex]).m_NodeText.Text;
                 // Action 0 puts m_sUndoText back one place before the reported position. For
@@ -658,7 +659,7 @@ namespace TelvaRo
                 return;
             }
 
-            if (m_iUndoAction == 1)
+            if (m_iUndoAction == (int)utilities.Undo.ADD)
             {
                 sNodeText = ((SDUCItem)m_TreeView.Controls[nIndex]).m_NodeText.Text;
                 // Action 1 takes out the single character at m_iPos.
@@ -756,7 +757,7 @@ namespace TelvaRo
                     lvl = sdoutline.getLevel();
                     string itemText = sdoutline.GetItemText();
                     
-                    rtfDoc.WriteOutlineItem((string)(itemText), (int)(lvl));
+                    rtfDoc.WriteOutlineItem(itemText, (int)(lvl));
 
                     pos = OutlineMan.getNextVisible(pos);
                 }
@@ -799,8 +800,8 @@ namespace TelvaRo
             }
             if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
-                NewH = (int)Screen.PrimaryScreen.WorkingArea.Height;
-                NewW = (int)Screen.PrimaryScreen.WorkingArea.Width;
+                NewH = Screen.PrimaryScreen.WorkingArea.Height;
+                NewW = Screen.PrimaryScreen.WorkingArea.Width;
                 if (NewH <= 215)
                 {
                     flag = true;
@@ -809,8 +810,8 @@ namespace TelvaRo
             else if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle270 ||
                 SystemSettings.ScreenOrientation == ScreenOrientation.Angle90)
             {
-                NewH = (int)Screen.PrimaryScreen.WorkingArea.Height;
-                NewW = (int)Screen.PrimaryScreen.WorkingArea.Width;
+                NewH = Screen.PrimaryScreen.WorkingArea.Height;
+                NewW = Screen.PrimaryScreen.WorkingArea.Width;
                 NewH -= SDToolbar.Height;
 
             }
@@ -856,8 +857,7 @@ namespace TelvaRo
                 // for the reason given in UncheckAllMenuItem_Click.
                 for (int i = 1; i < m_TreeView.Controls.Count; i++)
                 {
-                    SDUCItem listItem = ((SDUCItem)m_TreeView.Controls[i]);
-                    this.m_TreeView.UpdateNumbering(listItem);
+                    this.m_TreeView.UpdateNumbering((SDUCItem)m_TreeView.Controls[i]);
                 }
             }
         }
@@ -1200,8 +1200,7 @@ namespace TelvaRo
                     // selected index.
                     for (int i = m_TreeView.SelectedIndex; i < m_TreeView.Controls.Count; i++)
                     {
-                        SDUCItem listItem = ((SDUCItem)m_TreeView.Controls[i]);
-                        this.m_TreeView.UpdateNumbering(listItem);
+                        this.m_TreeView.UpdateNumbering((SDUCItem)m_TreeView.Controls[i]);
                     }
                 }
             }
@@ -1715,8 +1714,7 @@ namespace TelvaRo
                 // Numbers change from the moved item downwards, so earlier rows are left alone.
                 for (int i = m_TreeView.SelectedIndex; i < m_TreeView.Controls.Count; i++)
                 {
-                    SDUCItem listItem = ((SDUCItem)m_TreeView.Controls[i]);
-                    this.m_TreeView.UpdateNumbering(listItem);
+                    this.m_TreeView.UpdateNumbering((SDUCItem)m_TreeView.Controls[i]);
                 }
             }
         }
@@ -1751,8 +1749,7 @@ namespace TelvaRo
 
                 for (int i = m_TreeView.SelectedIndex; i < m_TreeView.Controls.Count; i++)
                 {
-                    SDUCItem listItem = ((SDUCItem)m_TreeView.Controls[i]);
-                    this.m_TreeView.UpdateNumbering(listItem);
+                    this.m_TreeView.UpdateNumbering((SDUCItem)m_TreeView.Controls[i]);
                 }
             }
         }
@@ -2108,8 +2105,8 @@ namespace TelvaRo
             }
             if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle0 || SystemSettings.ScreenOrientation == ScreenOrientation.Angle180)
             {
-                NewH = (int)Screen.PrimaryScreen.WorkingArea.Height;
-                NewW= (int)Screen.PrimaryScreen.WorkingArea.Width;
+                NewH = Screen.PrimaryScreen.WorkingArea.Height;
+                NewW= Screen.PrimaryScreen.WorkingArea.Width;
                 if (NewH <= 215)
                 {
                     bFlag = true;
@@ -2118,8 +2115,8 @@ namespace TelvaRo
             else if (SystemSettings.ScreenOrientation == ScreenOrientation.Angle270 ||
                 SystemSettings.ScreenOrientation == ScreenOrientation.Angle90)
             {
-                NewH = (int)Screen.PrimaryScreen.WorkingArea.Height;
-                NewW = (int)Screen.PrimaryScreen.WorkingArea.Width;
+                NewH = Screen.PrimaryScreen.WorkingArea.Height;
+                NewW = Screen.PrimaryScreen.WorkingArea.Width;
                 NewH -= SDToolbar.Height;
 
             }

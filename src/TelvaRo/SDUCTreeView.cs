@@ -510,10 +510,9 @@ namespace TelvaRo
 					{
 						((SDUCItem)this.Controls[last]).NodeIndex = this.Controls.GetChildIndex(this.Controls[last]);
 					
-						SDUCItem ChildNode			= (SDUCItem)this.Controls[last];
 						// Rows after the insert point change position in the outline, so their
 						// numbering text is rebuilt.
-						UpdateNumbering(ChildNode);
+						UpdateNumbering((SDUCItem)this.Controls[last]);
 					}
 				}
 				else if(!CurrentNode.Expanded)
@@ -529,8 +528,7 @@ namespace TelvaRo
 					{
 						((SDUCItem)this.Controls[last]).NodeIndex = this.Controls.GetChildIndex(this.Controls[last]);
 					
-						SDUCItem ChildNode			= (SDUCItem)this.Controls[last];
-						UpdateNumbering(ChildNode);
+						UpdateNumbering((SDUCItem)this.Controls[last]);
 					}
 				}
 
@@ -1095,8 +1093,7 @@ namespace TelvaRo
 						// Every row from the joined one down may have shifted numbering.
 						for(int i=SelectedIndex;i<this.Controls.Count;i++)
 						{
-							SDUCItem Node = (SDUCItem)this.Controls[i];
-							UpdateNumbering(Node);
+							UpdateNumbering((SDUCItem)this.Controls[i]);
 						}
 
 						float LineSpace = 0f;
@@ -1363,7 +1360,7 @@ namespace TelvaRo
 						int NumberOfNrs				= 0;
 						if(localLevelSel != 0 )
 						{
-							if(1 == localLevelSel)
+							if((byte)NumberingLevelType.numberLevelLegal == localLevelSel)
 							{
 								this.OutlineMgr.getLineNrs(((SDUCItem)this.Controls[MoveRightItem-1]).Nodepos ,LineNrs , out NumberOfNrs); 
 							}
@@ -1549,7 +1546,7 @@ namespace TelvaRo
 						int NumberOfNrs				= 0;
 						if(localLevelSel != 0 )
 						{
-							if(1 == localLevelSel)
+							if((byte)NumberingLevelType.numberLevelLegal == localLevelSel)
 							{
 								this.OutlineMgr.getLineNrs(((SDUCItem)this.Controls[MoveLeftItem-1]).Nodepos ,LineNrs , out NumberOfNrs); 
 							}
@@ -2306,7 +2303,7 @@ namespace TelvaRo
 				// value means the item's own number only. LineNrs has room for 10 levels.
 				if(this.levelSel != 0 )
 				{
-					if(1 == this.levelSel)
+					if((byte)NumberingLevelType.numberLevelLegal == this.levelSel)
 					{
 						this.OutlineMgr.getLineNrs(NewNode.Nodepos ,LineNrs , out NumberOfNrs); 
 					}
@@ -2364,7 +2361,7 @@ namespace TelvaRo
 			int NumberOfNrs				= 0;
 			if(LevelSelection != 0 )
 			{
-				if(1 == LevelSelection)
+				if((byte)NumberingLevelType.numberLevelLegal == LevelSelection)
 				{
 					this.OutlineMgr.getLineNrs(Node.Nodepos ,LineNrs , out NumberOfNrs); 
 				}
